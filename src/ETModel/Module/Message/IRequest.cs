@@ -1,0 +1,8 @@
+namespace ETHotfix
+{
+
+	public interface IRequest: IMessage
+	{
+        int RpcId { get; set; }
+    }
+}

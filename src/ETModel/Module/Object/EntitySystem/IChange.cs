@@ -1,0 +1,10 @@
+using System;
+
+namespace ETHotfix
+{
+	public interface IChangeSystem
+	{
+		Type Type();
+		void Run(object o);
+	}
+}

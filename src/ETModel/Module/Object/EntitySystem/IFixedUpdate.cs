@@ -1,0 +1,10 @@
+using System;
+
+namespace ETHotfix
+{
+	public interface IFixedUpdateSystem
+	{
+		Type Type();
+		void Run(object o);
+	}
+}

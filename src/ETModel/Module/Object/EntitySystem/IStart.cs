@@ -1,0 +1,10 @@
+using System;
+
+namespace ETHotfix
+{
+	public interface IStartSystem
+	{
+		Type Type();
+		void Run(object o);
+	}
+}

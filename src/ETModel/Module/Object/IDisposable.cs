@@ -1,0 +1,7 @@
+namespace ETHotfix
+{
+	public interface IDisposable
+	{
+		void Dispose();
+    }
+}

@@ -1,0 +1,108 @@
+using System.Threading.Tasks;
+using UnityEngine;
+using FairyGUI;
+
+//客户端自动生成-请勿手工修改
+namespace ETHotfix.HotFixPack
+{
+	[ETModel.ObjectSystem]
+	public class FUISkillItemAwakeSystem : AwakeSystem<FUISkillItem, FairyGUI.GObject>
+	{
+		public override void Awake(FUISkillItem self, GObject go)
+		{
+			self.Awake(go);
+		}
+	}
+
+
+	public sealed class FUISkillItem : FUI
+	{
+		// 组件资源名
+		public const string UIPackageName = "HotFixPack";
+		public const string UIResName = "SkillItem";
+
+		
+		public FairyGUI.GButton self;
+		public FairyGUI.Controller button;
+		public FairyGUI.GImage n0;
+		public FairyGUI.GTextField SkillNameText;
+		public const string URL = "ui://ogs080zvetckf";
+
+		private static GObject CreateGObject()
+        {
+			return UIPackage.CreateObject(UIPackageName, UIResName);
+        }
+
+		private static void CreateGObjectAsync(UIPackage.CreateObjectCallback result)
+        {
+			UIPackage.CreateObjectAsync(UIPackageName, UIResName, result);
+        }
+
+        public static FUISkillItem CreateInstance()
+        {
+			return ComponentFactory.Create<FUISkillItem, GObject>(CreateGObject());
+		}
+
+		public static async Task<FUISkillItem> CreateInstanceAsync()
+		{
+			var tcs = new TaskCompletionSource<FUISkillItem>();
+			CreateGObjectAsync((go) =>
+			{
+				tcs.SetResult(ComponentFactory.Create<FUISkillItem, GObject>(go));
+			});
+			return await tcs.Task;
+		}
+
+		public static FUISkillItem Create(GObject go)
+        {
+			return ComponentFactory.Create<FUISkillItem, GObject>(go);
+        }
+
+		public static FUISkillItem GetFormPool(GObject go)
+        {
+            var fui = go.Get<FUISkillItem>();
+			if (fui == null)
+			{
+				fui = Create(go);
+			}
+			fui.isFromFGUIPool = true;
+
+			return fui;
+        }
+
+		public void Awake(FairyGUI.GObject go)
+        {
+			if (go == null)
+				return;
+
+			GObject = go;
+
+			if (string.IsNullOrWhiteSpace(this.Name))
+                this.Name = this.Id.ToString();
+
+			this.self = (FairyGUI.GButton)go;
+			go.Add(this.self, this);
+			FairyGUI.GComponent com = go.asCom;
+			if(com != null)
+			{
+				this.button = com.GetController("button");
+				this.n0 = (FairyGUI.GImage)com.GetChild("n0");
+				this.SkillNameText = (FairyGUI.GTextField)com.GetChild("SkillNameText");
+			}
+		}
+		
+		public override void Dispose()
+        {
+			if (IsDisposed)
+				return;
+
+			base.Dispose();
+
+			this.self.Remove();
+			this.self = null;
+			this.button = null;
+			this.n0 = null;
+			this.SkillNameText = null;
+		}
+	}
+}

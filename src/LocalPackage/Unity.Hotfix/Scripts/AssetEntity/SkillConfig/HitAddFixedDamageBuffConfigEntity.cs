@@ -1,0 +1,49 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class HitAddFixedDamageBuffConfigEntityAwakeSystem : AwakeSystem<HitAddFixedDamageBuffConfigEntity, int>
+    {
+        public override void Awake(HitAddFixedDamageBuffConfigEntity self, int id)
+        {
+            self.Awake(id);
+        }
+    }
+
+    public class HitAddFixedDamageBuffConfigEntity : BaseSkillConfigEntity
+    {
+        public HitAddFixedDamageBuffPara para;
+
+        public HitAddFixedDamageBuffPara[] paraArr;
+
+        public override void Awake(int id)
+        {
+            base.Awake(id);
+
+            LevelUpAction += LevelUp;
+            this.paraArr = Game.Scene.GetComponent<SkillLevelConfigComponent>().GetParaArr<HitAddFixedDamageBuffPara>(this.config.Id);
+            this.LevelUp(this.level);
+            this.LevelCount = this.paraArr.Length;
+        }
+
+        public void LevelUp(int level)
+        {
+            this.para = paraArr[level - 1];
+            this.basePara = this.para;
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+
+            this.para = null;
+            this.paraArr = null;
+        }
+
+        public override string GetSkillDesc()
+        {
+            return string.Format(config.Desc, para.Damage, para.Duration, para.CD);
+        }
+    }
+}

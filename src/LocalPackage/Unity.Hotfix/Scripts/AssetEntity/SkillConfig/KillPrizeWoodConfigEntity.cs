@@ -1,0 +1,48 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class KillPrizeWoodConfigEntityAwakeSystem : AwakeSystem<KillPrizeWoodConfigEntity, int>
+    {
+        public override void Awake(KillPrizeWoodConfigEntity self, int id)
+        {
+            self.Awake(id);
+        }
+    }
+
+    public class KillPrizeWoodConfigEntity : BaseSkillConfigEntity
+    {
+        public KillPrizeWoodPara para;
+
+        public KillPrizeWoodPara[] paraArr;
+
+        public override void Awake(int id)
+        {
+            base.Awake(id);
+            LevelUpAction += LevelUp;
+            this.paraArr = Game.Scene.GetComponent<SkillLevelConfigComponent>().GetParaArr<KillPrizeWoodPara>(this.config.Id);
+            this.LevelUp(this.level);
+            this.LevelCount = this.paraArr.Length;
+        }
+
+        public void LevelUp(int level)
+        {
+            this.para = paraArr[level - 1];
+            this.basePara = this.para;
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+
+            this.para = null;
+            this.paraArr = null;
+        }
+
+        public override string GetSkillDesc()
+        {
+            return string.Format(config.Desc, para.Min, para.Max);
+        }
+    }
+}

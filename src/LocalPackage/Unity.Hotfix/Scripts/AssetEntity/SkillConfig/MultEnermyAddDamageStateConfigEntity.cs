@@ -1,0 +1,48 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class MultEnermyAddDamageStateConfigEntityAwakeSystem : AwakeSystem<MultEnermyAddDamageStateConfigEntity, int>
+    {
+        public override void Awake(MultEnermyAddDamageStateConfigEntity self, int id)
+        {
+            self.Awake(id);
+        }
+    }
+
+    public class MultEnermyAddDamageStateConfigEntity : BaseSkillConfigEntity
+    {
+        public MultEnermyAddDamageStatePara para;
+
+        public MultEnermyAddDamageStatePara[] paraArr;
+
+        public override void Awake(int id)
+        {
+            base.Awake(id);
+            LevelUpAction += LevelUp;
+            this.paraArr = Game.Scene.GetComponent<SkillLevelConfigComponent>().GetParaArr<MultEnermyAddDamageStatePara>(this.config.Id);
+            this.LevelUp(this.level);
+            this.LevelCount = this.paraArr.Length;
+        }
+
+        public void LevelUp(int level)
+        {
+            this.para = paraArr[level - 1];
+            this.basePara = this.para;
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+
+            this.para = null;
+            this.paraArr = null;
+        }
+
+        public override string GetSkillDesc()
+        {
+            return string.Format(config.Desc, para.MinCount, para.AddDamage, para.MaxDamage);
+        }
+    }
+}

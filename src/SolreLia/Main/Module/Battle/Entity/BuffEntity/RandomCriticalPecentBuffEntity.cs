@@ -1,0 +1,80 @@
+using ETModel;
+using UnityEngine;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class RandomCriticalPecentBuffEntityAwakeSystem : AwakeSystem<RandomCriticalPecentBuffEntity, GameUnit, HitAddPropertyRandomBuffPara>
+    {
+        public override void Awake(RandomCriticalPecentBuffEntity self, GameUnit to, HitAddPropertyRandomBuffPara para)
+        {
+            self.Awake(to, para);
+        }
+    }
+
+    [ObjectSystem]
+    public class RandomCriticalPecentBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomCriticalPecentBuffEntity>
+    {
+        public override void FixedUpdate(RandomCriticalPecentBuffEntity self)
+        {
+            self.FixedUpdate();
+        }
+    }
+
+    public class RandomCriticalPecentBuffEntity : BuffBaseEntity
+    {
+        public HitAddPropertyRandomBuffPara para;
+        public float targetTime;
+
+        public void Awake(GameUnit to, HitAddPropertyRandomBuffPara para)
+        {
+            ToEntity = to;
+            this.para = JsonHelper.Clone(para);
+
+        }
+
+        public override void OnInit()
+        {
+            base.OnInit();
+            targetTime = 0;
+            targetTime = Time.time + para.Duration;
+            isRunning = true;
+            var add = ToEntity.numericCom[NumericType.CriticalPercentAdd];
+            add += para.CriticalPercent;
+            ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, add);
+            Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id,this);
+        }
+
+
+        public override void FixedUpdate()
+        {
+            base.FixedUpdate();
+            if (isRunning && Time.time >= targetTime)
+            {
+                OnEnd();
+            }
+        }
+
+        public override void OnEnd()
+        {
+            if (isRunning && ToEntity != null && ComponentHelper.IsEmptyOrDisposed(ToEntity) == false && ToEntity.isDead == false)
+            {
+                var add = ToEntity.numericCom.GetAsInt(NumericType.CriticalPercentAdd);
+                add -= para.CriticalPercent;
+                ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, add);
+            }
+            base.OnEnd();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            EndAction = null;
+            isRunning = false;
+            para = null;
+            ToEntity = null;
+            targetTime = 0;
+
+        }
+    }
+}

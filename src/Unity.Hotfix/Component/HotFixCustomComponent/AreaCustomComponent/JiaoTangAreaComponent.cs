@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using ETModel;
+using DG.Tweening;
+using FairyGUI;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class JiaoTangAreaComponentAwakeSystem : AwakeSystem<JiaoTangAreaComponent>
+    {
+        public override void Awake(JiaoTangAreaComponent self)
+        {
+            self.Awake();
+        }
+    }
+    
+    [ObjectSystem]
+    public class JiaoTangAreaComponentStartSystem : StartSystem<JiaoTangAreaComponent>
+    {
+        public override void Start(JiaoTangAreaComponent self)
+        {
+            self.Start();
+        }
+    }
+
+    public class JiaoTangAreaComponent : AreaBaseComponent
+    {
+        private HotFixPack.FUIMainPanel mainPanel;
+
+        public int BaoZhuId = 1002;
+        public int Rate;
+        public EquipmentComponent EquipCom;
+
+        public void Awake()
+        {
+
+            AreaPlaceIndex = 4;
+            monsterConfigStartIndex = 8002;
+            IntervalPerMonster = 0.5f;
+            this.Rate = 100;
+
+            MonsterDict = new Dictionary<long, MonsterEntity>();
+            SeatMonsterList = new List<List<long>>();
+            for (int i = 0; i < 6; i++)
+            {
+                SeatMonsterList.Add(new List<long>());
+            }
+
+            mainPanel = (HotFixPack.FUIMainPanel)Game.Scene.GetComponent<FUIComponent>().Get("MainPanel");
+            AreaUICom = mainPanel.JiaoTangArea;
+            AreaUICom.Pos0.self.sortingOrder = 10;
+            AreaBtn = mainPanel.JiaoTangAreaBtn;
+
+
+        }
+        public void RandomGenerateMat()
+        {
+            int rangeRate = RandomHelper.RandomNumber(0,100);
+            if (rangeRate < Rate)
+            {
+                EquipCom.AddMat(BaoZhuId,1);
+            }
+        }
+        public override void EnterArea(bool state)
+        {
+            base.EnterArea(state);
+
+            if (EquipCom == null)
+            {
+                EquipCom = Game.Scene.GetComponent<EquipmentComponent>();
+            }
+            if (state)
+            {
+                if (waveTweener != null && waveTweener.IsPlaying())
+                {
+                    return;
+                }
+                if (this.MonsterDict.Count == 0)
+                {
+                    StartRefreshMonster();
+                }
+
+            }
+        }
+
+        public override int GetMonsterConfigId()
+        {
+            return monsterConfigStartIndex;
+        }
+
+
+        public override void MonsterDead(long id, int seatIndex)
+        {
+            base.MonsterDead(id, seatIndex);
+
+            if (this.MonsterDict.Count == 0)
+            {
+                RandomGenerateMat();
+            }
+        }
+
+        public override void ResetBattleCacheData()
+        {
+            base.ResetBattleCacheData();
+
+            this.AreaUICom.Pos0.Visible = false;
+            this.AreaUICom.Pos0.MonsterNameText.text = "";
+        }
+    }
+}

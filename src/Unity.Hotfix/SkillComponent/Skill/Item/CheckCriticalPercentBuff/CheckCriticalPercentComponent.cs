@@ -1,0 +1,84 @@
+using ETModel;
+using UnityEngine;
+
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class CheckCriticalPercentBuffComponentAwakeSystem : AwakeSystem<CheckCriticalPercentComponent, BaseSkillConfigEntity>
+    {
+        public override void Awake(CheckCriticalPercentComponent self, BaseSkillConfigEntity paraEntity)
+        {
+            self.Awake(paraEntity);
+        }
+    }
+
+    public class CheckCriticalPercentComponent : SkillBaseComponent
+    {
+        public CheckCriticalPercentConfigEntity _paraEntity;
+        
+
+
+        public override BaseSkillConfigEntity paraEntity => _paraEntity;
+
+        private int AddPercentAll = 0;
+        private int AddDamageAll = 0;
+
+        public override void Awake(BaseSkillConfigEntity _paraEntity)
+        {
+            base.Awake(_paraEntity);
+            AddPercentAll = 0;
+            AddDamageAll = 0;
+            this._paraEntity = (CheckCriticalPercentConfigEntity)_paraEntity;
+            attackCom.CriticalAttackAction += this.CheckCriticalBuff;
+        }
+
+
+        public void CheckCriticalBuff(bool isCritical)
+        {
+            if (isCritical)
+            {
+                var temp = entity.numericCom[NumericType.AttackCriticalPercent];
+                temp -= AddPercentAll;
+                entity.numericCom.Set(NumericType.AttackCriticalPercent, temp);
+                AddPercentAll = 0;
+
+                var temp1 = entity.numericCom[NumericType.AttackCriticalDamage];
+                temp1 -= AddDamageAll;
+                entity.numericCom.Set(NumericType.AttackCriticalDamage, temp1);
+                AddDamageAll = 0;
+            }
+            else
+            {
+                var temp = entity.numericCom[NumericType.AttackCriticalPercent];
+
+                AddPercentAll += _paraEntity.para.CriticalPercent;
+                temp += _paraEntity.para.CriticalPercent;
+                
+                entity.numericCom.Set(NumericType.AttackCriticalPercent,temp);
+
+
+                var temp1 = entity.numericCom[NumericType.AttackCriticalDamage];
+                AddDamageAll += _paraEntity.para.CriticalDamage;
+                temp1 += _paraEntity.para.CriticalDamage;
+
+                entity.numericCom.Set(NumericType.AttackCriticalDamage, temp1);
+                this.Excute();
+            }
+        }
+      
+
+        public override void Dispose()
+        {
+            Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);
+            this._paraEntity.ExpUpdateAction = null;
+            this.attackCom.CriticalAttackAction -= this.CheckCriticalBuff;
+            base.Dispose();
+            entity = null;
+            attackCom = null;
+            AddPercentAll = 0;
+            AddDamageAll = 0;
+        }
+    }
+
+}

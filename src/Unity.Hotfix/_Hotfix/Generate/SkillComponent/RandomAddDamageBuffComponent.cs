@@ -1,0 +1,70 @@
+using System;
+using ETModel;
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class RandomAddDamageBuffComponentAwakeSystem : AwakeSystem<RandomAddDamageBuffComponent, BaseSkillConfigEntity>
+    {
+        public override void Awake(RandomAddDamageBuffComponent self, BaseSkillConfigEntity config)
+        {
+            self.Awake(config);
+        }
+    }
+
+    public class RandomAddDamageBuffComponent : SkillBaseComponent
+    {
+        public RandomAddDamageBuffConfigEntity _paraEntity;
+        public RandomAddDamageBuffEntity buff;
+        public override BaseSkillConfigEntity paraEntity
+        {
+            get
+            {
+                return this._paraEntity;
+            }
+        }
+        public override void Awake(BaseSkillConfigEntity _paraEntity)
+        {
+            base.Awake(_paraEntity);
+            this._paraEntity = (RandomAddDamageBuffConfigEntity)_paraEntity;
+            this.attackCom.AttackAction += RateCheck;
+        }
+        public void RateCheck()
+        {
+            if (buff != null && buff.IsDisposed)
+            {
+                buff = null;
+            }
+            if (buff != null && !buff.IsDisposed)
+            {
+                return;
+            }
+            if (RandomHelper.RandomNumber(0, 100) >= _paraEntity.para.Rate)
+            {
+                return;
+            }
+            buff = ComponentFactory.Create<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>(entity, _paraEntity.para);
+            buff.OnInit();
+            buff.EndAction = BuffEndAction;
+            Excute();
+        }
+        public void BuffEndAction()
+        {
+            buff = null;
+        }
+        public override void EnableSkillExpBar(Action<int, int, int> updateAction)
+        {
+            base.EnableSkillExpBar(updateAction);
+            this._paraEntity.ExpUpdateAction = updateAction;
+        }
+        public override void Dispose()
+        {
+            Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(new Action(paraEntity.AddExperience));
+            _paraEntity.ExpUpdateAction = null;
+            this.attackCom.AttackAction -= RateCheck;
+            base.Dispose();
+            this.entity = null;
+            this.attackCom = null;
+            buff = null;
+        }
+    }
+}
