@@ -1,0 +1,33 @@
+using System.Threading;
+
+namespace ETModel
+{
+	public class ETCancellationTokenSource : ETHotfix.Component
+	{
+		public CancellationTokenSource CancellationTokenSource = new CancellationTokenSource();
+
+		public CancellationToken Token
+		{
+			get
+			{
+				return this.CancellationTokenSource.Token;
+			}
+		}
+
+		public void Cancel()
+		{
+			this.CancellationTokenSource.Cancel();
+		}
+
+		public override void Dispose()
+		{
+			if (this.IsDisposed)
+			{
+				return;
+			}
+			base.Dispose();
+			this.CancellationTokenSource.Cancel();
+			this.CancellationTokenSource.Dispose();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ETHotfix
+{
+	public sealed class Scene : Entity
+	{
+		public string Name { get; set; }
+	}
+}
