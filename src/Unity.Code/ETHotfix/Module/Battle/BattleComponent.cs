@@ -869,7 +869,7 @@ namespace ETHotfix
             string EquipIdArr = JsonHelper.ToJson(equipIdArr);
             PlayerPrefs.SetString("EquipIdArr", EquipIdArr);
             //储存已学习的技能的类型的类型存下数据
-            SkillDataInfo[] skillIdArr = hero.GetComponent<HeroSkillComponent>().GetSkillIdArr();
+            List<SkillDataInfo> skillIdArr = hero.GetComponent<HeroSkillComponent>().GetSkillIdArr();
             string SkillDataArr = JsonHelper.ToJson(skillIdArr);
             PlayerPrefs.SetString("SkillDataArr", SkillDataArr);
             //储存挑战次数的cd记录

@@ -38,7 +38,7 @@ namespace ETHotfix
                     }
                     return;
                 }
-                var attractTargetList = battleCom.HeroCheckPosAllTarget();
+                var attractTargetList = battleCom.HeroCheckPosAllTarget(0);
                 if(attractTargetList != null && attractTargetList.Length >= _paraEntity.para.MinCount)
                 {
                     var countToMax = _paraEntity.para.MaxDamage / _paraEntity.para.AddDamage;

@@ -1,0 +1,6 @@
+namespace ETHotfix
+{
+	public interface IActorResponse: IResponse
+	{
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine's GameObject: only the named scene object the files alias (no scene graph is simulated).
+namespace UnityEngine
+{
+    public sealed class GameObject
+    {
+        public string name { get; set; }
+
+        public GameObject()
+        {
+            name = "New Game Object";
+        }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+        }
+    }
+}
