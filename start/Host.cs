@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Text;
 using DG.Tweening;
 using ETHotfix;
 using FairyGUI;
@@ -11,7 +10,7 @@ namespace Start
     /// <summary>
     /// Plays Unity's part for the hotfix code: the frame loop and a person's input on the main panel.
     /// </summary>
-    public class Host : IDisposable
+    public class Host : System.IDisposable
     {
         public const float FrameTime = 0.02f;
 
@@ -74,125 +73,40 @@ namespace Start
 
         public GObject Find(string path)
         {
-            GObject current = this.MainPanel;
-            if (string.IsNullOrEmpty(path))
-            {
-                return current;
-            }
-            foreach (string step in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
-            {
-                GComponent com = current.asCom;
-                GObject next = null;
-                if (com != null)
-                {
-                    next = int.TryParse(step, out int index) && index >= 0 && index < com.numChildren
-                            ? com.GetChildAt(index)
-                            : com.GetChild(step);
-                }
-                current = next ?? throw new ArgumentException($"no '{step}' in {path}");
-            }
-            return current;
+            GObject obj = string.IsNullOrEmpty(path) ? this.MainPanel : HostInput.Find(this.MainPanel, path);
+            return obj ?? throw new ArgumentException($"no object at {path}");
         }
 
         public void Click(string path)
         {
-            GObject obj = this.Find(path);
-            if (obj is GButton button)
+            if (!HostInput.Click(this.Find(path)))
             {
-                button.FireClick(false, true);
-            }
-            else
-            {
-                obj.onClick.Call();
+                throw new ArgumentException($"{path} is not shown or not touchable");
             }
             this.Frame();
         }
 
         public void Drop(string source, string target)
         {
-            GObject from = this.Find(source);
-            this.Find(target).onDrop.Call(from.data);
+            if (!HostInput.Drop(this.Find(source), this.Find(target)))
+            {
+                throw new ArgumentException($"cannot drop {source} onto {target}");
+            }
             this.Frame();
         }
 
         public void Set(string path, float value)
         {
-            if (!(this.Find(path) is GSlider slider))
+            if (!HostInput.SetValue(this.Find(path), value))
             {
-                throw new ArgumentException($"{path} is not a slider");
+                throw new ArgumentException($"{path} is not a shown slider");
             }
-            slider.value = value;
-            slider.onChanged.Call();
             this.Frame();
         }
 
         public string Show(string path)
         {
-            StringBuilder sb = new StringBuilder();
-            Print(this.Find(path), 0, sb);
-            return sb.ToString();
-        }
-
-        private static void Print(GObject obj, int depth, StringBuilder sb)
-        {
-            if (!obj.visible)
-            {
-                return;
-            }
-            string line = Describe(obj);
-            if (line != null)
-            {
-                sb.Append(' ', depth * 2).AppendLine(line);
-                depth++;
-            }
-            GComponent com = obj.asCom;
-            if (com == null)
-            {
-                return;
-            }
-            for (int i = 0; i < com.numChildren; i++)
-            {
-                Print(com.GetChildAt(i), depth, sb);
-            }
-        }
-
-        private static string Describe(GObject obj)
-        {
-            StringBuilder sb = new StringBuilder(obj.name);
-            switch (obj)
-            {
-                case GProgressBar bar:
-                    sb.Append($" {bar.value}/{bar.max}");
-                    break;
-                case GSlider slider:
-                    sb.Append($" {slider.value}/{slider.max}");
-                    break;
-                case GButton button:
-                    if (!string.IsNullOrEmpty(button.title))
-                    {
-                        sb.Append($" \"{button.title}\"");
-                    }
-                    break;
-                case GTextField text:
-                    if (string.IsNullOrEmpty(text.text))
-                    {
-                        return null;
-                    }
-                    sb.Append($" \"{text.text}\"");
-                    break;
-                case GComponent _:
-                    break;
-                default:
-                    return null;
-            }
-            if (obj is GComponent com)
-            {
-                foreach (Controller controller in com.Controllers)
-                {
-                    sb.Append($" [{controller.name}={controller.selectedPage}]");
-                }
-            }
-            return sb.ToString();
+            return HostInput.Show(this.Find(path));
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace ETHotfix.Tests
     /// <summary>
     /// A fresh run of the program with its own save record file.
     /// </summary>
-    public sealed class Play : IDisposable
+    public sealed class Play : System.IDisposable
     {
         public readonly Host Host;
 

@@ -122,7 +122,7 @@ namespace ETHotfix
         }
 
         //开关攻击流程
-        public void EnbaleAttack(bool state)
+        public void EnbaleAttack(bool state = true)
         {
             isEnableAttack = state;
         }

@@ -1,0 +1,66 @@
+// Stand-in for FairyGUI's GButton: a component with a title and a click; a button may be bound to a controller of its parent (relatedController + relatedPageId).
+namespace FairyGUI
+{
+    public class GButton : GComponent
+    {
+        private string _title = string.Empty;
+        private string _icon;
+
+        /// <summary>The controller (of the parent component) that a click sets to relatedPageId.</summary>
+        public Controller relatedController;
+
+        /// <summary>The page id the click selects on relatedController.</summary>
+        public string relatedPageId;
+
+        /// <summary>The title; shown by the child named "title" when the button has one.</summary>
+        public string title
+        {
+            get
+            {
+                GObject t = GetChild("title");
+                return t is GTextField tf ? tf.text : _title;
+            }
+            set
+            {
+                _title = value ?? string.Empty;
+                if (GetChild("title") is GTextField tf)
+                {
+                    tf.text = _title;
+                }
+            }
+        }
+
+        public override string text
+        {
+            get => title;
+            set => title = value;
+        }
+
+        public override string icon
+        {
+            get => _icon;
+            set => _icon = value;
+        }
+
+        /// <summary>
+        /// Plays a click as if a person made it. downEffect is the pressed look (nothing is drawn);
+        /// clickCall: dispatch onClick, then apply the controller binding: relatedController goes to relatedPageId.
+        /// </summary>
+        public void FireClick(bool downEffect, bool clickCall = false)
+        {
+            if (!clickCall || isDisposed)
+            {
+                return;
+            }
+            onClick.Call();
+            if (isDisposed)
+            {
+                return;
+            }
+            if (relatedController != null && relatedPageId != null)
+            {
+                relatedController.selectedPageId = relatedPageId;
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for FairyGUI's GRoot: the screen's root component (GRoot.inst); what hangs under it is on screen.
+namespace FairyGUI
+{
+    public class GRoot : GComponent
+    {
+        private static GRoot _inst;
+
+        public static GRoot inst
+        {
+            get
+            {
+                if (_inst == null)
+                {
+                    _inst = new GRoot();
+                    _inst.name = "GRoot";
+                    // The design size of the game's portrait screen.
+                    _inst.SetSize(750, 1334);
+                }
+                return _inst;
+            }
+        }
+
+        public override void Dispose()
+        {
+            // The screen stays; only what is on it goes.
+            RemoveChildren(0, -1, true);
+        }
+    }
+}
