@@ -14,12 +14,14 @@ namespace ETHotfix.Tests
     {
         public readonly Host Host;
 
+        private static string file;
+
+        /// <param name="keepRecord">play on with the record file of the run before, as a later run of the program</param>
         public Play(bool keepRecord = false)
         {
-            string file = Path.Combine(Path.GetTempPath(), "program-tests-playerprefs.json");
-            if (!keepRecord && File.Exists(file))
+            if (!keepRecord || file == null)
             {
-                File.Delete(file);
+                file = Path.Combine(Path.GetTempPath(), $"program-tests-{Guid.NewGuid():N}.json");
             }
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
             this.Host = new Host();
