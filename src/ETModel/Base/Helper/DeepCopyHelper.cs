@@ -7,7 +7,7 @@ namespace ETHotfix
 	{
 		public static T DeepCopyByJson<T>(T obj)
 		{
-			return JsonHelper.FromJson<T>(JsonHelper.ToJson(obj));
+			return JsonHelper.Clone(obj);
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace ETHotfix
 		}
 
 		/// <summary>
-		/// LitJson的JsonData(存档里的挑战CD)按它表示的JSON值读写
+		/// LitJson的JsonData(存档里的挑战CD)按它表示的JSON值写出
 		/// </summary>
 		private class LitJsonDataSerializer : SerializerBase<LitJson.JsonData>
 		{
@@ -71,16 +71,6 @@ namespace ETHotfix
 				}
 				BsonArray wrapper = BsonSerializer.Deserialize<BsonArray>("[" + LitJson.JsonMapper.ToJson(value) + "]");
 				BsonValueSerializer.Instance.Serialize(context, wrapper[0]);
-			}
-
-			public override LitJson.JsonData Deserialize(BsonDeserializationContext context, BsonDeserializationArgs args)
-			{
-				BsonValue value = BsonValueSerializer.Instance.Deserialize(context);
-				if (value.IsBsonNull)
-				{
-					return null;
-				}
-				return LitJson.JsonMapper.ToObject<LitJson.JsonData>(value.ToJson(writerSettings));
 			}
 		}
 	}
