@@ -115,6 +115,7 @@ namespace ETHotfix
         public void InitEquipmentSystemByIdArr(int[] arr)
         {
             EquipmentIdArr = arr;
+            RefreshEquipInfo(currentEquipPos);
             InitEquipForProperty();
         }
         public void RefreshEquipInfo(int equipmentPos)
@@ -283,6 +284,7 @@ namespace ETHotfix
                 HeroEntitySystem.AddEquipSkill(battleCom.hero, EquipSkillDict[targetEquipConfig.SkillId]);
             }
             EquipmentIdArr[currentEquipPos] = currentTargetEquipId;
+            targetEquipIndexArr[currentEquipPos] = 0;
             RefreshEquipInfo(currentEquipPos);
             if (!battleCom.hero.isDead)
                 ChangeEquipForProperty(equipConfig, targetEquipConfig);
