@@ -145,6 +145,7 @@ namespace ETHotfix
             skillSelectCom.Visible = false;
             DisposeSkillToolEntity();
             SaveAction = null;
+            skillCom = null;
         }
 
         //更新技能栏
