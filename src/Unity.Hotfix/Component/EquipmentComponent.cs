@@ -116,6 +116,7 @@ namespace ETHotfix
         {
             EquipmentIdArr = arr;
             InitEquipForProperty();
+            RefreshEquipInfo(currentEquipPos);
         }
         public void RefreshEquipInfo(int equipmentPos)
         {
