@@ -144,7 +144,7 @@ namespace ETHotfix
             ChallengeBtnDict[id].title.grayed = true;
             ChallengeBtnDict[id].bg.fillAmount = 0;
             ChallengeCDLeftDict.Add(id,challengeCD);
-            Tweener tweener = DOTween.To(() => challengeCD, x => challengeCD = x, 0, maxCD).SetEase(Ease.Linear).SetUpdate(UpdateType.Fixed)
+            Tweener tweener = DOTween.To(() => challengeCD, x => challengeCD = x, 0, leftTime).SetEase(Ease.Linear).SetUpdate(UpdateType.Fixed)
                 .OnUpdate(() =>
                 {
                     ChallengeCDLeftDict[id] = challengeCD;
