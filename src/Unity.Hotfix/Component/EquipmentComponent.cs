@@ -117,6 +117,7 @@ namespace ETHotfix
             EquipmentIdArr = arr;
             RefreshEquipInfo(currentEquipPos);
             InitEquipForProperty();
+            RefreshEquipInfo(currentEquipPos);
         }
         public void RefreshEquipInfo(int equipmentPos)
         {
