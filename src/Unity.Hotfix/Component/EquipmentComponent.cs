@@ -115,7 +115,6 @@ namespace ETHotfix
         public void InitEquipmentSystemByIdArr(int[] arr)
         {
             EquipmentIdArr = arr;
-            RefreshEquipInfo(currentEquipPos);
             InitEquipForProperty();
             RefreshEquipInfo(currentEquipPos);
         }
