@@ -74,14 +74,14 @@ namespace Start
         public GObject Find(string path)
         {
             GObject obj = string.IsNullOrEmpty(path) ? this.MainPanel : HostInput.Find(this.MainPanel, path);
-            return obj ?? throw new ArgumentException($"no object at {path}");
+            return obj ?? throw new CommandError($"no object at {path}");
         }
 
         public void Click(string path)
         {
             if (!HostInput.Click(this.Find(path)))
             {
-                throw new ArgumentException($"{path} is not shown or not touchable");
+                throw new CommandError($"{path} is not shown or not touchable");
             }
             this.Frame();
         }
@@ -90,7 +90,7 @@ namespace Start
         {
             if (!HostInput.Drop(this.Find(source), this.Find(target)))
             {
-                throw new ArgumentException($"cannot drop {source} onto {target}");
+                throw new CommandError($"cannot drop {source} onto {target}");
             }
             this.Frame();
         }
@@ -99,7 +99,7 @@ namespace Start
         {
             if (!HostInput.SetValue(this.Find(path), value))
             {
-                throw new ArgumentException($"{path} is not a shown slider");
+                throw new CommandError($"{path} is not a shown slider");
             }
             this.Frame();
         }
@@ -107,6 +107,13 @@ namespace Start
         public string Show(string path)
         {
             return HostInput.Show(this.Find(path));
+        }
+
+        public class CommandError : Exception
+        {
+            public CommandError(string message) : base(message)
+            {
+            }
         }
 
         /// <summary>
@@ -148,9 +155,15 @@ namespace Start
             {
                 return $"error: not a number in '{line.Trim()}'\n";
             }
-            catch (ArgumentException e)
+            catch (CommandError e)
             {
                 return $"error: {e.Message}\n";
+            }
+            catch (Exception e)
+            {
+                // as in Unity: the exception goes to the console and the game plays on
+                Debug.LogError(e);
+                return "";
             }
         }
     }
