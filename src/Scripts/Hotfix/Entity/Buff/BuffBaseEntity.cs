@@ -18,8 +18,7 @@ namespace ETHotfix
             if (isRunning)
             {
                 isRunning = false;
-                if (ToEntity == null || ToEntity.IsEmptyOrDisposed()) { return; }
-                Game.Scene.GetComponent<BuffComponent>().RemoveBuff(ToEntity.Id, this);
+                if (ToEntity != null && !ToEntity.IsEmptyOrDisposed()) { Game.Scene.GetComponent<BuffComponent>().RemoveBuff(ToEntity.Id, this); }
             }
             EndAction?.Invoke();
             this.Dispose();

@@ -24,6 +24,7 @@ namespace ETHotfix
         public override void Awake(int id)
         {
             base.Awake(id);
+            LevelUpAction += LevelUp;
             paraArr = Game.Scene.GetComponent<SkillLevelConfigComponent>().GetParaArr<CheckCriticalPercentPara>(config.Id);
             LevelUp(level);
             LevelCount = paraArr.Length;

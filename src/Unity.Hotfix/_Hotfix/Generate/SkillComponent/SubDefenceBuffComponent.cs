@@ -42,7 +42,7 @@ namespace ETHotfix
             {
                 return;
             }
-            if (RandomHelper.RandomNumber(0, 1) > _paraEntity.para.Rate)
+            if (RandomHelper.RandomNumber(0, 100) >= _paraEntity.para.Rate)
             {
                 return;
             }

@@ -21,6 +21,7 @@ namespace ETHotfix
         {
             base.Awake(id);
 
+            LevelUpAction += LevelUp;
             this.paraArr = Game.Scene.GetComponent<SkillLevelConfigComponent>().GetParaArr<HitAddPropertyRandomBuffPara>(this.config.Id);
             this.LevelUp(this.level);
             this.LevelCount = this.paraArr.Length;

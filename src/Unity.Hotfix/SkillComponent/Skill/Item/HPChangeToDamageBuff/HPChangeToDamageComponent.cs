@@ -82,6 +82,12 @@ namespace ETHotfix
 
         }
 
+        public override void EnableSkillExpBar(System.Action<int, int, int> updateAction)
+        {
+            base.EnableSkillExpBar(updateAction);
+            this._paraEntity.ExpUpdateAction = updateAction;
+        }
+
         public override void Dispose()
         {
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);

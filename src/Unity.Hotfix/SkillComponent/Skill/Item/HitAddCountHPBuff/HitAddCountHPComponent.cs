@@ -40,7 +40,7 @@ namespace ETHotfix
             {
                 _paraEntity.para.LeftCount = _paraEntity.para.MaxAttackCount;
 
-                var baseHP = entity.numericCom.GetAsInt(NumericType.MaxHP);
+                var baseHP = entity.numericCom.GetAsInt(NumericType.HP);
 
                 baseHP += _paraEntity.para.AddHP;
 
