@@ -436,6 +436,10 @@ namespace ETHotfix.Tests
             Num.Set(NumericType.HPBase, 300);
             p.Run("wait 1.1");
             Assert.Equal(damage + 6, Num[NumericType.Damage]);
+            HeroEntitySystem.RemoveSkill(Hero, Hero.GetComponent<HPChangeToDamageComponent>().paraEntity);
+            Learn<HPChangeToDamageConfigEntity>(1004, 2);               // a replaced skill takes its part away: 4% alone
+            p.Run("wait 1.1");
+            Assert.Equal(damage + 12, Num[NumericType.Damage]);
 
             int percent = Num[NumericType.CriticalHitPercent], critical = Num[NumericType.CriticalHitDamage];
             Learn<CheckCriticalPercentConfigEntity>(1003);              // each plain hit +5% and +10, a critical clears
@@ -444,6 +448,9 @@ namespace ETHotfix.Tests
             Assert.Equal((percent + 10, critical + 20), (Num[NumericType.CriticalHitPercent], Num[NumericType.CriticalHitDamage]));
             Atk.CriticalAttackAction(true);
             Assert.Equal((percent, critical), (Num[NumericType.CriticalHitPercent], Num[NumericType.CriticalHitDamage]));
+            Atk.CriticalAttackAction(false);
+            HeroEntitySystem.RemoveSkill(Hero, Hero.GetComponent<CheckCriticalPercentComponent>().paraEntity);
+            Assert.Equal((percent, critical), (Num[NumericType.CriticalHitPercent], Num[NumericType.CriticalHitDamage]));
         }
 
         [Fact]
@@ -451,7 +458,12 @@ namespace ETHotfix.Tests
         {
             using var p = Begin(20f);
             int damage = Num[NumericType.Damage];
-            Learn<MultEnermyAddDamageStateConfigEntity>(1022);          // 2 or more: 6 each, 24 at most
+            var first = Learn<MultEnermyAddDamageStateConfigEntity>(1022);  // 2 or more: 6 each, 24 at most
+            p.Run("wait 0.4");
+            Assert.Equal(damage + 24, Num[NumericType.Damage]);
+            HeroEntitySystem.RemoveSkill(Hero, first);                  // a removed skill takes its part away
+            Assert.Equal(damage, Num[NumericType.Damage]);
+            Learn<MultEnermyAddDamageStateConfigEntity>(1022);
             p.Run("wait 0.4");
             Assert.Equal(damage + 24, Num[NumericType.Damage]);
             var front = Seat(0);

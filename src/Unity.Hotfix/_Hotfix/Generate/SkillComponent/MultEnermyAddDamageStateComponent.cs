@@ -80,8 +80,9 @@ namespace ETHotfix
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(new Action(paraEntity.AddExperience));
             _paraEntity.ExpUpdateAction = null;
             base.Dispose();
-            if (lastCount > 0)
+            if (lastCount > 0 && !entity.isDead)
             {
+                entity.numericCom.Set(NumericType.MoonElfProperty_AttackBaseAddValue, entity.numericCom[NumericType.MoonElfProperty_AttackBaseAddValue] - lastAddDamage);
                 lastCount = 0;
                 lastAddDamage = 0;
             }

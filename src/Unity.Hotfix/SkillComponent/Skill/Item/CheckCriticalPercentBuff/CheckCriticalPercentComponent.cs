@@ -79,6 +79,10 @@ namespace ETHotfix
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);
             this._paraEntity.ExpUpdateAction = null;
             this.attackCom.CriticalAttackAction -= this.CheckCriticalBuff;
+            if (!entity.isDead)
+            {
+                CheckCriticalBuff(true);
+            }
             base.Dispose();
             entity = null;
             attackCom = null;

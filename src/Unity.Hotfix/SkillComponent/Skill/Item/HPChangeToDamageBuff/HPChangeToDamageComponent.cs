@@ -93,8 +93,9 @@ namespace ETHotfix
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);
             this._paraEntity.ExpUpdateAction = null;
             base.Dispose();
-            if (lastCalculateDamage > 0)
+            if (lastCalculateDamage > 0 && !entity.isDead)
             {
+                entity.numericCom.Set(NumericType.AttackNormalDamage, entity.numericCom.GetAsInt(NumericType.AttackNormalDamage) - lastCalculateDamage);
                 lastCalculateDamage = 0;
                 lastCalculateHP = 0;
             }
