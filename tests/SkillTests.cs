@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ETModel;
@@ -18,7 +19,7 @@ namespace ETHotfix.Tests
             var p = new Play();
             p.Run("click StartCom/StartBtn\nwait 0.1");
             Atk.EnbaleAttack(false);
-            p.Run("wait " + (seconds - 0.1f));
+            p.Run(FormattableString.Invariant($"wait {seconds - 0.1f}"));
             return p;
         }
 
@@ -71,7 +72,7 @@ namespace ETHotfix.Tests
             var second = sel.SkillToollist[1].skillEntity;
             p.Run("drop SkillSelectCom/SkillList/0 SkillSelectCom/Skill1\ndrop SkillSelectCom/SkillList/1 SkillSelectCom/Skill2");
             Assert.Contains($"title \"{first.SkillLevelName}\"", p.Host.Show("SkillSelectCom/Skill1"));
-            Assert.Empty(skills);                                       // learnt on save
+            Assert.Empty(skills); // learnt on save
             p.Run("click SkillSelectCom/StartGame\nclick BottomCom/Skill");
             Assert.Equal(new[] { first, second }, skills.Values.Select(s => s.paraEntity));
             string tab = p.Host.Show("BottomCom/SkillCom");
@@ -128,7 +129,7 @@ namespace ETHotfix.Tests
                 var seen = new List<(int, int, int)>();
                 skill.EnableSkillExpBar((level, exp, max) => seen.Add((level, exp, max)));
                 entity.AddExperience();
-                Assert.Equal(new[] { (1, 1, 5) }, seen);                // the bottom tab's exp bar follows
+                Assert.Equal(new[] { (1, 1, 5) }, seen); // the bottom tab's exp bar follows
                 string low = skill.GetSkillDesc();
                 for (int level = 2; level <= entity.LevelCount; level++)
                 {
@@ -181,9 +182,9 @@ namespace ETHotfix.Tests
                 case 1009:
                     Learn<HitAddPercentDamageConfigEntity>(id);
                     Hit(m);
-                    Assert.Equal(25, HP(m));                            // 15% of 30 is under the 5 minimum
+                    Assert.Equal(25, HP(m)); // 15% of 30 is under the 5 minimum
                     Hit(m);
-                    Assert.Equal(25, HP(m));                            // cooling down 3 s
+                    Assert.Equal(25, HP(m)); // cooling down 3 s
                     p.Run("wait 3");
                     Hit(m);
                     Assert.Equal(20, HP(m));
@@ -231,7 +232,7 @@ namespace ETHotfix.Tests
                 case 1021:
                     Learn<LowHPAddDamageConfigEntity>(id);
                     Assert.Equal(100, Atk.RecalculateDamage(100, m));
-                    m.numericCom.Set(NumericType.HPBase, 13);           // under 45%
+                    m.numericCom.Set(NumericType.HPBase, 13); // under 45%
                     Assert.Equal(135, Atk.RecalculateDamage(100, m));
                     break;
                 case 1011:
@@ -244,7 +245,7 @@ namespace ETHotfix.Tests
                             Hit(m);
                         }
                         Assert.Equal(1, Atk.leftSecond);
-                        Hit(m);                                         // the 5th hit: the next comes at once
+                        Hit(m); // the 5th hit: the next comes at once
                         Assert.Equal(0.1f, Atk.leftSecond);
                     }
                     break;
@@ -254,9 +255,9 @@ namespace ETHotfix.Tests
         // On hit, a timed buff on the hero: the number it changes, back after its duration (then the cooldown).
         [Theory]
         [InlineData(1001, NumericType.CriticalHitPercent, 30, 4f, 10f)] // AddCriticalPercentBuff
-        [InlineData(1007, NumericType.Damage, 8, 3f, 8f)]              // HitAddFixedDamageBuff
-        [InlineData(1024, NumericType.DamagePct, 40, 3.5f, 0f)]        // RandomAddDamageBuff
-        [InlineData(1005, NumericType.AttackSpeed, 450, 3f, 0f)]       // HitAddAttackSpeedBuff: 150 a hit, 3 at most
+        [InlineData(1007, NumericType.Damage, 8, 3f, 8f)] // HitAddFixedDamageBuff
+        [InlineData(1024, NumericType.DamagePct, 40, 3.5f, 0f)] // RandomAddDamageBuff
+        [InlineData(1005, NumericType.AttackSpeed, 450, 3f, 0f)] // HitAddAttackSpeedBuff: 150 a hit, 3 at most
         public void OnHit_TimedBuff_ChangesTheHerosNumber_UntilItsDurationEnds(int id, NumericType type, int add, float duration, float cd)
         {
             using var p = Begin();
@@ -274,7 +275,7 @@ namespace ETHotfix.Tests
                 Hit();
             }
             Assert.Equal(before + add, Num[type]);
-            p.Run("wait " + (duration - 0.1f));
+            p.Run(FormattableString.Invariant($"wait {duration - 0.1f}"));
             Assert.Equal(before + add, Num[type]);
             p.Run("wait 0.2");
             Assert.Equal(before, Num[type]);
@@ -282,7 +283,7 @@ namespace ETHotfix.Tests
             {
                 Hit();
                 Assert.Equal(before, Num[type]);
-                p.Run("wait " + cd);
+                p.Run(FormattableString.Invariant($"wait {cd}"));
                 Hit();
                 Assert.Equal(before + add, Num[type]);
             }
@@ -321,7 +322,7 @@ namespace ETHotfix.Tests
             p.Run("wait 1.1");
             Assert.Equal(306, HP(Hero));
             p.Run("wait 5");
-            Assert.Equal(324, HP(Hero));                                // 6 a second for 4 s
+            Assert.Equal(324, HP(Hero)); // 6 a second for 4 s
             HeroEntitySystem.RemoveSkill(Hero, heal);
 
             Learn<HitWudiBuffConfigEntity>(1015);
@@ -330,9 +331,9 @@ namespace ETHotfix.Tests
             Assert.Equal(324, HP(Hero));
             p.Run("wait 2.1");
             Hero.TakeDamage(107);
-            Assert.Equal(224, HP(Hero));                                // defence 7
+            Assert.Equal(224, HP(Hero)); // defence 7
             Hit();
-            Assert.False(Hero.isWudi);                                  // cooling down
+            Assert.False(Hero.isWudi); // cooling down
         }
 
         [Fact]
@@ -341,8 +342,8 @@ namespace ETHotfix.Tests
             using var p = Begin(20f);
             Learn<KillPrizeGoldConfigEntity>(1017);
             Learn<KillPrizeWoodConfigEntity>(1020);
-            Learn<KillPrizeHPConfigEntity>(1018);                       // every 4 kills +25 HP
-            Learn<KillPrizeMaxHPConfigEntity>(1019, 4);                 // every 3 kills +20..40 max HP
+            Learn<KillPrizeHPConfigEntity>(1018); // every 4 kills +25 HP
+            Learn<KillPrizeMaxHPConfigEntity>(1019, 4); // every 3 kills +20..40 max HP
             var battle = p.Battle;
             int maxHP = Num[NumericType.MaxHP];
             Num.Set(NumericType.HPBase, 300);
@@ -353,7 +354,7 @@ namespace ETHotfix.Tests
                 front[i].TakeDamage(1000);
                 Assert.InRange(battle.currentGold - gold, 5 + 1, 5 + 3);
                 Assert.InRange(battle.currentWood - wood, 1, 2);
-                Assert.Equal(i < 3 ? 300 : 325, HP(Hero) - (Num[NumericType.MaxHP] - maxHP));   // a max HP rise lifts HP too
+                Assert.Equal(i < 3 ? 300 : 325, HP(Hero) - (Num[NumericType.MaxHP] - maxHP)); // a max HP rise lifts HP too
                 if (i == 2)
                 {
                     Assert.InRange(Num[NumericType.MaxHP] - maxHP, 20, 40);
@@ -370,25 +371,25 @@ namespace ETHotfix.Tests
         {
             using var p = Begin(20f);
             var front = Seat(0);
-            front.ForEach(m => m.numericCom.Set(NumericType.HitDizzyLayerBase, 1));   // they stop hitting the hero
+            front.ForEach(m => m.numericCom.Set(NumericType.HitDizzyLayerBase, 1)); // they stop hitting the hero
             Learn<BombShieldBuffConfigEntity>(1002);
             var com = Hero.GetComponent<BombShieldBuffComponent>();
             int hp = HP(Hero);
             Hit(front[0]);
             Hero.TakeDamage(30);
             Assert.Equal(hp, HP(Hero));
-            Hero.TakeDamage(30);                                        // 15 over the 45 shield
+            Hero.TakeDamage(30); // 15 over the 45 shield
             Assert.Equal(hp - DamageCalculateHelper.CalculateDamage(15, Num[NumericType.Defence]), HP(Hero));
             Assert.Null(com.buff);
             Hit(front[0]);
-            Assert.Null(com.buff);                                      // cooling down 10 s
+            Assert.Null(com.buff); // cooling down 10 s
             p.Run("wait 10");
             Hit(front[0]);
             Assert.NotNull(com.buff);
             int gold = p.Battle.currentGold;
             p.Run("wait 3.1");
             Assert.Null(com.buff);
-            Assert.Equal(gold + 4 * 5, p.Battle.currentGold);          // 30 damage killed each 30 HP skeleton
+            Assert.Equal(gold + 4 * 5, p.Battle.currentGold); // 30 damage killed each 30 HP skeleton
         }
 
         // Low HP and HP: heals when in danger, heals when unhurt, HP to damage, a heal every N hits, critical build-up.
@@ -396,7 +397,7 @@ namespace ETHotfix.Tests
         public void LowHP_AndHPRules()
         {
             using var p = Begin();
-            Learn<InDangerAddHPBuffConfigEntity>(1016);                 // under 45%: 15 a second for 4 s, cooldown 15 s
+            Learn<InDangerAddHPBuffConfigEntity>(1016); // under 45%: 15 a second for 4 s, cooldown 15 s
             var danger = Hero.GetComponent<InDangerAddHPBuffComponent>();
             Num.Set(NumericType.HPBase, 250);
             Hero.TakeDamage(107);
@@ -409,7 +410,7 @@ namespace ETHotfix.Tests
             Assert.Equal(110, HP(Hero));
             HeroEntitySystem.RemoveSkill(Hero, danger.paraEntity);
 
-            Learn<NoDamageAddHPConfigEntity>(1023);                     // 5 s unhurt: 10 a second
+            Learn<NoDamageAddHPConfigEntity>(1023); // 5 s unhurt: 10 a second
             Hero.TakeDamage(107);
             p.Run("wait 4.9");
             Assert.Equal(10, HP(Hero));
@@ -419,7 +420,7 @@ namespace ETHotfix.Tests
             Assert.Equal(30, HP(Hero));
             HeroEntitySystem.RemoveSkill(Hero, Hero.GetComponent<NoDamageAddHPComponent>().paraEntity);
 
-            Learn<HitAddCountHPConfigEntity>(1006);                     // every 5 hits +10 HP
+            Learn<HitAddCountHPConfigEntity>(1006); // every 5 hits +10 HP
             for (int i = 0; i < 4; i++)
             {
                 Hit();
@@ -429,7 +430,7 @@ namespace ETHotfix.Tests
             Assert.Equal(40, HP(Hero));
 
             int damage = Num[NumericType.Damage];
-            Learn<HPChangeToDamageConfigEntity>(1004);                  // 2% of HP to damage, each second
+            Learn<HPChangeToDamageConfigEntity>(1004); // 2% of HP to damage, each second
             Num.Set(NumericType.HPBase, 600);
             p.Run("wait 1.1");
             Assert.Equal(damage + 12, Num[NumericType.Damage]);
@@ -437,12 +438,12 @@ namespace ETHotfix.Tests
             p.Run("wait 1.1");
             Assert.Equal(damage + 6, Num[NumericType.Damage]);
             HeroEntitySystem.RemoveSkill(Hero, Hero.GetComponent<HPChangeToDamageComponent>().paraEntity);
-            Learn<HPChangeToDamageConfigEntity>(1004, 2);               // a replaced skill takes its part away: 4% alone
+            Learn<HPChangeToDamageConfigEntity>(1004, 2); // a replaced skill takes its part away: 4% alone
             p.Run("wait 1.1");
             Assert.Equal(damage + 12, Num[NumericType.Damage]);
 
             int percent = Num[NumericType.CriticalHitPercent], critical = Num[NumericType.CriticalHitDamage];
-            Learn<CheckCriticalPercentConfigEntity>(1003);              // each plain hit +5% and +10, a critical clears
+            Learn<CheckCriticalPercentConfigEntity>(1003); // each plain hit +5% and +10, a critical clears
             Atk.CriticalAttackAction(false);
             Atk.CriticalAttackAction(false);
             Assert.Equal((percent + 10, critical + 20), (Num[NumericType.CriticalHitPercent], Num[NumericType.CriticalHitDamage]));
@@ -458,10 +459,10 @@ namespace ETHotfix.Tests
         {
             using var p = Begin(20f);
             int damage = Num[NumericType.Damage];
-            var first = Learn<MultEnermyAddDamageStateConfigEntity>(1022);  // 2 or more: 6 each, 24 at most
+            var first = Learn<MultEnermyAddDamageStateConfigEntity>(1022); // 2 or more: 6 each, 24 at most
             p.Run("wait 0.4");
             Assert.Equal(damage + 24, Num[NumericType.Damage]);
-            HeroEntitySystem.RemoveSkill(Hero, first);                  // a removed skill takes its part away
+            HeroEntitySystem.RemoveSkill(Hero, first); // a removed skill takes its part away
             Assert.Equal(damage, Num[NumericType.Damage]);
             Learn<MultEnermyAddDamageStateConfigEntity>(1022);
             p.Run("wait 0.4");
@@ -480,7 +481,7 @@ namespace ETHotfix.Tests
         public void Reborn_OnDeath_BackWithHalfHP_LessDamageTaken_ThenCoolsDown()
         {
             using var p = Begin();
-            Learn<RebornBuffConfigEntity>(1025);                        // 4 s, 50% HP, then 25% less damage for 4 s; cooldown 35 s
+            Learn<RebornBuffConfigEntity>(1025); // 4 s, 50% HP, then 25% less damage for 4 s; cooldown 35 s
             Hero.TakeDamage(10000);
             Assert.True(Hero.isDead);
             Assert.True(p.Panel.DeadCom.Visible);
@@ -489,7 +490,7 @@ namespace ETHotfix.Tests
             Assert.False(Hero.isDead);
             Assert.False(p.Panel.DeadCom.Visible);
             int hp = HP(Hero);
-            Assert.Equal(Num[NumericType.MaxHP] - 600 / 2, hp);          // half the hero's own 600, the equipment's on top
+            Assert.Equal(Num[NumericType.MaxHP] - 600 / 2, hp); // half the hero's own 600, the equipment's on top
             Hero.TakeDamage(107);
             Assert.Equal(hp - DamageCalculateHelper.CalculateDamage(107 * 75 / 100, Num[NumericType.Defence]), HP(Hero));
             p.Run("wait 4");
@@ -497,7 +498,7 @@ namespace ETHotfix.Tests
             Hero.TakeDamage(107);
             Assert.Equal(hp - 100, HP(Hero));
             Hero.TakeDamage(10000);
-            Assert.NotNull(Hero.GetComponent<HeroRebornComponent>());   // cooling down: the plain reborn timer
+            Assert.NotNull(Hero.GetComponent<HeroRebornComponent>()); // cooling down: the plain reborn timer
         }
     }
 }
