@@ -68,11 +68,21 @@ namespace ETHotfix
         }
       
 
+        public override void EnableSkillExpBar(System.Action<int, int, int> updateAction)
+        {
+            base.EnableSkillExpBar(updateAction);
+            this._paraEntity.ExpUpdateAction = updateAction;
+        }
+
         public override void Dispose()
         {
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);
             this._paraEntity.ExpUpdateAction = null;
             this.attackCom.CriticalAttackAction -= this.CheckCriticalBuff;
+            if (!entity.isDead)
+            {
+                CheckCriticalBuff(true);
+            }
             base.Dispose();
             entity = null;
             attackCom = null;

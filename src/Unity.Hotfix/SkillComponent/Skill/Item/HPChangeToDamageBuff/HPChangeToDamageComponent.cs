@@ -82,13 +82,20 @@ namespace ETHotfix
 
         }
 
+        public override void EnableSkillExpBar(System.Action<int, int, int> updateAction)
+        {
+            base.EnableSkillExpBar(updateAction);
+            this._paraEntity.ExpUpdateAction = updateAction;
+        }
+
         public override void Dispose()
         {
             Game.Scene.GetComponent<GlobalAreaComponent>().UnRegistMonsterDeadAction(paraEntity.AddExperience);
             this._paraEntity.ExpUpdateAction = null;
             base.Dispose();
-            if (lastCalculateDamage > 0)
+            if (lastCalculateDamage > 0 && !entity.isDead)
             {
+                entity.numericCom.Set(NumericType.AttackNormalDamage, entity.numericCom.GetAsInt(NumericType.AttackNormalDamage) - lastCalculateDamage);
                 lastCalculateDamage = 0;
                 lastCalculateHP = 0;
             }
