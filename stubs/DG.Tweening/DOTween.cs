@@ -28,12 +28,6 @@ namespace DG.Tweening
                 (a, b, t) => new Vector2((float)(a.x + (b.x - a.x) * t), (float)(a.y + (b.y - a.y) * t))));
         }
 
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return Add(new TweenerCore<Vector3>(getter, setter, endValue, duration,
-                (a, b, t) => new Vector3((float)(a.x + (b.x - a.x) * t), (float)(a.y + (b.y - a.y) * t), (float)(a.z + (b.z - a.z) * t))));
-        }
-
         /// <summary>
         /// Host: advances every live tween of the given update type; tweens set to independent update
         /// (SetUpdate(true)) use unscaledDeltaTime, the others deltaTime. Tweens created or killed by
@@ -52,21 +46,13 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>Kills every live tween (without completing them); returns how many were killed.</summary>
-        public static int KillAll()
+        /// <summary>Kills every live tween (without completing them).</summary>
+        public static void KillAll()
         {
-            Tween[] snapshot = s_Tweens.ToArray();
-            int count = 0;
-            foreach (Tween t in snapshot)
+            foreach (Tween t in s_Tweens.ToArray())
             {
-                if (t.active)
-                {
-                    t.DoKill(false);
-                    count++;
-                }
+                t.DoKill(false);
             }
-            s_Tweens.Clear();
-            return count;
         }
 
         private static Tweener Add(Tweener t)

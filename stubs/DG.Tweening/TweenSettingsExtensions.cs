@@ -6,21 +6,18 @@ namespace DG.Tweening
         /// <summary>Number of loops (-1 = infinite); each loop restarts from the start value.</summary>
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.loops = loops < 0 ? -1 : (loops == 0 ? 1 : loops);
             return t;
         }
 
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.autoKill = autoKillOnCompletion;
             return t;
         }
 
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.easeType = ease;
             return t;
         }
@@ -28,23 +25,20 @@ namespace DG.Tweening
         /// <summary>Normal update; isIndependentUpdate = true ignores Time.timeScale.</summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.updateType = UpdateType.Normal;
             t.isIndependentUpdate = isIndependentUpdate;
             return t;
         }
 
-        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween
+        public static T SetUpdate<T>(this T t, UpdateType updateType) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.updateType = updateType;
-            t.isIndependentUpdate = isIndependentUpdate;
+            t.isIndependentUpdate = false;
             return t;
         }
 
         public static T SetDelay<T>(this T t, float delay) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.delay = delay;
             t.delayComplete = delay <= 0;
             return t;
@@ -52,21 +46,18 @@ namespace DG.Tweening
 
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.onUpdate = action;
             return t;
         }
 
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.onStepComplete = action;
             return t;
         }
 
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.onComplete = action;
             return t;
         }
@@ -74,7 +65,6 @@ namespace DG.Tweening
         /// <summary>Called when the tween starts playing (after its delay) and each time it resumes from a pause.</summary>
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t == null || !t.active) return t;
             t.onPlay = action;
             return t;
         }

@@ -6,6 +6,5 @@ namespace DG.Tweening
         Normal,
         Late,
         Fixed,
-        Manual,
     }
 }

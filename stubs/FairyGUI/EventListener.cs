@@ -1,6 +1,5 @@
-// Stand-in for FairyGUI's EventListener and its EventCallback0/EventCallback1 delegates: a list of callbacks for one event of one owner.
+// Stand-in for FairyGUI's EventListener and its EventCallback0/EventCallback1 delegates: the callback of one event of one owner.
 using System;
-using System.Collections.Generic;
 
 namespace FairyGUI
 {
@@ -10,92 +9,35 @@ namespace FairyGUI
 
     public class EventListener
     {
-        private readonly List<Delegate> _callbacks = new List<Delegate>();
-
-        public EventListener(object owner, string type)
-        {
-            this.owner = owner;
-            this.type = type;
-        }
-
-        public object owner { get; }
-
-        public string type { get; }
-
-        public bool isEmpty => _callbacks.Count == 0;
-
-        public void Add(EventCallback1 callback)
-        {
-            if (callback != null && !_callbacks.Contains(callback))
-            {
-                _callbacks.Add(callback);
-            }
-        }
-
-        public void Add(EventCallback0 callback)
-        {
-            if (callback != null && !_callbacks.Contains(callback))
-            {
-                _callbacks.Add(callback);
-            }
-        }
-
-        public void Remove(EventCallback1 callback)
-        {
-            _callbacks.Remove(callback);
-        }
-
-        public void Remove(EventCallback0 callback)
-        {
-            _callbacks.Remove(callback);
-        }
+        private Delegate _callback;
 
         /// <summary>Replaces every callback with this one.</summary>
         public void Set(EventCallback1 callback)
         {
-            _callbacks.Clear();
-            Add(callback);
+            _callback = callback;
         }
 
         /// <summary>Replaces every callback with this one.</summary>
         public void Set(EventCallback0 callback)
         {
-            _callbacks.Clear();
-            Add(callback);
+            _callback = callback;
         }
 
         public void Clear()
         {
-            _callbacks.Clear();
+            _callback = null;
         }
 
-        /// <summary>Dispatches the event; returns whether a callback prevented the default.</summary>
-        public bool Call()
+        public void Call(object data = null)
         {
-            return Call(null);
-        }
-
-        /// <summary>Dispatches the event with data; returns whether a callback prevented the default.</summary>
-        public bool Call(object data)
-        {
-            if (_callbacks.Count == 0)
+            if (_callback is EventCallback1 c1)
             {
-                return false;
+                c1(new EventContext { data = data });
             }
-            EventContext context = new EventContext { sender = owner, initiator = owner, type = type, data = data };
-            // A callback may Set/Clear this listener: call the ones present when the event began.
-            foreach (Delegate d in _callbacks.ToArray())
+            else if (_callback is EventCallback0 c0)
             {
-                if (d is EventCallback1 c1)
-                {
-                    c1(context);
-                }
-                else if (d is EventCallback0 c0)
-                {
-                    c0();
-                }
+                c0();
             }
-            return context._defaultPrevented;
         }
     }
 }

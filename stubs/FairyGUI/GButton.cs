@@ -1,16 +1,14 @@
-// Stand-in for FairyGUI's GButton: a component with a title and a click; a button may be bound to a controller of its parent (relatedController + relatedPageId).
+// Stand-in for FairyGUI's GButton: a component with a title and a click; a button may be bound to a controller of its parent (relatedController + a page).
 namespace FairyGUI
 {
     public class GButton : GComponent
     {
         private string _title = string.Empty;
-        private string _icon;
 
-        /// <summary>The controller (of the parent component) that a click sets to relatedPageId.</summary>
-        public Controller relatedController;
+        /// <summary>The controller (of the parent component) that a click sets to relatedPageIndex.</summary>
+        internal Controller relatedController;
 
-        /// <summary>The page id the click selects on relatedController.</summary>
-        public string relatedPageId;
+        internal int relatedPageIndex;
 
         /// <summary>The title; shown by the child named "title" when the button has one.</summary>
         public string title
@@ -36,15 +34,9 @@ namespace FairyGUI
             set => title = value;
         }
 
-        public override string icon
-        {
-            get => _icon;
-            set => _icon = value;
-        }
-
         /// <summary>
         /// Plays a click as if a person made it. downEffect is the pressed look (nothing is drawn);
-        /// clickCall: dispatch onClick, then apply the controller binding: relatedController goes to relatedPageId.
+        /// clickCall: dispatch onClick, then apply the controller binding: relatedController goes to its page.
         /// </summary>
         public void FireClick(bool downEffect, bool clickCall = false)
         {
@@ -57,9 +49,9 @@ namespace FairyGUI
             {
                 return;
             }
-            if (relatedController != null && relatedPageId != null)
+            if (relatedController != null)
             {
-                relatedController.selectedPageId = relatedPageId;
+                relatedController.selectedIndex = relatedPageIndex;
             }
         }
     }

@@ -3,12 +3,6 @@ namespace FairyGUI
 {
     public class GImage : GObject
     {
-        private float _fillAmount = 1f;
-
-        public float fillAmount
-        {
-            get => _fillAmount;
-            set => _fillAmount = value < 0f ? 0f : (value > 1f ? 1f : value);
-        }
+        public float fillAmount { get; set; } = 1f;
     }
 }

@@ -6,19 +6,12 @@ namespace FairyGUI
 {
     public class GObject
     {
-        /// <summary>Object id inside its component (as in the package file).</summary>
-        public string id;
-
         /// <summary>Name inside its parent component; GComponent.GetChild looks it up.</summary>
         public string name = string.Empty;
 
         /// <summary>User data.</summary>
         public object data;
 
-        private bool _visible = true;
-        private bool _touchable = true;
-        private bool _grayed;
-        private float _alpha = 1f;
         private float _x, _y, _z;
         private float _width, _height;
         private float _scaleX = 1f, _scaleY = 1f;
@@ -36,11 +29,7 @@ namespace FairyGUI
 
         public bool isDisposed { get; private set; }
 
-        public bool visible
-        {
-            get => _visible;
-            set => _visible = value;
-        }
+        public bool visible { get; set; } = true;
 
         /// <summary>
         /// False while a display gear hides the object (its controller is on a page the gear does not list).
@@ -48,65 +37,38 @@ namespace FairyGUI
         /// </summary>
         public bool internalVisible => gearDisplay == null || gearDisplay.Shows();
 
-        public bool touchable
-        {
-            get => _touchable;
-            set => _touchable = value;
-        }
+        public bool touchable { get; set; } = true;
 
-        public bool grayed
-        {
-            get => _grayed;
-            set => _grayed = value;
-        }
+        public bool grayed { get; set; }
 
         /// <summary>enabled = not grayed and touchable; setting it sets both.</summary>
         public bool enabled
         {
-            get => !_grayed && _touchable;
+            get => !grayed && touchable;
             set
             {
-                _grayed = !value;
-                _touchable = value;
+                grayed = !value;
+                touchable = value;
             }
         }
 
-        public float alpha
-        {
-            get => _alpha;
-            set => _alpha = value < 0f ? 0f : (value > 1f ? 1f : value);
-        }
+        public float alpha { get; set; } = 1f;
 
         public bool draggable { get; set; }
 
-        public float x
-        {
-            get => _x;
-            set => _x = value;
-        }
+        public float x => _x;
 
-        public float y
-        {
-            get => _y;
-            set => _y = value;
-        }
-
-        public float z
-        {
-            get => _z;
-            set => _z = value;
-        }
-
-        public Vector2 xy
-        {
-            get => new Vector2(_x, _y);
-            set => SetXY(value.x, value.y);
-        }
+        public float y => _y;
 
         public Vector3 position
         {
             get => new Vector3(_x, _y, _z);
-            set => SetPosition(value.x, value.y, value.z);
+            set
+            {
+                _x = value.x;
+                _y = value.y;
+                _z = value.z;
+            }
         }
 
         public void SetXY(float xv, float yv)
@@ -115,59 +77,20 @@ namespace FairyGUI
             _y = yv;
         }
 
-        public void SetPosition(float xv, float yv, float zv)
-        {
-            _x = xv;
-            _y = yv;
-            _z = zv;
-        }
-
-        public float width
-        {
-            get => _width;
-            set => _width = value;
-        }
-
-        public float height
-        {
-            get => _height;
-            set => _height = value;
-        }
-
-        public Vector2 size
-        {
-            get => new Vector2(_width, _height);
-            set => SetSize(value.x, value.y);
-        }
-
         public void SetSize(float wv, float hv)
         {
             _width = wv;
             _height = hv;
         }
 
-        public float scaleX
-        {
-            get => _scaleX;
-            set => _scaleX = value;
-        }
-
-        public float scaleY
-        {
-            get => _scaleY;
-            set => _scaleY = value;
-        }
-
         public Vector2 scale
         {
             get => new Vector2(_scaleX, _scaleY);
-            set => SetScale(value.x, value.y);
-        }
-
-        public void SetScale(float sx, float sy)
-        {
-            _scaleX = sx;
-            _scaleY = sy;
+            set
+            {
+                _scaleX = value.x;
+                _scaleY = value.y;
+            }
         }
 
         /// <summary>Children with a higher sortingOrder stay above the others in their parent.</summary>
@@ -176,10 +99,6 @@ namespace FairyGUI
             get => _sortingOrder;
             set
             {
-                if (value < 0)
-                {
-                    value = 0;
-                }
                 if (_sortingOrder == value)
                 {
                     return;
@@ -196,51 +115,18 @@ namespace FairyGUI
             set { }
         }
 
-        public virtual string icon
-        {
-            get => null;
-            set { }
-        }
-
-        public EventListener onClick => _onClick ?? (_onClick = new EventListener(this, "onClick"));
+        public EventListener onClick => _onClick ?? (_onClick = new EventListener());
 
         /// <summary>Fired on the object something is dropped on; context.data is the drag data.</summary>
-        public EventListener onDrop => _onDrop ?? (_onDrop = new EventListener(this, "onDrop"));
+        public EventListener onDrop => _onDrop ?? (_onDrop = new EventListener());
 
         public GComponent asCom => this as GComponent;
-        public GButton asButton => this as GButton;
-        public GTextField asTextField => this as GTextField;
-        public GImage asImage => this as GImage;
-        public GGraph asGraph => this as GGraph;
-        public GGroup asGroup => this as GGroup;
-        public GList asList => this as GList;
-        public GProgressBar asProgress => this as GProgressBar;
-        public GSlider asSlider => this as GSlider;
-
-        /// <summary>True when the object is attached, through its parents, to GRoot.inst (the screen).</summary>
-        public bool onStage
-        {
-            get
-            {
-                GObject o = this;
-                while (o.parent != null)
-                {
-                    o = o.parent;
-                }
-                return o == GRoot.inst;
-            }
-        }
 
         /// <summary>Centers the object in its parent (or the screen when it has none).</summary>
         public void Center()
         {
-            Center(false);
-        }
-
-        public void Center(bool restraint)
-        {
             GObject r = parent ?? (GObject)GRoot.inst;
-            SetXY((int)((r.width - width) / 2), (int)((r.height - height) / 2));
+            SetXY((int)((r._width - _width) / 2), (int)((r._height - _height) / 2));
         }
 
         /// <summary>A point in this object's space to screen space (positions and scales of the parents).</summary>
@@ -253,14 +139,6 @@ namespace FairyGUI
                 py = o._y + py * o._scaleY;
             }
             return new Vector2(px, py);
-        }
-
-        /// <summary>A screen point to this object's space.</summary>
-        public Vector2 GlobalToLocal(Vector2 pt)
-        {
-            Vector2 origin = LocalToGlobal(Vector2.zero);
-            Vector2 unit = LocalToGlobal(Vector2.one) - origin;
-            return new Vector2(unit.x != 0 ? (pt.x - origin.x) / unit.x : 0, unit.y != 0 ? (pt.y - origin.y) / unit.y : 0);
         }
 
         public void RemoveFromParent()
@@ -281,37 +159,23 @@ namespace FairyGUI
             _onDrop?.Clear();
             data = null;
         }
-
-        public override string ToString()
-        {
-            return GetType().Name + "(" + name + ")";
-        }
     }
 
-    /// <summary>Stand-in for FairyGUI's GearDisplay: shows its owner only on the listed page ids of a controller.</summary>
+    /// <summary>Stand-in for FairyGUI's GearDisplay: shows its owner only on the listed pages of a controller.</summary>
     public class GearDisplay
     {
-        public GearDisplay(GObject owner, Controller controller, string[] pages)
+        private readonly Controller _controller;
+        private readonly int[] _pages;
+
+        public GearDisplay(Controller controller, int[] pages)
         {
-            this.owner = owner;
-            this.controller = controller;
-            this.pages = pages ?? new string[0];
+            _controller = controller;
+            _pages = pages;
         }
-
-        public GObject owner { get; }
-
-        public Controller controller { get; }
-
-        /// <summary>Page ids on which the owner shows.</summary>
-        public string[] pages { get; }
 
         internal bool Shows()
         {
-            if (controller == null || controller.selectedIndex < 0)
-            {
-                return true;
-            }
-            return Array.IndexOf(pages, controller.selectedPageId) >= 0;
+            return Array.IndexOf(_pages, _controller.selectedIndex) >= 0;
         }
     }
 }

@@ -9,12 +9,10 @@ namespace FairyGUI
         Percent,
         ValueAndMax,
         Value,
-        Max
     }
 
     public class GProgressBar : GComponent
     {
-        private double _min;
         private double _max = 100;
         private double _value;
         private ProgressTitleType _titleType = ProgressTitleType.ValueAndMax;
@@ -25,16 +23,6 @@ namespace FairyGUI
             set
             {
                 _titleType = value;
-                Update();
-            }
-        }
-
-        public double min
-        {
-            get => _min;
-            set
-            {
-                _min = value;
                 Update();
             }
         }
@@ -59,20 +47,13 @@ namespace FairyGUI
             }
         }
 
-        public override string text
-        {
-            get => (GetChild("title") as GTextField)?.text;
-            set { }
-        }
-
         /// <summary>Writes the title text from value, max and titleType.</summary>
-        public void Update()
+        private void Update()
         {
-            if (!(GetChild("title") is GTextField t))
+            if (GetChild("title") is GTextField t)
             {
-                return;
+                t.text = FormatTitle(_titleType, _value, 0, _max);
             }
-            t.text = FormatTitle(_titleType, _value, _min, _max);
         }
 
         internal static string FormatTitle(ProgressTitleType type, double value, double min, double max)
@@ -86,8 +67,6 @@ namespace FairyGUI
                     return p.ToString(ci) + "%";
                 case ProgressTitleType.Value:
                     return Math.Round(value).ToString(ci);
-                case ProgressTitleType.Max:
-                    return Math.Round(max).ToString(ci);
                 default:
                     return Math.Round(value).ToString(ci) + "/" + Math.Round(max).ToString(ci);
             }

@@ -23,7 +23,10 @@ namespace FairyGUI
         public override void Dispose()
         {
             // The screen stays; only what is on it goes.
-            RemoveChildren(0, -1, true);
+            while (numChildren > 0)
+            {
+                GetChildAt(0).Dispose();
+            }
         }
     }
 }

@@ -16,7 +16,7 @@ namespace FairyGUI
         public bool wholeNumbers;
 
         /// <summary>Fired when a person changes the value (not when code sets it).</summary>
-        public EventListener onChanged => _onChanged ?? (_onChanged = new EventListener(this, "onChanged"));
+        public EventListener onChanged => _onChanged ?? (_onChanged = new EventListener());
 
         public double min
         {
@@ -48,13 +48,7 @@ namespace FairyGUI
             }
         }
 
-        public override string text
-        {
-            get => (GetChild("title") as GTextField)?.text;
-            set { }
-        }
-
-        public void Update()
+        private void Update()
         {
             if (GetChild("title") is GTextField t)
             {
@@ -64,9 +58,9 @@ namespace FairyGUI
 
         /// <summary>
         /// Host-only (what a drag of the grip ends in): clamps to min..max, rounds when wholeNumbers,
-        /// sets the value and fires onChanged when it changed. Returns the value set.
+        /// sets the value and fires onChanged when it changed.
         /// </summary>
-        public double ChangeValueByUser(double newValue)
+        public void ChangeValueByUser(double newValue)
         {
             if (newValue < _min)
             {
@@ -85,7 +79,6 @@ namespace FairyGUI
                 value = newValue;
                 onChanged.Call();
             }
-            return _value;
         }
     }
 }

@@ -12,12 +12,12 @@ namespace FairyGUI
         /// The object at path under root: child names separated by '/'. A step that is a number is an index
         /// (GetChildAt) in a list, and elsewhere when no child has that name, e.g. "SkillSelectCom/SkillList/0".
         /// The path may begin with root's own name.
-        /// An empty path is root. Null when a step is not found.
+        /// Null when a step is not found.
         /// </summary>
         public static GObject Find(GObject root, string path)
         {
             GObject cur = root;
-            string[] steps = (path ?? string.Empty).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] steps = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < steps.Length; i++)
             {
                 string step = steps[i];
@@ -47,7 +47,7 @@ namespace FairyGUI
         }
 
         /// <summary>On screen: visible, not hidden by a display gear, and so every parent up to GRoot.inst.</summary>
-        public static bool IsShown(GObject obj)
+        private static bool IsShown(GObject obj)
         {
             for (GObject o = obj; o != null; o = o.parent)
             {
@@ -64,7 +64,7 @@ namespace FairyGUI
         }
 
         /// <summary>Shown, and touchable together with every parent (a person can reach it).</summary>
-        public static bool IsTouchable(GObject obj)
+        private static bool IsTouchable(GObject obj)
         {
             if (!IsShown(obj))
             {
@@ -86,7 +86,7 @@ namespace FairyGUI
         /// </summary>
         public static bool Click(GObject obj)
         {
-            if (obj == null || !IsTouchable(obj))
+            if (!IsTouchable(obj))
             {
                 return false;
             }
@@ -107,7 +107,7 @@ namespace FairyGUI
         /// </summary>
         public static bool Drop(GObject source, GObject target)
         {
-            if (source == null || target == null || !source.draggable || !IsShown(source) || !IsTouchable(target))
+            if (!source.draggable || !IsShown(source) || !IsTouchable(target))
             {
                 return false;
             }
@@ -126,14 +126,6 @@ namespace FairyGUI
             return true;
         }
 
-        /// <summary>What Show writes, as a string.</summary>
-        public static string Show(GObject root)
-        {
-            StringWriter w = new StringWriter();
-            Show(root, w);
-            return w.ToString();
-        }
-
         /// <summary>
         /// Writes what is on screen under root, one object a line, indented by depth: the name (a list item: "#index"
         /// and its name), then a text in quotes (text field, button title), a bar's or slider's value/max,
@@ -142,18 +134,18 @@ namespace FairyGUI
         /// (root itself is written as "name (hidden)"), and so are art objects (graphs, images, groups), empty static labels
         /// (editor names such as "n12") and the inner parts of buttons, bars and sliders.
         /// </summary>
-        public static void Show(GObject root, TextWriter w)
+        public static string Show(GObject root)
         {
-            if (root == null)
-            {
-                return;
-            }
+            StringWriter w = new StringWriter();
             if (!IsShown(root))
             {
                 w.WriteLine(root.name + " (hidden)");
-                return;
             }
-            Write(root, w, 0, null);
+            else
+            {
+                Write(root, w, 0, null);
+            }
+            return w.ToString();
         }
 
         private static void Write(GObject obj, TextWriter w, int depth, string label)

@@ -1,7 +1,6 @@
 // Stands in for Google.Protobuf.CodedInputStream (ET's trimmed protobuf runtime); the wire decoding is done by the real Google.Protobuf package behind the extern alias.
 extern alias googlepb;
 
-using System.IO;
 using Real = googlepb::Google.Protobuf.CodedInputStream;
 
 namespace Google.Protobuf
@@ -13,11 +12,6 @@ namespace Google.Protobuf
         public CodedInputStream(byte[] buffer)
         {
             this.input = new Real(buffer);
-        }
-
-        public CodedInputStream(Stream input)
-        {
-            this.input = new Real(input, true);
         }
 
         /// <summary>The tag ReadTag returned last (0 at the end of the data).</summary>

@@ -10,11 +10,6 @@ namespace Google.Protobuf
     {
         private readonly Real output;
 
-        public CodedOutputStream(byte[] flatArray)
-        {
-            this.output = new Real(flatArray);
-        }
-
         public CodedOutputStream(Stream output)
         {
             this.output = new Real(output, true);

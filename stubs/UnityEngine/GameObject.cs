@@ -3,16 +3,5 @@ namespace UnityEngine
 {
     public sealed class GameObject
     {
-        public string name { get; set; }
-
-        public GameObject()
-        {
-            name = "New Game Object";
-        }
-
-        public GameObject(string name)
-        {
-            this.name = name;
-        }
     }
 }

@@ -9,12 +9,5 @@ namespace UnityEngine
             if (value > max) return max;
             return value;
         }
-
-        public static float Clamp(float value, float min, float max)
-        {
-            if (value < min) return min;
-            if (value > max) return max;
-            return value;
-        }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         private static float s_DeltaTime;
         private static float s_UnscaledDeltaTime;
         private static float s_TimeScale = 1f;
-        private static int s_FrameCount;
         private static bool s_InFixedStep;
 
         /// <summary>Scaled game time at the start of this frame (fixedTime inside a fixed step).</summary>
@@ -45,9 +44,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Scaled time of the last fixed step.</summary>
-        public static float fixedTime => (float)s_FixedTime;
-
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float timeScale
@@ -56,21 +52,14 @@ namespace UnityEngine
             set => s_TimeScale = value < 0f ? 0f : value;
         }
 
-        public static int frameCount => s_FrameCount;
-
         /// <summary>Host: starts a new frame that lasted the given real seconds.</summary>
         public static void Tick(float unscaledDeltaTime)
         {
-            if (unscaledDeltaTime < 0f)
-            {
-                unscaledDeltaTime = 0f;
-            }
             s_InFixedStep = false;
             s_UnscaledDeltaTime = unscaledDeltaTime;
             s_UnscaledTime += unscaledDeltaTime;
             s_DeltaTime = unscaledDeltaTime * s_TimeScale;
             s_Time += s_DeltaTime;
-            s_FrameCount++;
         }
 
         /// <summary>
@@ -104,7 +93,6 @@ namespace UnityEngine
             s_DeltaTime = 0f;
             s_UnscaledDeltaTime = 0f;
             s_TimeScale = 1f;
-            s_FrameCount = 0;
             s_InFixedStep = false;
             fixedDeltaTime = 0.02f;
         }

@@ -9,16 +9,6 @@ namespace ETModel
 			UnityEngine.Debug.Log(msg);
 		}
 
-		public static void Info(string msg)
-		{
-			UnityEngine.Debug.Log(msg);
-		}
-
-		public static void Warning(string msg)
-		{
-			UnityEngine.Debug.LogWarning(msg);
-		}
-
 		public static void Error(string msg)
 		{
 			UnityEngine.Debug.LogError(msg);

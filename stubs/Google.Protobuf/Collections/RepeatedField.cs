@@ -13,18 +13,9 @@ namespace Google.Protobuf.Collections
 
         public int Count => this.list.Count;
 
-        public T this[int index]
-        {
-            get => this.list[index];
-            set
-            {
-                if (value == null)
-                {
-                    throw new System.ArgumentNullException(nameof(value));
-                }
-                this.list[index] = value;
-            }
-        }
+        public T this[int index] => this.list[index];
+
+        public void Clear() => this.list.Clear();
 
         public void Add(T item)
         {
@@ -34,8 +25,6 @@ namespace Google.Protobuf.Collections
             }
             this.list.Add(item);
         }
-
-        public void Clear() => this.list.Clear();
 
         public IEnumerator<T> GetEnumerator() => this.list.GetEnumerator();
 

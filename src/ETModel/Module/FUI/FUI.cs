@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using ETModel;
@@ -72,14 +71,6 @@ namespace ETHotfix
 			}
 		}
 
-		public bool IsEmpty
-		{
-			get
-			{
-				return this.GObject == null;
-			}
-		}
-
 		public bool IsComponent
 		{
 			get
@@ -93,21 +84,6 @@ namespace ETHotfix
 		/// </summary>
 		public void Add(FUI ui, bool asChildGObject = true)
 		{
-			if (ui == null || ui.IsEmpty)
-			{
-				throw new Exception("ui can not be empty");
-			}
-
-			if (string.IsNullOrWhiteSpace(ui.Name))
-			{
-				throw new Exception("ui.Name can not be empty");
-			}
-
-			if (this.children.ContainsKey(ui.Name))
-			{
-				throw new Exception($"ui.Name({ui.Name}) already exist");
-			}
-
 			this.children.Add(ui.Name, ui);
 
 			if (this.IsComponent && asChildGObject)
@@ -118,47 +94,6 @@ namespace ETHotfix
 			ui.Parent = this;
 		}
 
-		/// <summary>
-		/// 移除并释放子FUI
-		/// </summary>
-		public void Remove(string name)
-		{
-			if (this.IsDisposed)
-			{
-				return;
-			}
-
-			if (this.children.TryGetValue(name, out FUI ui))
-			{
-				this.children.Remove(name);
-				ui?.Dispose();
-			}
-		}
-
-		/// <summary>
-		/// 移除子FUI但不释放它(它的GObject离开本界面)
-		/// </summary>
-		public void RemoveNoDispose(string name)
-		{
-			if (this.IsDisposed)
-			{
-				return;
-			}
-
-			if (this.children.TryGetValue(name, out FUI ui))
-			{
-				this.children.Remove(name);
-				if (ui != null)
-				{
-					if (this.IsComponent && ui.GObject != null && ui.GObject.parent == this.GObject)
-					{
-						this.GObject.asCom.RemoveChild(ui.GObject, false);
-					}
-					ui.Parent = null;
-				}
-			}
-		}
-
 		public FUI Get(string name)
 		{
 			if (this.children.TryGetValue(name, out FUI child))
@@ -166,11 +101,6 @@ namespace ETHotfix
 				return child;
 			}
 			return null;
-		}
-
-		public FUI[] GetAll()
-		{
-			return this.children.Values.ToArray();
 		}
 
 		public override void Dispose()

@@ -31,31 +31,9 @@ namespace ETHotfix
 			this.Root?.Add(ui, asChildGObject);
 		}
 
-		public void Remove(string name)
-		{
-			this.Root?.Remove(name);
-		}
-
 		public FUI Get(string name)
 		{
 			return this.Root?.Get(name);
-		}
-
-		public FUI[] GetAll()
-		{
-			return this.Root?.GetAll();
-		}
-
-		public void Clear()
-		{
-			if (this.Root == null)
-			{
-				return;
-			}
-			foreach (FUI ui in this.Root.GetAll())
-			{
-				ui.Dispose();
-			}
 		}
 
 		public override void Dispose()

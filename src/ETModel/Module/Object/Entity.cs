@@ -45,14 +45,6 @@ namespace ETHotfix
 			return component;
 		}
 
-		public virtual Component AddComponent(Type type)
-		{
-			this.CheckAdd(type);
-			Component component = ComponentFactory.CreateWithParent(type, this, this.IsFromPool);
-			this.componentDict.Add(type, component);
-			return component;
-		}
-
 		public virtual K AddComponent<K>() where K : Component, new()
 		{
 			this.CheckAdd(typeof(K));
@@ -73,14 +65,6 @@ namespace ETHotfix
 		{
 			this.CheckAdd(typeof(K));
 			K component = ComponentFactory.CreateWithParent<K, P1, P2>(this, p1, p2, this.IsFromPool);
-			this.componentDict.Add(typeof(K), component);
-			return component;
-		}
-
-		public virtual K AddComponent<K, P1, P2, P3>(P1 p1, P2 p2, P3 p3) where K : Component, new()
-		{
-			this.CheckAdd(typeof(K));
-			K component = ComponentFactory.CreateWithParent<K, P1, P2, P3>(this, p1, p2, p3, this.IsFromPool);
 			this.componentDict.Add(typeof(K), component);
 			return component;
 		}
@@ -131,11 +115,6 @@ namespace ETHotfix
 		{
 			this.componentDict.TryGetValue(type, out Component component);
 			return component;
-		}
-
-		public Component[] GetComponents()
-		{
-			return this.componentDict.Values.ToArray();
 		}
 	}
 }
