@@ -5,12 +5,7 @@ namespace FairyGUI
 {
     public class GSlider : GComponent
     {
-        private double _min;
-        private double _max = 100;
-        private double _value;
         private EventListener _onChanged;
-
-        public ProgressTitleType titleType = ProgressTitleType.Percent;
 
         /// <summary>Values a person sets are rounded to whole numbers.</summary>
         public bool wholeNumbers;
@@ -18,43 +13,11 @@ namespace FairyGUI
         /// <summary>Fired when a person changes the value (not when code sets it).</summary>
         public EventListener onChanged => _onChanged ?? (_onChanged = new EventListener());
 
-        public double min
-        {
-            get => _min;
-            set
-            {
-                _min = value;
-                Update();
-            }
-        }
+        public double min { get; set; }
 
-        public double max
-        {
-            get => _max;
-            set
-            {
-                _max = value;
-                Update();
-            }
-        }
+        public double max { get; set; } = 100;
 
-        public double value
-        {
-            get => _value;
-            set
-            {
-                _value = value;
-                Update();
-            }
-        }
-
-        private void Update()
-        {
-            if (GetChild("title") is GTextField t)
-            {
-                t.text = GProgressBar.FormatTitle(titleType, _value, _min, _max);
-            }
-        }
+        public double value { get; set; }
 
         /// <summary>
         /// Host-only (what a drag of the grip ends in): clamps to min..max, rounds when wholeNumbers,
@@ -62,19 +25,19 @@ namespace FairyGUI
         /// </summary>
         public void ChangeValueByUser(double newValue)
         {
-            if (newValue < _min)
+            if (newValue < min)
             {
-                newValue = _min;
+                newValue = min;
             }
-            if (newValue > _max)
+            if (newValue > max)
             {
-                newValue = _max;
+                newValue = max;
             }
             if (wholeNumbers)
             {
                 newValue = Math.Round(newValue, MidpointRounding.AwayFromZero);
             }
-            if (newValue != _value)
+            if (newValue != value)
             {
                 value = newValue;
                 onChanged.Call();

@@ -111,13 +111,8 @@ namespace FairyGUI
             }
 
             // Kind settings of the resource.
-            if (com is GProgressBar bar && item.Element("ProgressBar") is XElement pb)
-            {
-                bar.titleType = ParseTitleType((string)pb.Attribute("titleType"));
-            }
             if (com is GSlider slider && item.Element("Slider") is XElement sl)
             {
-                slider.titleType = ParseTitleType((string)sl.Attribute("titleType"));
                 slider.wholeNumbers = (string)sl.Attribute("wholeNumbers") == "true";
             }
 
@@ -189,11 +184,6 @@ namespace FairyGUI
                 slider.max = ParseFloat((string)se.Attribute("max"));
                 slider.value = ParseFloat((string)se.Attribute("value"));
             }
-        }
-
-        private static ProgressTitleType ParseTitleType(string s)
-        {
-            return (ProgressTitleType)Enum.Parse(typeof(ProgressTitleType), s, true);
         }
 
         private static float ParseFloat(string s)
