@@ -19,6 +19,9 @@ namespace ETHotfix.Tests
         private static int[] SkillIds(BattleComponent battle) =>
             battle.hero.GetComponent<HeroSkillComponent>().GetSkillIdArr().Select(s => s.SkillId).ToArray();
 
+        private static System.Type[] EquipSkills(BattleComponent battle) =>
+            battle.hero.GetComponent<HeroSkillComponent>().equipSkillDict.Keys.ToArray();
+
         [Fact]
         public void Save_ThenContinueInALaterRun_RestoresTheRecord()
         {
@@ -27,14 +30,15 @@ namespace ETHotfix.Tests
             using (var p = new Play())
             {
                 p.Run("click StartCom/StartBtn\nclick GMOnBtn\nclick GMCom/AddGold\nclick GMOffBtn\nclick BottomCom/BaseBuildingCom/LevelUpBtn\n" +
-                      "click KuangShanAreaBtn\nwait 30\nclick GoHomeBtn\nclick BottomCom/Equipment\nclick BottomCom/EquipmentCom/LevelUpBtn\n" +
+                      "click KuangShanAreaBtn\nwait 15\nclick GoHomeBtn\nclick KuangShanAreaBtn\nwait 15\nclick GoHomeBtn\nclick BottomCom/Equipment\nclick BottomCom/EquipmentCom/LevelUpBtn\n" +
+                      "click BottomCom/EquipmentCom/Part2\nclick BottomCom/EquipmentCom/LevelUpBtn\nclick BottomCom/EquipmentCom/Part1\n" +
                       WinChallengeC1 + "\nclick ConfigBtn\nclick ConfigCom/SaveGameDataBtn");
                 gold = p.Battle.currentGold;
                 wave = p.Battle.HomeArea.currentWaveIndex;
                 baseHP = p.Battle.baseBuilding.numericCom[NumericType.Hp];
                 skills = SkillIds(p.Battle);
                 equips = p.Battle.EquipmentCom.GetEquipmentIdArr().ToArray();
-                Assert.True(baseHP < 500 && equips[0] != 1001 && skills.Length == 1, $"hp {baseHP} equip {equips[0]}");
+                Assert.True(baseHP < 500 && equips[0] != 1001 && equips[1] == 2002 && skills.Length == 1, $"hp {baseHP} equip {equips[0]} {equips[1]}");
             }
 
             using (var p = new Play(keepRecord: true))
@@ -49,6 +53,7 @@ namespace ETHotfix.Tests
                 Assert.Equal(baseHP, p.Battle.baseBuilding.numericCom[NumericType.Hp]);
                 Assert.Equal(equips, p.Battle.EquipmentCom.GetEquipmentIdArr());
                 Assert.Equal(skills, SkillIds(p.Battle));
+                Assert.Contains(typeof(BombShieldBuffComponent), EquipSkills(p.Battle));   // 铁盾's skill comes back with it
                 Assert.True(Challenges.ChallengeCDLeftDict.ContainsKey(1001));
                 Assert.True(p.Battle.GameTime >= 30, "game time " + p.Battle.GameTime);
                 // the equipment panel shows the restored item, so a level-up starts from it
@@ -63,7 +68,8 @@ namespace ETHotfix.Tests
             using var p = new Play();
             // a learnt skill, then the hero away in the mine while the waves break the base
             p.Run("click StartCom/StartBtn\n" + WinChallengeC1 + "\nclick GMOnBtn\nclick GMCom/AddGold\nclick GMOffBtn\n" +
-                  "click BottomCom/BaseBuildingCom/LevelUpBtn\nclick KuangShanAreaBtn\nwait 70");
+                  "click BottomCom/BaseBuildingCom/LevelUpBtn\nclick KuangShanAreaBtn\nwait 20\n" +
+                  "click BottomCom/Equipment\nclick BottomCom/EquipmentCom/Part2\nclick BottomCom/EquipmentCom/LevelUpBtn\nwait 50");
             Assert.Equal(0, p.Panel.GlobalMaskCtrl.selectedIndex);
             int[] skills = JsonMapper.ToObject<SkillDataInfo[]>(PlayerPrefs.GetString("LoseHeaderSkillDataArr")).Select(s => s.SkillId).ToArray();
             Assert.Single(skills);
@@ -74,6 +80,7 @@ namespace ETHotfix.Tests
             Assert.Equal(1, p.Panel.SkillSelectCom.SelectState.selectedIndex);
             Assert.Equal(8, p.Panel.SkillSelectCom.SkillList.numChildren);
             Assert.Equal(skills, SkillIds(p.Battle));
+            Assert.Contains(typeof(BombShieldBuffComponent), EquipSkills(p.Battle));
             Assert.Equal(2, p.Battle.baseBuilding.Level);
 
             p.Run("click SkillSelectCom/SaveSkillConfig\nwait 12");
@@ -104,6 +111,16 @@ namespace ETHotfix.Tests
             Assert.False(p.Panel.ChallengeCom.Visible);
             p.Run("click ChallengeList/CancelBtn");
             Assert.Equal(0, p.Panel.ChallengeTipCtrl.selectedIndex);
+
+            // a click deals the damage a learnt skill recalculates: 背水一战, +35% below 45% HP (no critical hits)
+            p.Run("click SkillSelectCom/StartGame");
+            p.Battle.hero.numericCom.Set(NumericType.CriticalHit, 0);
+            Assert.True(HeroEntitySystem.AddSkill(p.Battle.hero, Game.Scene.GetComponent<SkillSelectComponent>().CreateSkillConfigEntity(1021)));
+            p.Run("click ChallengeBtn\nclick ChallengeList/C2\nclick ChallengeCom/ClickArea");
+            int fullHPHit = 300 - Challenges.challengeMonster.numericCom[NumericType.HP];
+            Challenges.challengeMonster.SetHPData(100);
+            p.Run("click ChallengeCom/ClickArea");
+            Assert.True(100 - Challenges.challengeMonster.numericCom[NumericType.HP] > fullHPHit, "hit " + fullHPHit);
         }
 
         [Fact]
@@ -158,18 +175,18 @@ namespace ETHotfix.Tests
                 p.Run("click StartCom/StartBtn\nwait 1\nclick ConfigBtn\nclick ConfigCom/SaveGameDataBtn");
                 Assert.All(CommonStringValue.RecordArray, key => Assert.True(PlayerPrefs.HasKey(key), key));
                 Assert.Equal("[]", PlayerPrefs.GetString("ChallengeCDDict").Replace(" ", ""));
-
-                p.Run("click GMOnBtn\nclick GMCom/ClearRecordBtn");
-                Assert.DoesNotContain(CommonStringValue.RecordArray, PlayerPrefs.HasKey);
             }
             using (var p = new Play(keepRecord: true))
             {
+                Assert.True(p.Panel.StartCom.ContinueLastTurnBtn.Visible);
+                p.Run("click GMOnBtn\nclick GMCom/ClearRecordBtn\nclick GMOffBtn");
+                Assert.DoesNotContain(CommonStringValue.RecordArray, PlayerPrefs.HasKey);
                 Assert.False(p.Panel.StartCom.ContinueLastTurnBtn.Visible);
             }
         }
 
         [Fact]
-        public void LoseRecordKeys_WrittenOnALoss_ClearedByANewGame()
+        public void LoseRecordKeys_WrittenOnALoss_ClearedWithTheirPrizeByANewGame_ALossBeforeWave1RebornsToWave1()
         {
             using var p = new Play();
             p.Run("click StartCom/StartBtn\nwait 12\nclick ConfigBtn\nclick ConfigCom/OverTurnBtn");
@@ -177,8 +194,14 @@ namespace ETHotfix.Tests
             Assert.All(CommonStringValue.RebornArray, key => Assert.True(PlayerPrefs.HasKey(CommonStringValue.LoseHeader + key), key));
             Assert.Equal(0, PlayerPrefs.GetInt("LoseHeaderWaveIndex"));   // the wave lost on (1) is played again
 
-            p.Run("click StartCom/StartBtn");
+            p.Run("click StartCom/RebornBtn\nclick StartCom/StartBtn");   // the prize left unclaimed
             Assert.DoesNotContain(CommonStringValue.RebornArray, key => PlayerPrefs.HasKey(CommonStringValue.LoseHeader + key));
+            Assert.False(p.Panel.StartCom.RebornPrizeBtn.Visible);
+
+            p.Run("wait 2\nclick ConfigBtn\nclick ConfigCom/OverTurnBtn\nclick StartCom/RebornBtn\nclick StartCom/RebornPrizeBtn\n" +
+                  "click SkillSelectCom/SaveSkillConfig\nwait 12");
+            Assert.Equal(1, p.Battle.HomeArea.currentWaveIndex);
+            Assert.NotEmpty(p.Battle.HomeArea.MonsterDict);
         }
 
         [Fact]

@@ -111,7 +111,7 @@ namespace ETHotfix
             int damage = heroAttackComponent.CalculateDamage(out bool isCrtical);
             if (heroAttackComponent.RecalculateDamage != null)
             {
-                heroAttackComponent.RecalculateDamage((int)damage, challengeMonster);
+                damage = heroAttackComponent.RecalculateDamage((int)damage, challengeMonster);
             }
 
             bool survive = challengeMonster.TakeDamage(damage, isCrtical);

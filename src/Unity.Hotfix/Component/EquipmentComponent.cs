@@ -117,6 +117,15 @@ namespace ETHotfix
             EquipmentIdArr = arr;
             InitEquipForProperty();
             RefreshEquipInfo(currentEquipPos);
+            for (int i = 0; i < arr.Length; i++)
+            {
+                EquipmentResConfig equipConfig = (EquipmentResConfig)configCom.Get(typeof(EquipmentResConfig), arr[i]);
+                if (equipConfig.SkillId != 0)
+                {
+                    GetEquipDesc(equipConfig);//生成装备技能实体
+                    HeroEntitySystem.AddEquipSkill(battleCom.hero, EquipSkillDict[equipConfig.SkillId]);
+                }
+            }
         }
         public void RefreshEquipInfo(int equipmentPos)
         {

@@ -284,6 +284,7 @@ namespace ETHotfix
             mainpanelCom.mainPanel.GMCom.ClearRecordBtn.self.onClick.Set(() =>
             {
                 PlayerPrefs.DeleteAll();
+                CheckGameRecord();
             });
 
             //设置波数的滑动条
@@ -534,6 +535,7 @@ namespace ETHotfix
         public void StartGame()
         {
             ClearAllLoseRecord();
+            mainpanelCom.mainPanel.StartCom.RebornPrizeBtn.Visible = false;
             CloseCleanPanel();
             mainpanelCom.mainPanel.GameTime.text = "00:00:00";
             InitBattleEntityData();
@@ -981,7 +983,7 @@ namespace ETHotfix
 
         public void SaveLoseRecord()
         {
-            PlayerPrefs.SetInt("LoseHeaderWaveIndex", HomeArea.currentWaveIndex-1);
+            PlayerPrefs.SetInt("LoseHeaderWaveIndex", Math.Max(HomeArea.currentWaveIndex-1, 0));
             PlayerPrefs.SetInt("LoseHeaderGameTime", GameTime);
             PlayerPrefs.SetInt("LoseHeaderLeftGold", currentGold);
             PlayerPrefs.SetInt("LoseHeaderHistoryAllGold", AllGold);
