@@ -45,7 +45,7 @@ namespace Start
         }
 
         /// <summary>
-        /// One frame: fixed steps for the scaled time gone by, then Update and LateUpdate.
+        /// One frame: fixed steps for the scaled time gone by, then Update.
         /// </summary>
         public void Frame()
         {
@@ -58,8 +58,6 @@ namespace Start
             }
             Init.Update();
             DOTween.Tick(UpdateType.Normal, Time.deltaTime, Time.unscaledDeltaTime);
-            Init.LateUpdate();
-            DOTween.Tick(UpdateType.Late, Time.deltaTime, Time.unscaledDeltaTime);
         }
 
         public void Wait(float seconds)

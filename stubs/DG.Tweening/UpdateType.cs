@@ -4,7 +4,6 @@ namespace DG.Tweening
     public enum UpdateType
     {
         Normal,
-        Late,
         Fixed,
     }
 }

@@ -28,12 +28,6 @@ namespace FairyGUI
             }
         }
 
-        public override string text
-        {
-            get => title;
-            set => title = value;
-        }
-
         /// <summary>
         /// Plays a click as if a person made it. downEffect is the pressed look (nothing is drawn);
         /// clickCall: dispatch onClick, then apply the controller binding: relatedController goes to its page.

@@ -24,9 +24,6 @@ namespace FairyGUI
 
         public GComponent parent { get; internal set; }
 
-        /// <summary>URL of the package item this object was created from ("ui://" + package id + resource id), if any.</summary>
-        public string resourceURL { get; internal set; }
-
         public bool isDisposed { get; private set; }
 
         public bool visible { get; set; } = true;
@@ -106,13 +103,6 @@ namespace FairyGUI
                 _sortingOrder = value;
                 parent?.ChildSortingOrderChanged(this);
             }
-        }
-
-        /// <summary>Text of the object; GTextField, GButton (its title) and the bars override it.</summary>
-        public virtual string text
-        {
-            get => null;
-            set { }
         }
 
         public EventListener onClick => _onClick ?? (_onClick = new EventListener());

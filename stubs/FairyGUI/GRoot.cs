@@ -13,8 +13,6 @@ namespace FairyGUI
                 {
                     _inst = new GRoot();
                     _inst.name = "GRoot";
-                    // The design size of the game's portrait screen.
-                    _inst.SetSize(750, 1334);
                 }
                 return _inst;
             }

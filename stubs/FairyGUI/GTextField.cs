@@ -5,7 +5,7 @@ namespace FairyGUI
     {
         private string _text = string.Empty;
 
-        public override string text
+        public string text
         {
             get => _text;
             set => _text = value ?? string.Empty;

@@ -60,8 +60,7 @@ namespace FairyGUI
 
         private GObject CreateObject(XElement item)
         {
-            GObject obj = item.Name.LocalName == "image" ? new GImage() : BuildComponent(item);
-            obj.resourceURL = "ui://" + _id + (string)item.Attribute("id");
+            GObject obj = BuildComponent(item);
             if ((string)item.Attribute("size") is string size)
             {
                 string[] wh = size.Split(',');
@@ -146,10 +145,6 @@ namespace FairyGUI
             if ((string)e.Attribute("touchable") == "false")
             {
                 child.touchable = false;
-            }
-            if (e.Attribute("alpha") != null)
-            {
-                child.alpha = ParseFloat((string)e.Attribute("alpha"));
             }
             return child;
         }

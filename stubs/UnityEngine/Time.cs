@@ -8,7 +8,7 @@
 //         ... FixedUpdate ...                        // here deltaTime == fixedDeltaTime, time == fixedTime
 //         Time.EndFixedStep();
 //     }
-//     ... Update, LateUpdate ...
+//     ... Update ...
 // Time.Reset() puts the clock back to the start of a fresh game.
 namespace UnityEngine
 {

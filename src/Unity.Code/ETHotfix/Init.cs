@@ -30,11 +30,6 @@ namespace ETHotfix
             Game.EventSystem.FixedUpdate();
         }
 
-        public static void LateUpdate()
-        {
-            Game.EventSystem.LateUpdate();
-        }
-
         public static void OnApplicationQuit()
         {
             Game.Close();

@@ -14,11 +14,6 @@ namespace ETModel
 			}
 		}
 
-		public void Cancel()
-		{
-			this.CancellationTokenSource.Cancel();
-		}
-
 		public override void Dispose()
 		{
 			if (this.IsDisposed)

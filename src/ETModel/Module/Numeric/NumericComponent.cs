@@ -1,18 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ETHotfix;
 
 namespace ETModel
 {
-	[ObjectSystem]
-	public class NumericComponentAwakeSystem : AwakeSystem<NumericComponent, long, int>
-	{
-		public override void Awake(NumericComponent self, long unitId, int configId)
-		{
-			self.Awake(unitId, configId);
-		}
-	}
-
 	/// <summary>
 	/// 单位的数值: 最终值由 Base/Add/Pct/FinalAdd/FinalPct 五个部分算出(见NumericType),
 	/// 任何一个部分被设置时重算最终值, 值变化时通知监听者(旧值, 新值)
@@ -22,20 +12,6 @@ namespace ETModel
 		public readonly Dictionary<int, int> NumericDic = new Dictionary<int, int>();
 
 		private readonly Dictionary<int, Action<int, int>> numericActions = new Dictionary<int, Action<int, int>>();
-
-		/// <summary>所属单位的Id</summary>
-		public long UnitId;
-
-		/// <summary>所属单位的配置Id</summary>
-		public int ConfigId;
-
-		public void Awake(long unitId, int configId)
-		{
-			this.UnitId = unitId;
-			this.ConfigId = configId;
-			this.NumericDic.Clear();
-			this.numericActions.Clear();
-		}
 
 		public int this[NumericType numericType]
 		{

@@ -49,8 +49,6 @@ namespace ETHotfix
 				return;
 			}
 
-			// 触发Destroy事件
-			Game.EventSystem.Destroy(this);
 			Game.EventSystem.Remove(this.InstanceId);
 			this.InstanceId = 0;
 

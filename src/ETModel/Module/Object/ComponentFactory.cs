@@ -18,13 +18,6 @@ namespace ETHotfix
 			return component;
 		}
 
-		public static Component CreateWithParent(Type type, Component parent, bool fromPool = true)
-		{
-			Component component = Fetch(type, parent, fromPool);
-			Game.EventSystem.Awake(component);
-			return component;
-		}
-
 		public static Component CreateWithParent<A>(Type type, Component parent, A a, bool fromPool = true)
 		{
 			Component component = Fetch(type, parent, fromPool);
@@ -53,13 +46,6 @@ namespace ETHotfix
 			return component;
 		}
 
-		public static T CreateWithParent<T, A, B, C>(Component parent, A a, B b, C c, bool fromPool = true) where T : Component
-		{
-			T component = Fetch<T>(parent, fromPool);
-			Game.EventSystem.Awake(component, a, b, c);
-			return component;
-		}
-
 		public static T Create<T>(bool fromPool = true) where T : Component
 		{
 			return CreateWithParent<T>(null, fromPool);
@@ -73,16 +59,6 @@ namespace ETHotfix
 		public static T Create<T, A, B>(A a, B b, bool fromPool = true) where T : Component
 		{
 			return CreateWithParent<T, A, B>(null, a, b, fromPool);
-		}
-
-		public static T Create<T, A, B, C>(A a, B b, C c, bool fromPool = true) where T : Component
-		{
-			return CreateWithParent<T, A, B, C>(null, a, b, c, fromPool);
-		}
-
-		public static Component CreateEntity(Type type, bool fromPool = true)
-		{
-			return CreateWithParent(type, null, fromPool);
 		}
 
 		public static Component CreateEntity<A>(Type type, A a, bool fromPool = true)

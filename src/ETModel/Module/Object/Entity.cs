@@ -53,14 +53,6 @@ namespace ETHotfix
 			return component;
 		}
 
-		public virtual K AddComponent<K, P1>(P1 p1) where K : Component, new()
-		{
-			this.CheckAdd(typeof(K));
-			K component = ComponentFactory.CreateWithParent<K, P1>(this, p1, this.IsFromPool);
-			this.componentDict.Add(typeof(K), component);
-			return component;
-		}
-
 		public virtual K AddComponent<K, P1, P2>(P1 p1, P2 p2) where K : Component, new()
 		{
 			this.CheckAdd(typeof(K));

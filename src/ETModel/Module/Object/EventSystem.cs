@@ -17,8 +17,6 @@ namespace ETHotfix
 
 		private readonly List<long> updates = new List<long>();
 
-		private readonly List<long> lateUpdates = new List<long>();
-
 		private readonly List<long> fixedUpdates = new List<long>();
 
 		public EventSystem()
@@ -88,10 +86,6 @@ namespace ETHotfix
 			{
 				this.updates.Add(component.InstanceId);
 			}
-			if (this.Has<ILateUpdateSystem>(type))
-			{
-				this.lateUpdates.Add(component.InstanceId);
-			}
 			if (this.Has<IFixedUpdateSystem>(type))
 			{
 				this.fixedUpdates.Add(component.InstanceId);
@@ -124,22 +118,6 @@ namespace ETHotfix
 			foreach (IAwake<A, B> system in this.Systems<IAwake<A, B>>(component.GetType()))
 			{
 				system.Run(component, a, b);
-			}
-		}
-
-		public void Awake<A, B, C>(Component component, A a, B b, C c)
-		{
-			foreach (IAwake<A, B, C> system in this.Systems<IAwake<A, B, C>>(component.GetType()))
-			{
-				system.Run(component, a, b, c);
-			}
-		}
-
-		public void Destroy(Component component)
-		{
-			foreach (IDestroySystem system in this.Systems<IDestroySystem>(component.GetType()))
-			{
-				system.Run(component);
 			}
 		}
 
@@ -188,11 +166,6 @@ namespace ETHotfix
 		{
 			this.Start();
 			this.Run<IUpdateSystem>(this.updates, (s, c) => s.Run(c));
-		}
-
-		public void LateUpdate()
-		{
-			this.Run<ILateUpdateSystem>(this.lateUpdates, (s, c) => s.Run(c));
 		}
 
 		public void FixedUpdate()

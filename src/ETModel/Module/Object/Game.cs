@@ -12,7 +12,7 @@ namespace ETHotfix
 				{
 					return scene;
 				}
-				scene = new Scene() { Name = "ClientH" };
+				scene = new Scene();
 				return scene;
 			}
 		}

@@ -2,6 +2,5 @@ namespace ETHotfix
 {
 	public sealed class Scene : Entity
 	{
-		public string Name { get; set; }
 	}
 }

@@ -46,19 +46,4 @@ namespace ETHotfix
 
 		public abstract void Awake(T self, A a, B b);
 	}
-
-	public abstract class AwakeSystem<T, A, B, C> : IAwakeSystem, IAwake<A, B, C>
-	{
-		public Type Type()
-		{
-			return typeof(T);
-		}
-
-		public void Run(object o, A a, B b, C c)
-		{
-			this.Awake((T)o, a, b, c);
-		}
-
-		public abstract void Awake(T self, A a, B b, C c);
-	}
 }
