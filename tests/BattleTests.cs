@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Jobs 3, 4 and 5: the battle in the home area, its win and loss, pause and continue; and the rules they rest on.
+    // The battle in the home area, its win and loss, pause and continue; and the rules they rest on.
     public class BattleTests
     {
         private static MonsterResConfig Wave(int id)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Jobs 10-12: equipment (EquipmentComponent), the base building (BaseBuildingEntity) and the explore areas.
+    // Equipment (EquipmentComponent), the base building (BaseBuildingEntity) and the explore areas.
     public class EquipmentAreaTests
     {
         private const string NewGame = "click StartCom/StartBtn\nwait 1";

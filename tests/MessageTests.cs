@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Job 16: each message encodes and decodes back through its own WriteTo/MergeFrom.
+    // Network messages: each message encodes and decodes back through its own WriteTo/MergeFrom.
     public class MessageTests
     {
         private static byte[] Encode(IMessage message)

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Jobs 6, 7, 13, 14, 15 (tabs), 17: save and continue, reborn after a loss, challenges, the GM panel,
-    // the bottom tabs, thanks, the new-player mask and quit; then the record and challenge CD rules they rest on.
+    // Save and continue, reborn after a loss, challenges, the GM panel, the bottom tabs, thanks, the new-player mask
+    // and quit; then the record and challenge CD rules they rest on.
     public class RecordChallengeGMTests
     {
         // A challenge won at once (GM damage), its first book dropped onto the first slot and saved.

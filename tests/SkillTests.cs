@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Jobs 8 and 9: the skill panel, and each skill's rule in battle (level-1 paras from res/Config/SkillLevelConfig.txt).
+    // The skill panel, and each skill's rule in battle (level-1 paras from res/Config/SkillLevelConfig.txt).
     public class SkillTests
     {
         private static HeroEntity Hero => Game.Scene.GetComponent<BattleComponent>().hero;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace ETHotfix.Tests
 {
-    // Jobs 1 and 2: the start screen, and a new game's countdown and first wave.
+    // The start screen, and a new game's countdown and first wave.
     public class StartTests
     {
         [Fact]

@@ -12,10 +12,6 @@ namespace LitJson
     {
         public static T ToObject<T>(string json)
         {
-            if (string.IsNullOrWhiteSpace(json))
-            {
-                return default;
-            }
             using (JsonDocument doc = JsonDocument.Parse(json))
             {
                 return (T)ReadValue(doc.RootElement, typeof(T));

@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value)
         {
-            Load()[key] = value ?? "";
+            Load()[key] = value;
             Save();
         }
 
@@ -58,7 +58,7 @@ namespace UnityEngine
 
         private static Dictionary<string, object> Load()
         {
-            string path = Path.GetFullPath(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") is string p && p != "" ? p : "playerprefs.json");
+            string path = Path.GetFullPath(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.json");
             if (path == s_LoadedPath)
             {
                 return s_Values;
@@ -66,9 +66,9 @@ namespace UnityEngine
 
             s_LoadedPath = path;
             s_Values.Clear();
-            if (File.Exists(path) && JsonNode.Parse(File.ReadAllText(path)) is JsonObject obj)
+            if (File.Exists(path))
             {
-                foreach (var pair in obj)
+                foreach (var pair in JsonNode.Parse(File.ReadAllText(path)).AsObject())
                 {
                     JsonElement e = pair.Value.GetValue<JsonElement>();
                     s_Values[pair.Key] = e.ValueKind == JsonValueKind.Number ? e.GetInt32() : e.GetString();

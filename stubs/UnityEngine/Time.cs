@@ -49,7 +49,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get => s_TimeScale;
-            set => s_TimeScale = value < 0f ? 0f : value;
+            set => s_TimeScale = value;
         }
 
         /// <summary>Host: starts a new frame that lasted the given real seconds.</summary>
@@ -69,7 +69,7 @@ namespace UnityEngine
         public static bool BeginFixedStep()
         {
             double step = fixedDeltaTime;
-            if (step <= 0 || s_FixedTime + step > s_Time + 1e-6)
+            if (s_FixedTime + step > s_Time + 1e-6)
             {
                 return false;
             }

@@ -24,10 +24,6 @@ namespace ETHotfix
 
 		public static string ToJson(object obj)
 		{
-			if (obj == null)
-			{
-				return "null";
-			}
 			return obj.ToJson(obj.GetType(), writerSettings);
 		}
 
@@ -64,11 +60,6 @@ namespace ETHotfix
 		{
 			public override void Serialize(BsonSerializationContext context, BsonSerializationArgs args, LitJson.JsonData value)
 			{
-				if (value == null)
-				{
-					context.Writer.WriteNull();
-					return;
-				}
 				BsonArray wrapper = BsonSerializer.Deserialize<BsonArray>("[" + LitJson.JsonMapper.ToJson(value) + "]");
 				BsonValueSerializer.Instance.Serialize(context, wrapper[0]);
 			}

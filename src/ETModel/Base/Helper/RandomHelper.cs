@@ -11,29 +11,16 @@ namespace ETModel
 
 		private static readonly Random random = new Random(Seed);
 
-		/// <summary>[lower, upper) 的随机整数, upper不大于lower时返回lower</summary>
+		/// <summary>[lower, upper) 的随机整数</summary>
 		public static int RandomNumber(int lower, int upper)
 		{
-			if (upper <= lower)
-			{
-				return lower;
-			}
 			return random.Next(lower, upper);
 		}
 
-		/// <summary>从 [min, max) 中取count个不重复的数(不足count个时取全部), 顺序随机</summary>
+		/// <summary>从 [min, max) 中取count个不重复的数, 顺序随机</summary>
 		public static int[] RandomAreaNoRepeat(int min, int max, int count)
 		{
 			int total = max - min;
-			if (total <= 0 || count <= 0)
-			{
-				return new int[0];
-			}
-			if (count > total)
-			{
-				count = total;
-			}
-
 			int[] all = new int[total];
 			for (int i = 0; i < total; i++)
 			{

@@ -42,14 +42,8 @@ namespace ETHotfix
 			this.list.Clear();
 
 			string configStr = ConfigHelper.GetText(typeof(T).Name);
-			foreach (string str in configStr.Split('\n'))
+			foreach (string line in configStr.Split('\n'))
 			{
-				string line = str.Trim();
-				if (line == "")
-				{
-					continue;
-				}
-
 				T t;
 				try
 				{
@@ -60,10 +54,6 @@ namespace ETHotfix
 					throw new Exception($"parser json fail: {typeof(T).Name}: {line}", e);
 				}
 
-				if (this.dict.ContainsKey(t.Id))
-				{
-					throw new Exception($"config id repeated: {typeof(T).Name} {t.Id}");
-				}
 				this.dict.Add(t.Id, t);
 				this.list.Add(t);
 			}

@@ -19,11 +19,6 @@ namespace ETModel
 		public static string GetText(string key)
 		{
 			string path = Path.Combine(ConfigDirectory, key + ".txt");
-			if (!File.Exists(path))
-			{
-				throw new Exception($"not found config file: {path}");
-			}
-
 			// 统一换行, 去掉空行(包括末尾的换行), 调用者可以直接按'\n'分行
 			string text = File.ReadAllText(path);
 			string[] lines = text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');

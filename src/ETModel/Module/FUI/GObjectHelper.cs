@@ -32,7 +32,7 @@ namespace ETHotfix
 		/// </summary>
 		public static void Add(this GObject self, GObject gObject, FUI fui)
 		{
-			Add(gObject ?? self, fui);
+			Add(gObject, fui);
 		}
 
 		public static FUI Remove(this GObject self)

@@ -1,6 +1,5 @@
 using ETModel;
 using ETHotfix.HotFixPack;
-using FairyGUI;
 
 namespace ETHotfix
 {
@@ -44,19 +43,11 @@ namespace ETHotfix
 
         public void ShowDesc()
         {
-            if (skillEntity == null || skillEntity.IsDisposed)
-            {
-                return;
-            }
             skillSelectCom.SkillDesText.text = skillEntity.SkillLevelName + "\n" + skillEntity.GetSkillDesc();
         }
 
         public void SetVisible(bool visible)
         {
-            if (item == null || item.IsDisposed)
-            {
-                return;
-            }
             item.self.visible = visible;
         }
 
@@ -69,32 +60,15 @@ namespace ETHotfix
 
             base.Dispose();
 
-            //归还列表项
-            if (item != null && !item.IsDisposed)
-            {
-                GButton go = item.self;
-                go.onClick.Clear();
-                go.draggable = false;
-                go.data = null;
-                if (go.parent == skillSelectCom.SkillList)
-                {
-                    skillSelectCom.SkillList.RemoveChildToPool(go);
-                }
-                item.Dispose();
-            }
+            //列表项由调用者RemoveChildrenToPool归还列表池
+            item.Dispose();
             item = null;
 
-            if (skillSelectCom != null && skillSelectCom.SkillDesText != null)
-            {
-                skillSelectCom.SkillDesText.text = "";
-            }
+            skillSelectCom.SkillDesText.text = "";
             skillSelectCom = null;
 
             //未被放入技能槽的技能书，其技能配置实体一并释放
-            if (skillEntity != null && !skillEntity.IsDisposed)
-            {
-                skillEntity.Dispose();
-            }
+            skillEntity.Dispose();
             skillEntity = null;
         }
     }

@@ -14,19 +14,10 @@ namespace ETHotfix
         public static List<MonsterEntity> GetFrontPosAllMonster(AreaBaseComponent area, int distance)
         {
             List<MonsterEntity> result = new List<MonsterEntity>();
-            if (area == null || area.SeatMonsterList == null || area.MonsterDict == null)
-            {
-                return result;
-            }
-
             int seatCount = distance < area.SeatMonsterList.Count ? distance : area.SeatMonsterList.Count;
             for (int seat = 0; seat < seatCount; seat++)
             {
                 List<long> idList = area.SeatMonsterList[seat];
-                if (idList == null)
-                {
-                    continue;
-                }
                 for (int i = 0; i < idList.Count; i++)
                 {
                     MonsterEntity monster = GetAliveMonster(area, idList[i]);
@@ -44,18 +35,13 @@ namespace ETHotfix
         /// </summary>
         public static List<MonsterEntity> GetPos0RandomMonster(AreaBaseComponent area, int count)
         {
-            List<MonsterEntity> result = new List<MonsterEntity>();
-            if (area == null || area.SeatMonsterList == null || area.MonsterDict == null || area.SeatMonsterList.Count == 0 || count <= 0)
-            {
-                return result;
-            }
-
             List<MonsterEntity> pos0List = GetFrontPosAllMonster(area, 1);
             if (pos0List.Count <= count)
             {
                 return pos0List;
             }
 
+            List<MonsterEntity> result = new List<MonsterEntity>();
             int[] indexArr = RandomHelper.RandomAreaNoRepeat(0, pos0List.Count, count);
             for (int i = 0; i < indexArr.Length; i++)
             {
@@ -70,7 +56,7 @@ namespace ETHotfix
             {
                 return null;
             }
-            if (monster == null || monster.IsDisposed || monster.isDead)
+            if (monster.IsDisposed || monster.isDead)
             {
                 return null;
             }

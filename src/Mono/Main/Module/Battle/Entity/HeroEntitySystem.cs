@@ -13,12 +13,7 @@ namespace ETHotfix
         /// </summary>
         public static Type GetSkillComponentType(BaseSkillConfigEntity paraEntity)
         {
-            Type type = Type.GetType("ETHotfix." + paraEntity.config.SkillName + "Component");
-            if (type == null)
-            {
-                Log.Error("技能组件不存在：" + paraEntity.config.SkillName + "Component");
-            }
-            return type;
+            return Type.GetType("ETHotfix." + paraEntity.config.SkillName + "Component");
         }
 
         /// <summary>
@@ -26,16 +21,7 @@ namespace ETHotfix
         /// </summary>
         public static bool AddSkill(HeroEntity hero, BaseSkillConfigEntity paraEntity)
         {
-            if (hero == null || hero.IsDisposed || paraEntity == null)
-            {
-                return false;
-            }
-            Type type = GetSkillComponentType(paraEntity);
-            if (type == null)
-            {
-                return false;
-            }
-            return hero.GetComponent<HeroSkillComponent>().AddSkill(type, paraEntity);
+            return hero.GetComponent<HeroSkillComponent>().AddSkill(GetSkillComponentType(paraEntity), paraEntity);
         }
 
         /// <summary>
@@ -43,16 +29,7 @@ namespace ETHotfix
         /// </summary>
         public static void RemoveSkill(HeroEntity hero, BaseSkillConfigEntity paraEntity)
         {
-            if (hero == null || hero.IsDisposed || paraEntity == null)
-            {
-                return;
-            }
-            Type type = GetSkillComponentType(paraEntity);
-            if (type == null)
-            {
-                return;
-            }
-            hero.GetComponent<HeroSkillComponent>().RemoveSkill(type);
+            hero.GetComponent<HeroSkillComponent>().RemoveSkill(GetSkillComponentType(paraEntity));
         }
 
         /// <summary>
@@ -60,17 +37,8 @@ namespace ETHotfix
         /// </summary>
         public static bool AddSkillByInfo(HeroEntity hero, SkillDataInfo info)
         {
-            if (hero == null || hero.IsDisposed || info == null)
-            {
-                return false;
-            }
             var skillRes = (SkillResConfig)Game.Scene.GetComponent<ConfigComponent>().Get(typeof(SkillResConfig), info.SkillId);
             Type configType = Type.GetType("ETHotfix." + skillRes.SkillName + "ConfigEntity");
-            if (configType == null)
-            {
-                Log.Error("技能配置实体不存在：" + skillRes.SkillName + "ConfigEntity");
-                return false;
-            }
             var paraEntity = (BaseSkillConfigEntity)ComponentFactory.CreateEntity<int>(configType, info.SkillId);
             paraEntity.SetSkillInfo(info);
             if (!AddSkill(hero, paraEntity))
@@ -86,16 +54,7 @@ namespace ETHotfix
         /// </summary>
         public static void AddEquipSkill(HeroEntity hero, BaseSkillConfigEntity paraEntity)
         {
-            if (hero == null || hero.IsDisposed || paraEntity == null)
-            {
-                return;
-            }
-            Type type = GetSkillComponentType(paraEntity);
-            if (type == null)
-            {
-                return;
-            }
-            hero.GetComponent<HeroSkillComponent>().AddEquipSkill(type, paraEntity);
+            hero.GetComponent<HeroSkillComponent>().AddEquipSkill(GetSkillComponentType(paraEntity), paraEntity);
         }
     }
 }
