@@ -23,7 +23,6 @@ namespace ETHotfix
 
 		public void Awake()
 		{
-			this.allConfig.Clear();
 			foreach (Type type in typeof(ConfigComponent).Assembly.GetTypes())
 			{
 				if (type.IsAbstract)
@@ -37,10 +36,7 @@ namespace ETHotfix
 					continue;
 				}
 
-				if (!(Activator.CreateInstance(type) is ACategory category))
-				{
-					throw new Exception($"{type.Name} has [Config] but is not an ACategory");
-				}
+				ACategory category = (ACategory)Activator.CreateInstance(type);
 				category.BeginInit();
 				this.allConfig[category.ConfigType] = category;
 			}
@@ -49,22 +45,13 @@ namespace ETHotfix
 		/// <summary>按行类型和Id取一行, 没有这一行返回null</summary>
 		public IConfig Get(Type type, int id)
 		{
-			return this.GetCategory(type).TryGet(id);
+			return this.allConfig[type].TryGet(id);
 		}
 
 		/// <summary>按行类型取全部行(文件中的顺序)</summary>
 		public IConfig[] GetAll(Type type)
 		{
-			return this.GetCategory(type).GetAll();
-		}
-
-		private ACategory GetCategory(Type type)
-		{
-			if (!this.allConfig.TryGetValue(type, out ACategory category))
-			{
-				throw new Exception($"ConfigComponent not found key: {type.FullName}");
-			}
-			return category;
+			return this.allConfig[type].GetAll();
 		}
 
 		public override void Dispose()

@@ -28,12 +28,12 @@ namespace ETHotfix
 
 		public void Add(FUI ui, bool asChildGObject = true)
 		{
-			this.Root?.Add(ui, asChildGObject);
+			this.Root.Add(ui, asChildGObject);
 		}
 
 		public FUI Get(string name)
 		{
-			return this.Root?.Get(name);
+			return this.Root.Get(name);
 		}
 
 		public override void Dispose()
@@ -45,7 +45,7 @@ namespace ETHotfix
 
 			base.Dispose();
 
-			this.Root?.Dispose();
+			this.Root.Dispose();
 			this.Root = null;
 		}
 	}

@@ -35,11 +35,7 @@ namespace ETHotfix
 		public virtual Component AddComponent(Component component)
 		{
 			Type type = component.GetType();
-			if (this.componentDict.ContainsKey(type))
-			{
-				throw new Exception($"AddComponent, component already exist, id: {this.Id}, component: {type.Name}");
-			}
-
+			this.CheckAdd(type);
 			component.Parent = this;
 			this.componentDict.Add(type, component);
 			return component;
