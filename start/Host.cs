@@ -19,6 +19,7 @@ namespace Start
         public Host()
         {
             Time.Reset();
+            ETModel.RandomHelper.Reset();
             DOTween.KillAll();
             Application.quitting += this.OnQuit;
             Init.Start();

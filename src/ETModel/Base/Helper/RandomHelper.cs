@@ -9,7 +9,13 @@ namespace ETModel
 	{
 		private const int Seed = 20190101;
 
-		private static readonly Random random = new Random(Seed);
+		private static Random random = new Random(Seed);
+
+		/// <summary>回到程序刚启动时的随机序列</summary>
+		public static void Reset()
+		{
+			random = new Random(Seed);
+		}
 
 		/// <summary>[lower, upper) 的随机整数</summary>
 		public static int RandomNumber(int lower, int upper)
