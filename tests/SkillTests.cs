@@ -114,6 +114,13 @@ namespace ETHotfix.Tests
             Assert.Equal(2, skills.Count);
             Assert.Same(again, skills[HeroEntitySystem.GetSkillComponentType(again)].paraEntity);
             Assert.Equal(3, again.level);
+
+            // a book dropped, then the turn ended unsaved: the next game's panel learns only its own book
+            p.Run("click GMCom/SkillModifyBtn\ndrop SkillSelectCom/SkillList/0 SkillSelectCom/Skill1\nclick ConfigBtn\nclick ConfigCom/OverTurnBtn\n" +
+                  "click StartCom/StartBtn\nwait 1\nclick GMCom/SkillModifyBtn");
+            var book = sel.SkillToollist[0].skillEntity;
+            p.Run("drop SkillSelectCom/SkillList/0 SkillSelectCom/Skill2\nclick SkillSelectCom/StartGame");
+            Assert.Equal(new[] { book }, Hero.GetComponent<HeroSkillComponent>().skillComDict.Values.Select(s => s.paraEntity));
         }
 
         [Fact]
@@ -313,7 +320,9 @@ namespace ETHotfix.Tests
             p.Run("wait 4.1");
             Assert.Empty(list);
             Assert.Equal(before, types.Select(t => Num[t]));
-            HeroEntitySystem.RemoveSkill(Hero, random);
+            Hit();
+            HeroEntitySystem.RemoveSkill(Hero, random); // a buff still running ends with its skill
+            Assert.Equal(before, types.Select(t => Num[t]));
 
             var heal = Learn<HitAddHPInTimeBuffConfigEntity>(1008);
             heal.para.Rate = 100;
@@ -481,6 +490,14 @@ namespace ETHotfix.Tests
         public void Reborn_OnDeath_BackWithHalfHP_LessDamageTaken_ThenCoolsDown()
         {
             using var p = Begin();
+            var none = Learn<RebornBuffConfigEntity>(1025);
+            none.para.SubDamageDuration = 0; // no time of less damage: the reborn still comes, also when it falls between two steps
+            p.Run("wait 0.2");
+            Hero.TakeDamage(10000);
+            p.Run("wait 4.1");
+            Assert.False(Hero.isDead);
+            HeroEntitySystem.RemoveSkill(Hero, none);
+
             Learn<RebornBuffConfigEntity>(1025); // 4 s, 50% HP, then 25% less damage for 4 s; cooldown 35 s
             Hero.TakeDamage(10000);
             Assert.True(Hero.isDead);

@@ -108,6 +108,7 @@ namespace ETHotfix
                     if (GetSkillCom().skillComDict.Where(pair => pair.Value.paraEntity.config.Id == entity.skillEntity.config.Id).Count() > 0)
                     {
                         SkillToollist.Remove(entity);
+                        entity.Dispose();
                         return;
                     }
 
@@ -116,6 +117,7 @@ namespace ETHotfix
                         if (this.skillEntityArr[x] != null && this.skillEntityArr[x].config.Id == entity.skillEntity.config.Id)
                         {
                             SkillToollist.Remove(entity);
+                            entity.Dispose();
                             return;
                         }
                     }

@@ -54,7 +54,7 @@ namespace ETHotfix
 		}
 
 		/// <summary>
-		/// LitJson的JsonData(存档里的挑战CD)按它表示的JSON值写出
+		/// LitJson的JsonData(存档里的挑战CD)按它表示的JSON值读写
 		/// </summary>
 		private class LitJsonDataSerializer : SerializerBase<LitJson.JsonData>
 		{
@@ -62,6 +62,12 @@ namespace ETHotfix
 			{
 				BsonArray wrapper = BsonSerializer.Deserialize<BsonArray>("[" + LitJson.JsonMapper.ToJson(value) + "]");
 				BsonValueSerializer.Instance.Serialize(context, wrapper[0]);
+			}
+
+			public override LitJson.JsonData Deserialize(BsonDeserializationContext context, BsonDeserializationArgs args)
+			{
+				BsonArray wrapper = new BsonArray { BsonValueSerializer.Instance.Deserialize(context) };
+				return LitJson.JsonMapper.ToObject<LitJson.JsonData[]>(wrapper.ToJson(writerSettings))[0];
 			}
 		}
 	}

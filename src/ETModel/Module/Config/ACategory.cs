@@ -42,7 +42,7 @@ namespace ETHotfix
 			this.list.Clear();
 
 			string configStr = ConfigHelper.GetText(typeof(T).Name);
-			foreach (string line in configStr.Split('\n'))
+			foreach (string line in configStr.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				T t;
 				try

@@ -134,7 +134,14 @@ namespace ETHotfix
 				}
 				foreach (IStartSystem system in this.Systems<IStartSystem>(component.GetType()))
 				{
-					system.Run(component);
+					try
+					{
+						system.Run(component);
+					}
+					catch (Exception e)
+					{
+						Log.Error(e);
+					}
 				}
 			}
 		}

@@ -97,6 +97,10 @@ namespace ETHotfix
         {
             if (skillComDict.ContainsKey(skillType))
             {
+                if (currentSelectSkill == skillComDict[skillType])
+                {
+                    currentSelectSkill = null;
+                }
                 entity.RemoveComponent(skillType);
                 skillComDict.Remove(skillType);
             }

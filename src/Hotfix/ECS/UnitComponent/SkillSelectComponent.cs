@@ -144,6 +144,7 @@ namespace ETHotfix
             Log.Debug("重置技能选择界面");
             skillSelectCom.Visible = false;
             DisposeSkillToolEntity();
+            Array.Clear(changeStateArr, 0, changeStateArr.Length);
             SaveAction = null;
             skillCom = null;
         }

@@ -310,6 +310,9 @@ namespace ETHotfix
             battleCom = null;
             configCom = null;
             numericCom = null;
+            baseBuildingCom.LevelUpBtn.self.onClick.Clear();
+            baseBuildingCom.WudiBtn.self.onClick.Clear();
+            baseBuildingCom.DelayBtn.self.onClick.Clear();
             baseBuildingCom = null;
             bloodBar = null;
         }

@@ -1179,6 +1179,7 @@ namespace ETHotfix
         public void AddWood(int wood)
         {
             currentWood += wood;
+            AllWood += wood;
             mainpanelCom.mainPanel.Wood.text = currentWood + "";
         }
 

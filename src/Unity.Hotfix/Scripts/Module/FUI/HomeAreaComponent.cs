@@ -51,7 +51,7 @@ namespace ETHotfix
             IntervalPerMonster = 0.75f;
             foreach (var item in Game.Scene.GetComponent<ConfigComponent>().GetAll(typeof(MonsterResConfig)))
             {
-                if (item.Id<6000&&item.Id>maxWaveCount)
+                if (item.Id<6000&&((MonsterResConfig)item).Level>maxWaveCount)
                 {
                     maxWaveCount = ((MonsterResConfig)item).Level;
                 }

@@ -64,7 +64,7 @@ namespace ETHotfix
             if (isRunning)
             {
 
-                if (Time.time >= rebornTargetTime && Time.time <= SubDamageTime)
+                if (Time.time >= rebornTargetTime)
                 {
                     if (hero.isDead)
                     {

@@ -46,7 +46,7 @@ namespace ETHotfix
                 return;
             }
 
-            if (_paraEntity.para.Rate < RandomHelper.RandomNumber(0,100))
+            if (_paraEntity.para.Rate <= RandomHelper.RandomNumber(0,100))
             {
                 return;
             }
@@ -102,6 +102,10 @@ namespace ETHotfix
             base.Dispose();
             entity = null;
             attackCom = null;
+            for (int i = buffList.Count - 1; i >= 0; i--)
+            {
+                buffList[i].OnEnd();
+            }
             buffList.Clear();
             buffList = null;
         }
