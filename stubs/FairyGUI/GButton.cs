@@ -15,8 +15,7 @@ namespace FairyGUI
         {
             get
             {
-                GObject t = GetChild("title");
-                return t is GTextField tf ? tf.text : _title;
+                return GetChild("title") is GTextField tf ? tf.text : _title;
             }
             set
             {

@@ -115,7 +115,7 @@ namespace FairyGUI
         /// <summary>Centers the object in its parent (or the screen when it has none).</summary>
         public void Center()
         {
-            GObject r = parent ?? (GObject)GRoot.inst;
+            GObject r = parent ?? GRoot.inst;
             SetXY((int)((r._width - _width) / 2), (int)((r._height - _height) / 2));
         }
 

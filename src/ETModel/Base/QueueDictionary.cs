@@ -51,8 +51,7 @@ namespace ETModel
 		{
 			get
 			{
-				T t = this.list[0];
-				return this.dictionary[t];
+				return this.dictionary[this.list[0]];
 			}
 		}
 
