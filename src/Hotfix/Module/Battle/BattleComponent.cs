@@ -290,8 +290,8 @@ namespace ETHotfix
             //设置波数的滑动条
             mainpanelCom.mainPanel.GMCom.SetWaveIndexBtn.self.onClick.Set(() =>
             {
-                int WaveIndex = (int) mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value;
-                HomeArea.currentWaveIndex = WaveIndex-1;
+                int waveIndex = (int) mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value;
+                HomeArea.currentWaveIndex = waveIndex-1;
             });
             
             mainpanelCom.mainPanel.GMCtrl.onChanged.Set(() =>
@@ -520,10 +520,10 @@ namespace ETHotfix
             
             if (PlayerPrefs.HasKey("ChallengeCDDict"))
             {
-                JsonData[] str = JsonMapper.ToObject<JsonData[]>(PlayerPrefs.GetString("ChallengeCDDict"));
-                if (str != null && str.Length > 0)
+                JsonData[] cdDataArr = JsonMapper.ToObject<JsonData[]>(PlayerPrefs.GetString("ChallengeCDDict"));
+                if (cdDataArr != null && cdDataArr.Length > 0)
                 {
-                    Game.Scene.GetComponent<ChallengeTimeComponent>().StartChallengeTimeByData(str);
+                    Game.Scene.GetComponent<ChallengeTimeComponent>().StartChallengeTimeByData(cdDataArr);
                 }
             }
             
@@ -785,12 +785,12 @@ namespace ETHotfix
             tip.self.touchable = false;
             //位移
             Vector2 end = to;
-            Tweener scalet = null;
+            Tweener scaleTween = null;
             if (isCritical)
             {
                 Vector2 scaleV = Vector2.one;
                 Vector2 endV = new Vector2(2, 2);
-                scalet = DOTween.To(() => scaleV, x => scaleV = x, endV, 0.5f).SetEase(Ease.OutExpo).SetUpdate(UpdateType.Normal).OnUpdate(() =>
+                scaleTween = DOTween.To(() => scaleV, x => scaleV = x, endV, 0.5f).SetEase(Ease.OutExpo).SetUpdate(UpdateType.Normal).OnUpdate(() =>
                 {
                     tip.self.scale = scaleV;
                     
@@ -802,9 +802,9 @@ namespace ETHotfix
                 
             }).SetAutoKill(true).OnComplete(() =>
             {
-                if (scalet!=null&&scalet.IsActive())
+                if (scaleTween!=null&&scaleTween.IsActive())
                 {
-                    scalet.Kill();
+                    scaleTween.Kill();
                 }
                 tip.Dispose();
             });

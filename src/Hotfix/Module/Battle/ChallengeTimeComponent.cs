@@ -25,7 +25,7 @@ namespace ETHotfix
         public FUIChallengeCom challengeCom;
         public FUIMainPanel mainPanel;
         public BattleComponent battleCom;
-        public HomeAreaComponent homCom;
+        public HomeAreaComponent homeCom;
         public ChallengeMonsterEntity challengeMonster;
         public Tweener timer;
         public int leftTime;
@@ -39,7 +39,7 @@ namespace ETHotfix
             mainPanel = Game.Scene.GetComponent<MainPanelComponent>().mainPanel;
             challengeCom = mainPanel.ChallengeCom;
             battleCom = Game.Scene.GetComponent<BattleComponent>();
-            homCom = battleCom.HomeArea;
+            homeCom = battleCom.HomeArea;
             mainPanel.ChallengeList.CancelBtn.self.onClick.Set(() =>
             {
                 mainPanel.ChallengeTipCtrl.selectedIndex = 0;
@@ -108,15 +108,15 @@ namespace ETHotfix
                 return;
             }
             HeroAttackComponent heroAttackComponent = battleCom.hero.GetComponent<HeroAttackComponent>();
-            int damage = heroAttackComponent.CalculateDamage(out bool isCrtical);
+            int damage = heroAttackComponent.CalculateDamage(out bool isCritical);
             if (heroAttackComponent.RecalculateDamage != null)
             {
                 damage = heroAttackComponent.RecalculateDamage((int)damage, challengeMonster);
             }
 
-            bool survive = challengeMonster.TakeDamage(damage, isCrtical);
+            bool survive = challengeMonster.TakeDamage(damage, isCritical);
             heroAttackComponent.AttackAction?.Invoke();
-            heroAttackComponent.CriticalAttackAction?.Invoke(isCrtical);
+            heroAttackComponent.CriticalAttackAction?.Invoke(isCritical);
             if (!survive)
             {
                 battleCom.hero.TakeDamage((int)(challengeMonster.config.Damage));
@@ -164,10 +164,10 @@ namespace ETHotfix
             int i = 0;
             foreach (var item in ChallengeCDLeftDict)
             {
-                LitJson.JsonData rewardData = new LitJson.JsonData();
-                rewardData["ChallengeId"] = item.Key;
-                rewardData["ChallengeLeftTime"] = (int)(item.Value*100);
-                dataArr[i] = rewardData;
+                LitJson.JsonData challengeData = new LitJson.JsonData();
+                challengeData["ChallengeId"] = item.Key;
+                challengeData["ChallengeLeftTime"] = (int)(item.Value*100);
+                dataArr[i] = challengeData;
                 i++;
             }
             return JsonHelper.ToJson(dataArr);

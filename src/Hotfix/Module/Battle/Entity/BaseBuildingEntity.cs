@@ -152,9 +152,9 @@ namespace ETHotfix
             baseBuildingCom.WudiBtn.self.enabled = false;
             baseBuildingCom.WudiBtn.self.touchable = false;
 
-            var start1 = 0f;
-            var duration2 = 45f;
-            WudiCD = DOTween.To(() => { return start1; }, x => start1 = x, duration2, duration2).SetAutoKill(true).SetUpdate(UpdateType.Fixed)
+            var cdStart = 0f;
+            var cdDuration = 45f;
+            WudiCD = DOTween.To(() => { return cdStart; }, x => cdStart = x, cdDuration, cdDuration).SetAutoKill(true).SetUpdate(UpdateType.Fixed)
                 .OnComplete(() =>
                 {
                     baseBuildingCom.WudiBtn.self.enabled = true;
@@ -189,9 +189,9 @@ namespace ETHotfix
             baseBuildingCom.DelayBtn.self.enabled = false;
             baseBuildingCom.DelayBtn.self.touchable = false;
 
-            var start1 = 0f;
-            var duration2 = 10f;
-            DelayCDTween = DOTween.To(() => { return start1; }, x => start1 = x, duration2, duration2).SetAutoKill(true).SetUpdate(UpdateType.Fixed)
+            var cdStart = 0f;
+            var cdDuration = 10f;
+            DelayCDTween = DOTween.To(() => { return cdStart; }, x => cdStart = x, cdDuration, cdDuration).SetAutoKill(true).SetUpdate(UpdateType.Fixed)
                 .OnComplete(() =>
                 {
                     baseBuildingCom.DelayBtn.self.enabled = true;

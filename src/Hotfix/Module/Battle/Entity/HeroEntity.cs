@@ -192,8 +192,8 @@ namespace ETHotfix
             numericCom.AddNumerciAction(NumericType.DamgeFinal,ListenDamageAction);
             numericCom.AddNumerciAction(NumericType.Defence,ListenDefenceAction);
             numericCom.AddNumerciAction(NumericType.AttackSpeedFinal,ListenAttackSpeedAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitPercentFinal,ListenCriticlePercentAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitDamageFinal,ListenCriticleDamageAction);
+            numericCom.AddNumerciAction(NumericType.CriticalHitPercentFinal,ListenCriticalPercentAction);
+            numericCom.AddNumerciAction(NumericType.CriticalHitDamageFinal,ListenCriticalDamageAction);
         }
         public void ListenHPAction(int old,int hp)
         {
@@ -231,11 +231,11 @@ namespace ETHotfix
             float s = (float) AttackSpeed / 1000;
             bottomCom.AttackSpeedText.text = s + "/s";
         }
-        public void ListenCriticlePercentAction(int old,int percent)
+        public void ListenCriticalPercentAction(int old,int percent)
         {
             bottomCom.CriticlePercentText.text = percent + "%";
         }
-        public void ListenCriticleDamageAction(int old,int add)
+        public void ListenCriticalDamageAction(int old,int add)
         {
             bottomCom.CriticleAddText.text = add + "%";
         }

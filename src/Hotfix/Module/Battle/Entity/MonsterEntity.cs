@@ -89,13 +89,13 @@ namespace ETHotfix
         /// <param name="duration"></param>
         public void StartMove(float duration, float interval)
         {
-            Action tween1 = () => { Pos5To1Tween(0, duration, interval, null); };
-            Action tween2 = () => { Pos5To1Tween(1, duration, interval, tween1); };
-            Action tween3 = () => { Pos5To1Tween(2, duration, interval, tween2); };
-            Action tween4 = () => { Pos5To1Tween(3, duration, interval, tween3); };
+            Action toPos0 = () => { Pos5To1Tween(0, duration, interval, null); };
+            Action toPos1 = () => { Pos5To1Tween(1, duration, interval, toPos0); };
+            Action toPos2 = () => { Pos5To1Tween(2, duration, interval, toPos1); };
+            Action toPos3 = () => { Pos5To1Tween(3, duration, interval, toPos2); };
 
-            Action action = () => { Pos5To1Tween(4, duration, interval, tween4); };
-            Pos6Tween(duration, action);
+            Action toPos4 = () => { Pos5To1Tween(4, duration, interval, toPos3); };
+            Pos6Tween(duration, toPos4);
         }
 
         /// <summary>

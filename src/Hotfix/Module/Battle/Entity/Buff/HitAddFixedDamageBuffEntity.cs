@@ -6,9 +6,9 @@ namespace ETHotfix
     [ETModel.ObjectSystem]
     public class HitAddFixedDamageBuffEntityAwakeSystem : AwakeSystem<HitAddFixedDamageBuffEntity, GameUnit, HitAddFixedDamageBuffPara>
     {
-        public override void Awake(HitAddFixedDamageBuffEntity self, GameUnit from, HitAddFixedDamageBuffPara para)
+        public override void Awake(HitAddFixedDamageBuffEntity self, GameUnit to, HitAddFixedDamageBuffPara para)
         {
-            self.Awake(from, para);
+            self.Awake(to, para);
         }
     }
 

@@ -6,9 +6,9 @@ namespace ETHotfix
     [ETModel.ObjectSystem]
     public class HitAddHPInTimeBuffEntityAwakeSystem : AwakeSystem<HitAddHPInTimeBuffEntity, GameUnit, HitAddHPInTimeBuffPara>
     {
-        public override void Awake(HitAddHPInTimeBuffEntity self, GameUnit from, HitAddHPInTimeBuffPara para)
+        public override void Awake(HitAddHPInTimeBuffEntity self, GameUnit to, HitAddHPInTimeBuffPara para)
         {
-            self.Awake(from, para);
+            self.Awake(to, para);
         }
     }
 

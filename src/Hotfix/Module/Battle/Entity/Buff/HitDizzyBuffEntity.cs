@@ -17,9 +17,9 @@ namespace ETHotfix
         public override void OnInit()
         {
             base.OnInit();
-            var numeris = ToEntity.numericCom.GetAsInt(NumericType.HitDizzyLayer);
-            numeris = numeris + 1;
-            ToEntity.numericCom.Set(NumericType.HitDizzyLayerBase, numeris);
+            var dizzyLayer = ToEntity.numericCom.GetAsInt(NumericType.HitDizzyLayer);
+            dizzyLayer = dizzyLayer + 1;
+            ToEntity.numericCom.Set(NumericType.HitDizzyLayerBase, dizzyLayer);
             targetTime = Time.time + para.Duration;
             Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id, this);
             isRunning = true;
@@ -39,9 +39,9 @@ namespace ETHotfix
         {
             if (isRunning && ToEntity != null && ComponentHelper.IsEmptyOrDisposed(ToEntity) == false && ToEntity.isDead == false)
             {
-                var numeris = ToEntity.numericCom.GetAsInt(NumericType.HitDizzyLayer);
-                numeris = numeris - 1;
-                ToEntity.numericCom.Set(NumericType.HitDizzyLayerBase, numeris);
+                var dizzyLayer = ToEntity.numericCom.GetAsInt(NumericType.HitDizzyLayer);
+                dizzyLayer = dizzyLayer - 1;
+                ToEntity.numericCom.Set(NumericType.HitDizzyLayerBase, dizzyLayer);
             }
 
             base.OnEnd();

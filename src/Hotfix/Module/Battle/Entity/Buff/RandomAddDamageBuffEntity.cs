@@ -6,9 +6,9 @@ namespace ETHotfix
     [ObjectSystem]
     public class AddDamageBuffEntityAwakeSystem : AwakeSystem<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>
     {
-        public override void Awake(RandomAddDamageBuffEntity self, GameUnit from, RandomAddDamageBuffPara para)
+        public override void Awake(RandomAddDamageBuffEntity self, GameUnit to, RandomAddDamageBuffPara para)
         {
-            self.Awake(from, para);
+            self.Awake(to, para);
         }
     }
 
@@ -26,9 +26,9 @@ namespace ETHotfix
         public RandomAddDamageBuffPara para;
         public float targetTime;
 
-        public void Awake(GameUnit from, RandomAddDamageBuffPara para)
+        public void Awake(GameUnit to, RandomAddDamageBuffPara para)
         {
-            ToEntity = from;
+            ToEntity = to;
             this.para = JsonHelper.Clone(para);
         }
 

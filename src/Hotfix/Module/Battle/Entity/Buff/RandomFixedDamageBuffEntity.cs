@@ -6,9 +6,9 @@ namespace ETHotfix
     [ObjectSystem]
     public class RandomFixedDamageBuffEntityAwakeSystem : AwakeSystem<RandomFixedDamageBuffEntity, GameUnit, HitAddPropertyRandomBuffPara>
     {
-        public override void Awake(RandomFixedDamageBuffEntity self, GameUnit from, HitAddPropertyRandomBuffPara para)
+        public override void Awake(RandomFixedDamageBuffEntity self, GameUnit to, HitAddPropertyRandomBuffPara para)
         {
-            self.Awake(from, para);
+            self.Awake(to, para);
         }
     }
 
