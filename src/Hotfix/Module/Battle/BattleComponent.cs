@@ -296,7 +296,7 @@ namespace ETHotfix
             
             mainpanelCom.mainPanel.GMCtrl.onChanged.Set(() =>
             {
-                mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value = (float)HomeArea.currentWaveIndex + 1;
+                mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value = HomeArea.currentWaveIndex + 1;
             });
             
             mainpanelCom.mainPanel.GMCom.AddGold.self.onClick.Set(()=>{DeadPrize(50000);});
@@ -576,7 +576,7 @@ namespace ETHotfix
 
         public string GetTime(int time)
         {
-            TimeSpan ts = new TimeSpan(0, 0, Convert.ToInt32(time));
+            TimeSpan ts = new TimeSpan(0, 0, time);
             return ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
         }
 
@@ -868,12 +868,10 @@ namespace ETHotfix
             PlayerPrefs.SetInt("BaseBuildingLeftHP", baseBuilding.numericCom[NumericType.Hp]);
             //储存已装备装备的类型存下数据
             int[] equipIdArr = EquipmentCom.GetEquipmentIdArr();
-            string EquipIdArr = JsonHelper.ToJson(equipIdArr);
-            PlayerPrefs.SetString("EquipIdArr", EquipIdArr);
+            PlayerPrefs.SetString("EquipIdArr", JsonHelper.ToJson(equipIdArr));
             //储存已学习的技能的类型的类型存下数据
             List<SkillDataInfo> skillIdArr = hero.GetComponent<HeroSkillComponent>().GetSkillIdArr();
-            string SkillDataArr = JsonHelper.ToJson(skillIdArr);
-            PlayerPrefs.SetString("SkillDataArr", SkillDataArr);
+            PlayerPrefs.SetString("SkillDataArr", JsonHelper.ToJson(skillIdArr));
             //储存挑战次数的cd记录
             string jsonStr = Game.Scene.GetComponent<ChallengeTimeComponent>().GetChallengeTimeData();
             PlayerPrefs.SetString("ChallengeCDDict",jsonStr);

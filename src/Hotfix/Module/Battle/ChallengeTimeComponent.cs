@@ -111,7 +111,7 @@ namespace ETHotfix
             int damage = heroAttackComponent.CalculateDamage(out bool isCritical);
             if (heroAttackComponent.RecalculateDamage != null)
             {
-                damage = heroAttackComponent.RecalculateDamage((int)damage, challengeMonster);
+                damage = heroAttackComponent.RecalculateDamage(damage, challengeMonster);
             }
 
             bool survive = challengeMonster.TakeDamage(damage, isCritical);
@@ -119,7 +119,7 @@ namespace ETHotfix
             heroAttackComponent.CriticalAttackAction?.Invoke(isCritical);
             if (!survive)
             {
-                battleCom.hero.TakeDamage((int)(challengeMonster.config.Damage));
+                battleCom.hero.TakeDamage(challengeMonster.config.Damage);
             }
         }
         public void DeadEvent(int id)
