@@ -4,7 +4,7 @@ using ETModel;
 namespace ETHotfix
 {
     [ETModel.ObjectSystem]
-    public class AddCriticalPecentBuffAwakeSystem : AwakeSystem<AddCriticalPecentBuffEntity, GameUnit, AddCriticalPercentBuffPara>
+    public class AddCriticalPercentBuffEntityAwakeSystem : AwakeSystem<AddCriticalPecentBuffEntity, GameUnit, AddCriticalPercentBuffPara>
     {
         public override void Awake(AddCriticalPecentBuffEntity self, GameUnit to, AddCriticalPercentBuffPara para)
         {
@@ -13,7 +13,7 @@ namespace ETHotfix
     }
 
     [ETModel.ObjectSystem]
-    public class AddCriticalPecentBuffFixedUpdateSystem : FixedUpdateSystem<AddCriticalPecentBuffEntity>
+    public class AddCriticalPercentBuffEntityFixedUpdateSystem : FixedUpdateSystem<AddCriticalPecentBuffEntity>
     {
         public override void FixedUpdate(AddCriticalPecentBuffEntity self)
         {

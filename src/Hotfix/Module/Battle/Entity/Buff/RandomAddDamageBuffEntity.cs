@@ -4,7 +4,7 @@ using UnityEngine;
 namespace ETHotfix
 {
     [ObjectSystem]
-    public class AddDamageBuffEntityAwakeSystem : AwakeSystem<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>
+    public class RandomAddDamageBuffEntityAwakeSystem : AwakeSystem<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>
     {
         public override void Awake(RandomAddDamageBuffEntity self, GameUnit to, RandomAddDamageBuffPara para)
         {
@@ -13,7 +13,7 @@ namespace ETHotfix
     }
 
     [ObjectSystem]
-    public class AddDamageBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomAddDamageBuffEntity>
+    public class RandomAddDamageBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomAddDamageBuffEntity>
     {
         public override void FixedUpdate(RandomAddDamageBuffEntity self)
         {
