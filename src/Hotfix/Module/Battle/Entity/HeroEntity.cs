@@ -113,15 +113,15 @@ namespace ETHotfix
             Func<int, int> shieldFunc = null;
             for (int i = 0; i < shieldFuncDict.Count; i++)
             {
-                Func<int, int> tempFunc = shieldFuncDict.FirstValue;
-                if (tempFunc == null)
+                Func<int, int> firstFunc = shieldFuncDict.FirstValue;
+                if (firstFunc == null)
                 {
                     deleteKeyList.Add(shieldFuncDict.FirstKey);
                 }
                 else
                 {
                   
-                    shieldFunc = tempFunc;
+                    shieldFunc = firstFunc;
                 }
             }
 
