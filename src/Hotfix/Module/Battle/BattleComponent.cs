@@ -290,13 +290,13 @@ namespace ETHotfix
             //设置波数的滑动条
             mainpanelCom.mainPanel.GMCom.SetWaveIndexBtn.self.onClick.Set(() =>
             {
-                int WaveIndex = (int) mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value;
-                HomeArea.currentWaveIndex = WaveIndex-1;
+                int waveIndex = (int) mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value;
+                HomeArea.currentWaveIndex = waveIndex-1;
             });
             
             mainpanelCom.mainPanel.GMCtrl.onChanged.Set(() =>
             {
-                mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value = (float)HomeArea.currentWaveIndex + 1;
+                mainpanelCom.mainPanel.GMCom.WaveIndexSlider.self.value = HomeArea.currentWaveIndex + 1;
             });
             
             mainpanelCom.mainPanel.GMCom.AddGold.self.onClick.Set(()=>{DeadPrize(50000);});
@@ -520,10 +520,10 @@ namespace ETHotfix
             
             if (PlayerPrefs.HasKey("ChallengeCDDict"))
             {
-                JsonData[] str = JsonMapper.ToObject<JsonData[]>(PlayerPrefs.GetString("ChallengeCDDict"));
-                if (str != null && str.Length > 0)
+                JsonData[] cdDataArr = JsonMapper.ToObject<JsonData[]>(PlayerPrefs.GetString("ChallengeCDDict"));
+                if (cdDataArr != null && cdDataArr.Length > 0)
                 {
-                    Game.Scene.GetComponent<ChallengeTimeComponent>().StartChallengeTimeByData(str);
+                    Game.Scene.GetComponent<ChallengeTimeComponent>().StartChallengeTimeByData(cdDataArr);
                 }
             }
             
@@ -576,7 +576,7 @@ namespace ETHotfix
 
         public string GetTime(int time)
         {
-            TimeSpan ts = new TimeSpan(0, 0, Convert.ToInt32(time));
+            TimeSpan ts = new TimeSpan(0, 0, time);
             return ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
         }
 
@@ -785,12 +785,12 @@ namespace ETHotfix
             tip.self.touchable = false;
             //位移
             Vector2 end = to;
-            Tweener scalet = null;
+            Tweener scaleTween = null;
             if (isCritical)
             {
                 Vector2 scaleV = Vector2.one;
                 Vector2 endV = new Vector2(2, 2);
-                scalet = DOTween.To(() => scaleV, x => scaleV = x, endV, 0.5f).SetEase(Ease.OutExpo).SetUpdate(UpdateType.Normal).OnUpdate(() =>
+                scaleTween = DOTween.To(() => scaleV, x => scaleV = x, endV, 0.5f).SetEase(Ease.OutExpo).SetUpdate(UpdateType.Normal).OnUpdate(() =>
                 {
                     tip.self.scale = scaleV;
                     
@@ -802,9 +802,9 @@ namespace ETHotfix
                 
             }).SetAutoKill(true).OnComplete(() =>
             {
-                if (scalet!=null&&scalet.IsActive())
+                if (scaleTween!=null&&scaleTween.IsActive())
                 {
-                    scalet.Kill();
+                    scaleTween.Kill();
                 }
                 tip.Dispose();
             });
@@ -868,12 +868,10 @@ namespace ETHotfix
             PlayerPrefs.SetInt("BaseBuildingLeftHP", baseBuilding.numericCom[NumericType.Hp]);
             //储存已装备装备的类型存下数据
             int[] equipIdArr = EquipmentCom.GetEquipmentIdArr();
-            string EquipIdArr = JsonHelper.ToJson(equipIdArr);
-            PlayerPrefs.SetString("EquipIdArr", EquipIdArr);
+            PlayerPrefs.SetString("EquipIdArr", JsonHelper.ToJson(equipIdArr));
             //储存已学习的技能的类型的类型存下数据
             List<SkillDataInfo> skillIdArr = hero.GetComponent<HeroSkillComponent>().GetSkillIdArr();
-            string SkillDataArr = JsonHelper.ToJson(skillIdArr);
-            PlayerPrefs.SetString("SkillDataArr", SkillDataArr);
+            PlayerPrefs.SetString("SkillDataArr", JsonHelper.ToJson(skillIdArr));
             //储存挑战次数的cd记录
             string jsonStr = Game.Scene.GetComponent<ChallengeTimeComponent>().GetChallengeTimeData();
             PlayerPrefs.SetString("ChallengeCDDict",jsonStr);

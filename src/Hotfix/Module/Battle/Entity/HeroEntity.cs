@@ -113,15 +113,15 @@ namespace ETHotfix
             Func<int, int> shieldFunc = null;
             for (int i = 0; i < shieldFuncDict.Count; i++)
             {
-                Func<int, int> tempFunc = shieldFuncDict.FirstValue;
-                if (tempFunc == null)
+                Func<int, int> firstFunc = shieldFuncDict.FirstValue;
+                if (firstFunc == null)
                 {
                     deleteKeyList.Add(shieldFuncDict.FirstKey);
                 }
                 else
                 {
                   
-                    shieldFunc = tempFunc;
+                    shieldFunc = firstFunc;
                 }
             }
 
@@ -192,8 +192,8 @@ namespace ETHotfix
             numericCom.AddNumerciAction(NumericType.DamgeFinal,ListenDamageAction);
             numericCom.AddNumerciAction(NumericType.Defence,ListenDefenceAction);
             numericCom.AddNumerciAction(NumericType.AttackSpeedFinal,ListenAttackSpeedAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitPercentFinal,ListenCriticlePercentAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitDamageFinal,ListenCriticleDamageAction);
+            numericCom.AddNumerciAction(NumericType.CriticalHitPercentFinal,ListenCriticalPercentAction);
+            numericCom.AddNumerciAction(NumericType.CriticalHitDamageFinal,ListenCriticalDamageAction);
         }
         public void ListenHPAction(int old,int hp)
         {
@@ -231,11 +231,11 @@ namespace ETHotfix
             float s = (float) AttackSpeed / 1000;
             bottomCom.AttackSpeedText.text = s + "/s";
         }
-        public void ListenCriticlePercentAction(int old,int percent)
+        public void ListenCriticalPercentAction(int old,int percent)
         {
             bottomCom.CriticlePercentText.text = percent + "%";
         }
-        public void ListenCriticleDamageAction(int old,int add)
+        public void ListenCriticalDamageAction(int old,int add)
         {
             bottomCom.CriticleAddText.text = add + "%";
         }

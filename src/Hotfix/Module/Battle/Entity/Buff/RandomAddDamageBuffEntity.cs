@@ -4,16 +4,16 @@ using UnityEngine;
 namespace ETHotfix
 {
     [ObjectSystem]
-    public class AddDamageBuffEntityAwakeSystem : AwakeSystem<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>
+    public class RandomAddDamageBuffEntityAwakeSystem : AwakeSystem<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>
     {
-        public override void Awake(RandomAddDamageBuffEntity self, GameUnit from, RandomAddDamageBuffPara para)
+        public override void Awake(RandomAddDamageBuffEntity self, GameUnit to, RandomAddDamageBuffPara para)
         {
-            self.Awake(from, para);
+            self.Awake(to, para);
         }
     }
 
     [ObjectSystem]
-    public class AddDamageBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomAddDamageBuffEntity>
+    public class RandomAddDamageBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomAddDamageBuffEntity>
     {
         public override void FixedUpdate(RandomAddDamageBuffEntity self)
         {
@@ -26,9 +26,9 @@ namespace ETHotfix
         public RandomAddDamageBuffPara para;
         public float targetTime;
 
-        public void Awake(GameUnit from, RandomAddDamageBuffPara para)
+        public void Awake(GameUnit to, RandomAddDamageBuffPara para)
         {
-            ToEntity = from;
+            ToEntity = to;
             this.para = JsonHelper.Clone(para);
         }
 
