@@ -21,8 +21,7 @@ namespace ETHotfix
         public int CalculateLeftDamage(int damage)
         {
             int percent = Mathf.Clamp(SubDamagePercent, 0, 100);
-            damage = damage * (100 - percent) / 100;
-            return damage;
+            return damage * (100 - percent) / 100;
         }
 
         public override void Dispose()

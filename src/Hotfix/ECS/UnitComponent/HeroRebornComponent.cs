@@ -52,7 +52,7 @@ namespace ETHotfix
             try 
             {
                 float leftTime = targetTime - Time.time;
-                ((GTextField)deadCom.LeftTime).text = (int)leftTime + "";
+                deadCom.LeftTime.text = (int)leftTime + "";
                 
                 //ui界面显示剩余时间
                 if (Time.time > targetTime)

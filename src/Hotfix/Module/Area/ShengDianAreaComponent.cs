@@ -55,8 +55,7 @@ namespace ETHotfix
         }
         public void RandomGenerateMat()
         {
-            int rangeRate = RandomHelper.RandomNumber(0,100);
-            if (rangeRate < Rate)
+            if (RandomHelper.RandomNumber(0,100) < Rate)
             {
                 EquipCom.AddMat(MatId,1);
             }

@@ -66,8 +66,7 @@ namespace ETHotfix
             changeStateArr = new bool[5];
             for (int i = 0; i < SkillBtnArr.Length; i++)
             {
-                var skillBtn = FUISkillSelectItem.Create(skillSelectCom.self.asCom.GetChild("Skill" + (i + 1)));
-                SkillBtnArr[i] = skillBtn;
+                SkillBtnArr[i] = FUISkillSelectItem.Create(skillSelectCom.self.asCom.GetChild("Skill" + (i + 1)));
              
             }
             SkillToollist = new List<SkillToolEntity>();
