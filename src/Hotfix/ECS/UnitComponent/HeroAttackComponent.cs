@@ -75,18 +75,18 @@ namespace ETHotfix
             }
 
             lastAttackTime = Time.time;
-            int damage  = CalculateDamage(out bool isCriticle);
+            int damage  = CalculateDamage(out bool isCritical);
             if (RecalculateDamage != null)   //二次计算伤害值
             {
                 damage = RecalculateDamage.Invoke(damage, AttackTarget);
             }
-            AttackTarget?.TakeDamage(damage, isCriticle);
+            AttackTarget?.TakeDamage(damage, isCritical);
             attackCountPerSecond = entity.numericCom[NumericType.AttackSpeed] / 1000f;
             attackSpeed = 1 / attackCountPerSecond;
             leftSecond = attackSpeed;
 
             AttackAction?.Invoke();
-            CriticalAttackAction?.Invoke(isCriticle);
+            CriticalAttackAction?.Invoke(isCritical);
         }
 
         //检查目标
@@ -100,15 +100,15 @@ namespace ETHotfix
         }
 
         //计算伤害值，用于生成的伤害
-        public int CalculateDamage(out bool isCriticle)
+        public int CalculateDamage(out bool isCritical)
         {
-            isCriticle = false;
+            isCritical = false;
             int odds = RandomHelper.RandomNumber(0, 100);
             int baseOdds = numerCom[NumericType.CriticalHit];
             int damage = numerCom[NumericType.AttackDamage];
             if (odds < baseOdds)
             {
-                isCriticle = true;
+                isCritical = true;
                 damage *= numerCom[NumericType.CriticalHitBonus];
                 damage /= 100;
             }

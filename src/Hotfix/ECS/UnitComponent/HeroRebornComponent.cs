@@ -16,7 +16,7 @@ namespace ETHotfix
         }
     }
     [ObjectSystem]
-    public class HeroRebornComponentUpdateSystem : FixedUpdateSystem<HeroRebornComponent>
+    public class HeroRebornComponentFixedUpdateSystem : FixedUpdateSystem<HeroRebornComponent>
     {
         public override void FixedUpdate(HeroRebornComponent self)
         {

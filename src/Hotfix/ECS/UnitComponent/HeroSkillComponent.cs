@@ -113,27 +113,27 @@ namespace ETHotfix
             //刷新技能栏
             for (int i = 0; i < SkillBtnArr.Length; i++)
             {
-                int temp = i;
-                if (temp < items.Count)
+                int index = i;
+                if (index < items.Count)
                 {
-                    SkillBtnArr[temp].title.text = items[temp].paraEntity.config.DisplayName;
-                    SkillBtnArr[temp].self.onClick.Set(() =>
+                    SkillBtnArr[index].title.text = items[index].paraEntity.config.DisplayName;
+                    SkillBtnArr[index].self.onClick.Set(() =>
                     {
                         currentSelectSkill?.EnableSkillExpBar(null);
-                        currentSelectSkill = items[temp];
+                        currentSelectSkill = items[index];
 
-                        mainPanel.BottomCom.SkillCom.LevelText.text = items[temp].paraEntity.level + "";
-                        mainPanel.BottomCom.SkillCom.SkillDesText.text = items[temp].GetSkillDesc();
+                        mainPanel.BottomCom.SkillCom.LevelText.text = items[index].paraEntity.level + "";
+                        mainPanel.BottomCom.SkillCom.SkillDesText.text = items[index].GetSkillDesc();
 
-                        mainPanel.BottomCom.SkillCom.ExpBar.self.value = items[temp].paraEntity.Experience;
-                        mainPanel.BottomCom.SkillCom.ExpBar.self.max = items[temp].paraEntity.maxExperience;
-                        items[temp].EnableSkillExpBar(UpdateSkillExp);
+                        mainPanel.BottomCom.SkillCom.ExpBar.self.value = items[index].paraEntity.Experience;
+                        mainPanel.BottomCom.SkillCom.ExpBar.self.max = items[index].paraEntity.maxExperience;
+                        items[index].EnableSkillExpBar(UpdateSkillExp);
                     });
                 }
                 else
                 {
-                    SkillBtnArr[temp].title.text = "无";
-                    SkillBtnArr[temp].self.onClick.Set(() =>
+                    SkillBtnArr[index].title.text = "无";
+                    SkillBtnArr[index].self.onClick.Set(() =>
                     {
                         currentSelectSkill?.EnableSkillExpBar(null);
                         currentSelectSkill = null;

@@ -71,23 +71,23 @@ namespace ETHotfix
             SkillBaseComponent[] skills = GetSkillCom().skillComDict.Values.ToArray();
             for (int i = 0; i < SkillBtnArr.Length; i++)
             {
-                int temp = i;
-                if (temp < skills.Length)
+                int index = i;
+                if (index < skills.Length)
                 {
-                    SkillBtnArr[temp].title.text = skills[temp].paraEntity.SkillLevelName;
-                    skillEntityArr[temp] = skills[temp].paraEntity;
+                    SkillBtnArr[index].title.text = skills[index].paraEntity.SkillLevelName;
+                    skillEntityArr[index] = skills[index].paraEntity;
                 }
                 else
                 {
-                    SkillBtnArr[temp].title.text = "";
-                    skillEntityArr[temp] = null;
+                    SkillBtnArr[index].title.text = "";
+                    skillEntityArr[index] = null;
                 }
                 
-                SkillBtnArr[temp].self.onDrop.Set((EventContext context) => {
+                SkillBtnArr[index].self.onDrop.Set((EventContext context) => {
                     var entity = (SkillToolEntity)context.data;
                     entity.SetVisible(false);
                     SkillToollist.Remove(entity);
-                    SetSkillOnBtn(temp, entity, skills);
+                    SetSkillOnBtn(index, entity, skills);
                     
                 });
             }
@@ -96,12 +96,12 @@ namespace ETHotfix
         public void SetSkillOnBtn(int index, SkillToolEntity entity, SkillBaseComponent[] arr)
         {
             //检查技能是否已经在列表中，如果在，应该去除已有的
-            bool flag = false;
+            bool alreadyLearned = false;
             for (int i = 0; i < arr.Length; i++)
             {
                 if (arr[i].paraEntity.config.Id == entity.skillEntity.config.Id)
                 {
-                    flag = true;
+                    alreadyLearned = true;
                     skillEntityArr[i] = entity.skillEntity;
                     changeStateArr[i] = true;
 
@@ -112,7 +112,7 @@ namespace ETHotfix
                 }
             }
 
-            if (!flag)
+            if (!alreadyLearned)
             {
                 //如果此版本的技能已存在，移除其它版本的技能
                 if (skillEntityArr[index] != null)

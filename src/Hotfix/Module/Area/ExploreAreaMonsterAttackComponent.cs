@@ -13,7 +13,7 @@ namespace ETHotfix
     }
 
     [ObjectSystem]
-    public class ExploreAreaMonsterAttackComponentUpdateSystem : FixedUpdateSystem<ExploreAreaMonsterAttackComponent>
+    public class ExploreAreaMonsterAttackComponentFixedUpdateSystem : FixedUpdateSystem<ExploreAreaMonsterAttackComponent>
     {
         public override void FixedUpdate(ExploreAreaMonsterAttackComponent self)
         {

@@ -13,13 +13,13 @@ namespace ETHotfix
     }
     public class GlobalAreaComponent:Component
     {
-        public Dictionary<int,AreaBaseComponent> monsterComDict;
+        public Dictionary<int,AreaBaseComponent> areaComDict;
 
         public System.Action MonsterDeadAction;
 
         public void Awake()
         {
-            monsterComDict = new Dictionary<int, AreaBaseComponent>();
+            areaComDict = new Dictionary<int, AreaBaseComponent>();
             Game.Scene.AddComponent<HomeAreaComponent>();
             Game.Scene.AddComponent<PracticeAreaComponent>();
             Game.Scene.AddComponent<KuangShanAreaComponent>();
@@ -35,20 +35,20 @@ namespace ETHotfix
 
         public void AddAreaCom(int placeIndex,AreaBaseComponent com)
         {
-            monsterComDict.Add(placeIndex,com);
+            areaComDict.Add(placeIndex,com);
         }
 
         public AreaBaseComponent this[int placeIndex]
         {
             get
             {
-                return monsterComDict[placeIndex];
+                return areaComDict[placeIndex];
             }
         }
 
         public void MonsterDead(int placeIndex,long id,int seatIndex)
         {
-            monsterComDict[placeIndex].MonsterDead(id,seatIndex);
+            areaComDict[placeIndex].MonsterDead(id,seatIndex);
             MonsterDeadAction?.Invoke();
         }
 
@@ -64,7 +64,7 @@ namespace ETHotfix
 
         public void ClearCache()
         {
-            foreach (var item in monsterComDict)
+            foreach (var item in areaComDict)
             {
                 item.Value.ResetBattleCacheData();
             }

@@ -14,7 +14,7 @@ namespace ETHotfix
     }
 
     [ObjectSystem]
-    public class HomeAreaMonsterAttackComponentUpdateSystem : FixedUpdateSystem<HomeAreaMonsterAttackComponent>
+    public class HomeAreaMonsterAttackComponentFixedUpdateSystem : FixedUpdateSystem<HomeAreaMonsterAttackComponent>
     {
         public override void FixedUpdate(HomeAreaMonsterAttackComponent self)
         {
