@@ -59,8 +59,8 @@ namespace ETHotfix
             }
             if (leftSecond>0)
             {
-                float deviation = numerCom.GetAsInt(NumericType.MonsterSpeedPercent) / 100f;
-                leftSecond -= Time.deltaTime*deviation;
+                float attackSpeedRatio = numerCom.GetAsInt(NumericType.MonsterSpeedPercent) / 100f;
+                leftSecond -= Time.deltaTime*attackSpeedRatio;
             }
             else
             {

@@ -66,8 +66,8 @@ namespace ETHotfix
 
             if (leftSecond>0)
             {
-                float addatkspeed = numerCom.GetAsInt(NumericType.NumericType_MonsterAttackSpeed_Effect)/100f;//攻速倍数
-                leftSecond -= Time.deltaTime*addatkspeed;
+                float attackSpeedRatio = numerCom.GetAsInt(NumericType.NumericType_MonsterAttackSpeed_Effect)/100f;//攻速倍数
+                leftSecond -= Time.deltaTime*attackSpeedRatio;
             }
             else
             {
