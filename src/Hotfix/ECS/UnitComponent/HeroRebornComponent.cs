@@ -16,7 +16,7 @@ namespace ETHotfix
         }
     }
     [ObjectSystem]
-    public class HeroRebornComponentUpdateSystem : FixedUpdateSystem<HeroRebornComponent>
+    public class HeroRebornComponentFixedUpdateSystem : FixedUpdateSystem<HeroRebornComponent>
     {
         public override void FixedUpdate(HeroRebornComponent self)
         {
@@ -52,7 +52,7 @@ namespace ETHotfix
             try 
             {
                 float leftTime = targetTime - Time.time;
-                ((GTextField)deadCom.LeftTime).text = (int)leftTime + "";
+                deadCom.LeftTime.text = (int)leftTime + "";
                 
                 //ui界面显示剩余时间
                 if (Time.time > targetTime)

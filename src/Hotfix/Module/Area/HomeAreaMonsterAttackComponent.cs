@@ -14,7 +14,7 @@ namespace ETHotfix
     }
 
     [ObjectSystem]
-    public class HomeAreaMonsterAttackComponentUpdateSystem : FixedUpdateSystem<HomeAreaMonsterAttackComponent>
+    public class HomeAreaMonsterAttackComponentFixedUpdateSystem : FixedUpdateSystem<HomeAreaMonsterAttackComponent>
     {
         public override void FixedUpdate(HomeAreaMonsterAttackComponent self)
         {
@@ -66,8 +66,8 @@ namespace ETHotfix
 
             if (leftSecond>0)
             {
-                float addatkspeed = numerCom.GetAsInt(NumericType.NumericType_MonsterAttackSpeed_Effect)/100f;//攻速倍数
-                leftSecond -= Time.deltaTime*addatkspeed;
+                float attackSpeedRatio = numerCom.GetAsInt(NumericType.NumericType_MonsterAttackSpeed_Effect)/100f;//攻速倍数
+                leftSecond -= Time.deltaTime*attackSpeedRatio;
             }
             else
             {
