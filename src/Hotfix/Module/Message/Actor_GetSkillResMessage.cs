@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10072)]
+	[ETModel.Message(HotfixOpcode.Actor_GetSkillResMessage)]
 	public class Actor_GetSkillResMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

@@ -3,7 +3,7 @@ namespace ETHotfix
 	using Google.Protobuf;
 
 	// Unit模块
-	[ETModel.Message(10076)]
+	[ETModel.Message(HotfixOpcode.Actor_PushBattleResMessage)]
 	public class Actor_PushBattleResMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

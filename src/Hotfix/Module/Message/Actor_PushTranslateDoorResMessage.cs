@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10068)]
+	[ETModel.Message(HotfixOpcode.Actor_PushTranslateDoorResMessage)]
 	public class Actor_PushTranslateDoorResMessage : Google.Protobuf.IMessage, IActorMessage {
 		private long actorId_;
 		public long ActorId {

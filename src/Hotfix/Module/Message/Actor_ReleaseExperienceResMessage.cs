@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10073)]
+	[ETModel.Message(HotfixOpcode.Actor_ReleaseExperienceResMessage)]
 	public class Actor_ReleaseExperienceResMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

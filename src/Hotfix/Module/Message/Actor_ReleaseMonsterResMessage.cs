@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10071)]
+	[ETModel.Message(HotfixOpcode.Actor_ReleaseMonsterResMessage)]
 	public class Actor_ReleaseMonsterResMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

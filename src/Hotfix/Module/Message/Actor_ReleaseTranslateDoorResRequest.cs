@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10074)]
+	[ETModel.Message(HotfixOpcode.Actor_ReleaseTranslateDoorResRequest)]
 	public class Actor_ReleaseTranslateDoorResRequest : Google.Protobuf.IMessage, IActorLocationRequest, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10075)]
+	[ETModel.Message(HotfixOpcode.Actor_ReleaseTranslateDoorResResponse)]
 	public class Actor_ReleaseTranslateDoorResResponse : Google.Protobuf.IMessage, IActorLocationResponse, IActorResponse, IResponse {
 		private int rpcId_;
 		public int RpcId {

@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10070)]
+	[ETModel.Message(HotfixOpcode.Actor_TranslateDoorBackMessage)]
 	public class Actor_TranslateDoorBackMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

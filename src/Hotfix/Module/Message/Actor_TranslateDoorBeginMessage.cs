@@ -2,7 +2,7 @@ namespace ETHotfix
 {
 	using Google.Protobuf;
 
-	[ETModel.Message(10069)]
+	[ETModel.Message(HotfixOpcode.Actor_TranslateDoorBeginMessage)]
 	public class Actor_TranslateDoorBeginMessage : Google.Protobuf.IMessage, IActorLocationMessage, IActorRequest, IRequest {
 		private int rpcId_;
 		public int RpcId {

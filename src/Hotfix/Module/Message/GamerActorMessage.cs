@@ -4,7 +4,7 @@ using pbc = global::Google.Protobuf.Collections;
 
 namespace ETHotfix
 {
-    [Message((ushort)10032)]
+    [Message(HotfixOpcode.Actor_GamerSceneReadyMessage)]
     public class Actor_GamerSceneReadyMessage : pb::IMessage, IActorLocationMessage, IActorRequest
     {
       private static readonly pb::MessageParser<Actor_GamerSceneReadyMessage> _parser = new pb::MessageParser<Actor_GamerSceneReadyMessage>(() => (Actor_GamerSceneReadyMessage)MessagePool.Instance.Fetch(typeof(Actor_GamerSceneReadyMessage)));
@@ -61,7 +61,7 @@ namespace ETHotfix
     }
 
 
-    [Message((ushort)10033)]
+    [Message(HotfixOpcode.Actor_StartGame_Ntt)]
     public class Actor_StartGame_Ntt : pb::IMessage, IActorMessage
     {
       private static readonly pb::MessageParser<Actor_StartGame_Ntt> _parser = new pb::MessageParser<Actor_StartGame_Ntt>(() => (Actor_StartGame_Ntt)MessagePool.Instance.Fetch(typeof(Actor_StartGame_Ntt)));
@@ -104,7 +104,7 @@ namespace ETHotfix
     }
 
 
-    [Message((ushort)10035)]
+    [Message(HotfixOpcode.Actor_AddAndRunSkillToUnit)]
     public class Actor_AddAndRunSkillToUnit : pb::IMessage, IActorMessage
     {
       private static readonly pb::MessageParser<Actor_AddAndRunSkillToUnit> _parser = new pb::MessageParser<Actor_AddAndRunSkillToUnit>(() => (Actor_AddAndRunSkillToUnit)MessagePool.Instance.Fetch(typeof(Actor_AddAndRunSkillToUnit)));
@@ -171,7 +171,7 @@ namespace ETHotfix
     }
 
 
-    [Message((ushort)10036)]
+    [Message(HotfixOpcode.Actor_ChooseSkillStage_Ntt)]
     public class Actor_ChooseSkillStage_Ntt : pb::IMessage, IActorMessage
     {
       private static readonly pb::MessageParser<Actor_ChooseSkillStage_Ntt> _parser = new pb::MessageParser<Actor_ChooseSkillStage_Ntt>(() => (Actor_ChooseSkillStage_Ntt)MessagePool.Instance.Fetch(typeof(Actor_ChooseSkillStage_Ntt)));
@@ -308,7 +308,7 @@ namespace ETHotfix
     }
 
 
-    [Message((ushort)10037)]
+    [Message(HotfixOpcode.Actor_RVOmovingMsg_Ntt)]
     public class Actor_RVOmovingMsg_Ntt : pb::IMessage, IActorMessage
     {
       private static readonly pb::MessageParser<Actor_RVOmovingMsg_Ntt> _parser = new pb::MessageParser<Actor_RVOmovingMsg_Ntt>(() => (Actor_RVOmovingMsg_Ntt)MessagePool.Instance.Fetch(typeof(Actor_RVOmovingMsg_Ntt)));

@@ -4,7 +4,7 @@ using pbc = global::Google.Protobuf.Collections;
 
 namespace ETHotfix
 {
-   [Message((ushort)10029)]
+   [Message(HotfixOpcode.GamerUnitInfo)]
     public class GamerUnitInfo : pb::IMessage
     {
         private static readonly pb::MessageParser<GamerUnitInfo> _parser = new pb::MessageParser<GamerUnitInfo>(() => (GamerUnitInfo)MessagePool.Instance.Fetch(typeof(GamerUnitInfo)));
@@ -163,7 +163,7 @@ namespace ETHotfix
     /// <summary>
     /// 游戏单元信息数组
     /// </summary>
-    [Message((ushort)10030)]
+    [Message(HotfixOpcode.GamerUnitArrInfo)]
     public class GamerUnitArrInfo : pb::IMessage
     {
       private static readonly pb::MessageParser<GamerUnitArrInfo> _parser = new pb::MessageParser<GamerUnitArrInfo>(() => (GamerUnitArrInfo)MessagePool.Instance.Fetch(typeof(GamerUnitArrInfo)));
@@ -268,7 +268,7 @@ namespace ETHotfix
     }
 
 
-    [Message((ushort)10031)]
+    [Message(HotfixOpcode.Actor_GamerUnitInitInfo_Ntt)]
     public class Actor_GamerUnitInitInfo_Ntt : pb::IMessage, IActorMessage
     {
       private static readonly pb::MessageParser<Actor_GamerUnitInitInfo_Ntt> _parser = new pb::MessageParser<Actor_GamerUnitInitInfo_Ntt>(() => (Actor_GamerUnitInitInfo_Ntt)MessagePool.Instance.Fetch(typeof(Actor_GamerUnitInitInfo_Ntt)));

@@ -6,7 +6,7 @@ namespace ETHotfix
     /// <summary>
     /// 技能资源信息（哪个单元，哪个技能）
     /// </summary>
-    [Message((ushort)10034)]
+    [Message(HotfixOpcode.SkillResInfo)]
     public class SkillResInfo : pb::IMessage
     {
         private static readonly pb::MessageParser<SkillResInfo> _parser = new pb::MessageParser<SkillResInfo>(() => (SkillResInfo)MessagePool.Instance.Fetch(typeof(SkillResInfo)));
