@@ -70,7 +70,7 @@ namespace ETHotfix
                ComponentFactory.Create<AddCriticalPecentBuffEntity, GameUnit, AddCriticalPercentBuffPara>(entity, this._paraEntity.para);
             buff.OnInit();
             buff.EndAction = this.BuffEndAction;
-            this.Excute();
+            this.Execute();
         }
 
         public void BuffEndAction()

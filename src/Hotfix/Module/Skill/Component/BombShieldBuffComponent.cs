@@ -78,7 +78,7 @@ namespace ETHotfix
             buff.OnInit();
             entity.shieldFuncDict.Enqueue(buff.Id, buff.CostShield);
             buff.EndAction = this.BuffEndAction;
-            this.Excute();
+            this.Execute();
         }
 
         public void BuffEndAction()

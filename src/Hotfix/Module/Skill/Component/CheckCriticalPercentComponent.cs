@@ -63,7 +63,7 @@ namespace ETHotfix
                 temp1 += _paraEntity.para.CriticalDamage;
 
                 entity.numericCom.Set(NumericType.AttackCriticalDamage, temp1);
-                this.Excute();
+                this.Execute();
             }
         }
       

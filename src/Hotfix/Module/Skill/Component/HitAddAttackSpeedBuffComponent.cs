@@ -51,7 +51,7 @@ namespace ETHotfix
                 ComponentFactory.Create<HitAddAttackSpeedBuffEntity, GameUnit, HitAddAttackSpeedBuffPara>(entity, this._paraEntity.para);
             buff.OnInit();
             buff.EndAction = this.BuffEndAction;
-            this.Excute();
+            this.Execute();
            
         }
 

@@ -46,7 +46,7 @@ namespace ETHotfix
 
                 entity.numericCom.Set(NumericType.HPBase, baseHP);
 
-                this.Excute();
+                this.Execute();
             }
         }
 

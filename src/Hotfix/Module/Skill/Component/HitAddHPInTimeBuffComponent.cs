@@ -42,7 +42,7 @@ namespace ETHotfix
             buff = ComponentFactory.Create<HitAddHPInTimeBuffEntity, GameUnit, HitAddHPInTimeBuffPara>(entity,_paraEntity.para);
             buff.OnInit();
             buff.EndAction = BuffEndAction;
-            Excute();
+            Execute();
         }
         public void BuffEndAction()
         {

@@ -67,7 +67,7 @@ namespace ETHotfix
             attackCom.AttackTarget.TakeDamage(bonus, false);
             isCD = true;
             targetTime = Time.time + _paraEntity.para.CD;
-            Excute();
+            Execute();
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)
         {

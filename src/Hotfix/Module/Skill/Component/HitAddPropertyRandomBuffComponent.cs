@@ -72,7 +72,7 @@ namespace ETHotfix
                 //暴伤加成
                 AddRandomBuff<RandomCriticalDamageBuffEntity>();
             }
-            Excute();
+            Execute();
         }
         public void AddRandomBuff<T>() where T : BuffBaseEntity
         {

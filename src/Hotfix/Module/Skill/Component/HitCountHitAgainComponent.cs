@@ -38,7 +38,7 @@ namespace ETHotfix
             {
                 _paraEntity.para.LeftCount = _paraEntity.para.MaxAttackCount;
                 entity.GetComponent<HeroAttackComponent>().leftSecond = 0.1f;
-                Excute();
+                Execute();
             }
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)

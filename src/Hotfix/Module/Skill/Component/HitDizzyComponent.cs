@@ -47,7 +47,7 @@ namespace ETHotfix
 
             buff = ComponentFactory.Create<HitDizzyBuffEntity,GameUnit, HitDizzyBuffPara>(attackCom.AttackTarget, _paraEntity.para);
             buff.OnInit();
-            Excute();
+            Execute();
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)
         {

@@ -43,7 +43,7 @@ namespace ETHotfix
             {
                 all[i].TakeDamage(_paraEntity.para.Damage, false);
             }
-            Excute();
+            Execute();
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)
         {

@@ -67,7 +67,7 @@ namespace ETHotfix
             buff = ComponentFactory.Create<HitWudiBuffEntity, GameUnit, HitWudiBuffPara>(entity, _paraEntity.para);
             buff.OnInit();
             buff.EndAction = BuffEndAction;
-            Excute();
+            Execute();
         }
         public void BuffEndAction()
         {

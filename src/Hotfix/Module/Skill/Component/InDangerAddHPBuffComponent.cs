@@ -66,7 +66,7 @@ namespace ETHotfix
                 buff = ComponentFactory.Create<InDangerAddHPBuffEntity, GameUnit, InDangerAddHPInTimeBuffPara>(entity, _paraEntity.para);
                 buff.OnInit();
                 buff.EndAction = BuffEndAction;
-                Excute();
+                Execute();
             }
         }
         public void FixedUpdate()

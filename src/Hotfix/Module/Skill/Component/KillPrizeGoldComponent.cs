@@ -37,7 +37,7 @@ namespace ETHotfix
         {
             int addGold = RandomHelper.RandomNumber(_paraEntity.para.Min, _paraEntity.para.Max + 1);
             battleCom.DeadPrize(addGold);
-            Excute();
+            Execute();
         }
 
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)

@@ -43,7 +43,7 @@ namespace ETHotfix
                 int targetHP = entity.numericCom[NumericType.HPBase];
                 targetHP += _paraEntity.para.AddHP;
                 entity.numericCom.Set(NumericType.HPBase, targetHP);
-                Excute();
+                Execute();
             }
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)

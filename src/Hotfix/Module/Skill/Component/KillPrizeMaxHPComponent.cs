@@ -42,7 +42,7 @@ namespace ETHotfix
                 leftCount = 0;
                 int addHP = RandomHelper.RandomNumber(_paraEntity.para.Min , _paraEntity.para.Max + 1);
                 entity.AddMaxHP(addHP);
-                Excute();
+                Execute();
             }
         }
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)

@@ -43,7 +43,7 @@ namespace ETHotfix
             if (curHP * 100 / maxHP < _paraEntity.para.LowHPLine)
             {
                 damage = damage * (100 + _paraEntity.para.AddDamagePercent) / 100;
-                Excute();
+                Execute();
             }
             return damage;
         }

@@ -50,7 +50,7 @@ namespace ETHotfix
                 int origHP = entity.numericCom[NumericType.HPFinalValue];
                 origHP += _paraEntity.para.AddHP;
                 entity.numericCom.Set(NumericType.MoonElfProperty_HpBaseAddValue, origHP);
-                Excute();
+                Execute();
             }
         }
         public void Stop()

@@ -45,7 +45,7 @@ namespace ETHotfix
             buff = ComponentFactory.Create<RandomAddDamageBuffEntity, GameUnit, RandomAddDamageBuffPara>(entity, _paraEntity.para);
             buff.OnInit();
             buff.EndAction = BuffEndAction;
-            Excute();
+            Execute();
         }
         public void BuffEndAction()
         {

@@ -56,7 +56,7 @@ namespace ETHotfix
             buff = ComponentFactory.Create<RebornBuffEntity, GameUnit, RebornBuffPara>(entity, _paraEntity.para);
             buff.OnInit();
             buff.EndAction = BuffEndAction;
-            Excute();
+            Execute();
         }
         public void FixedUpdate()
         {

@@ -25,7 +25,7 @@ namespace ETHotfix
             this.battleCom = Game.Scene.GetComponent<BattleComponent>();
             this.attackCom = this.entity.GetComponent<HeroAttackComponent>();
         }
-        public virtual void Excute()
+        public virtual void Execute()
         {
             battleCom.SkillExcuteTip(paraEntity);
         }

@@ -53,7 +53,7 @@ namespace ETHotfix
             buff = ComponentFactory.Create<SubDefenceBuffEntity, GameUnit, SubDefenceBuffPara>(attackCom.AttackTarget, _paraEntity.para);
             buff.OnInit();
             buff.EndAction = BuffEndAction;
-            Excute();
+            Execute();
         }
         public void BuffEndAction()
         {
