@@ -26,8 +26,7 @@ namespace ETHotfix
                 var bsondoc = BsonDocument.Parse(strArr[i]);
                 var id = bsondoc["Id"].AsInt32;
                 var bson = bsondoc["LevelConfig"].AsBsonArray;
-                var str1 = bson.ToJson<BsonArray>(jsonWriterSettings);
-                dict.Add(id, str1);
+                dict.Add(id, bson.ToJson<BsonArray>(jsonWriterSettings));
             }
         }       
         public T[] GetParaArr<T>(int id)
