@@ -5,7 +5,7 @@ using UnityEngine;
 namespace ETHotfix
 {
     [ObjectSystem]
-    public class CheckCriticalPercentBuffComponentAwakeSystem : AwakeSystem<CheckCriticalPercentComponent, BaseSkillConfigEntity>
+    public class CheckCriticalPercentComponentAwakeSystem : AwakeSystem<CheckCriticalPercentComponent, BaseSkillConfigEntity>
     {
         public override void Awake(CheckCriticalPercentComponent self, BaseSkillConfigEntity paraEntity)
         {
@@ -38,31 +38,31 @@ namespace ETHotfix
         {
             if (isCritical)
             {
-                var temp = entity.numericCom[NumericType.AttackCriticalPercent];
-                temp -= AddPercentAll;
-                entity.numericCom.Set(NumericType.AttackCriticalPercent, temp);
+                var criticalPercent = entity.numericCom[NumericType.AttackCriticalPercent];
+                criticalPercent -= AddPercentAll;
+                entity.numericCom.Set(NumericType.AttackCriticalPercent, criticalPercent);
                 AddPercentAll = 0;
 
-                var temp1 = entity.numericCom[NumericType.AttackCriticalDamage];
-                temp1 -= AddDamageAll;
-                entity.numericCom.Set(NumericType.AttackCriticalDamage, temp1);
+                var criticalDamage = entity.numericCom[NumericType.AttackCriticalDamage];
+                criticalDamage -= AddDamageAll;
+                entity.numericCom.Set(NumericType.AttackCriticalDamage, criticalDamage);
                 AddDamageAll = 0;
             }
             else
             {
-                var temp = entity.numericCom[NumericType.AttackCriticalPercent];
+                var criticalPercent = entity.numericCom[NumericType.AttackCriticalPercent];
 
                 AddPercentAll += _paraEntity.para.CriticalPercent;
-                temp += _paraEntity.para.CriticalPercent;
+                criticalPercent += _paraEntity.para.CriticalPercent;
                 
-                entity.numericCom.Set(NumericType.AttackCriticalPercent,temp);
+                entity.numericCom.Set(NumericType.AttackCriticalPercent,criticalPercent);
 
 
-                var temp1 = entity.numericCom[NumericType.AttackCriticalDamage];
+                var criticalDamage = entity.numericCom[NumericType.AttackCriticalDamage];
                 AddDamageAll += _paraEntity.para.CriticalDamage;
-                temp1 += _paraEntity.para.CriticalDamage;
+                criticalDamage += _paraEntity.para.CriticalDamage;
 
-                entity.numericCom.Set(NumericType.AttackCriticalDamage, temp1);
+                entity.numericCom.Set(NumericType.AttackCriticalDamage, criticalDamage);
                 this.Execute();
             }
         }

@@ -35,8 +35,8 @@ namespace ETHotfix
         }
         public void RandomAddWood()
         {
-            int addGold = RandomHelper.RandomNumber(_paraEntity.para.Min, _paraEntity.para.Max + 1);
-            battleCom.AddWood(addGold);
+            int addWood = RandomHelper.RandomNumber(_paraEntity.para.Min, _paraEntity.para.Max + 1);
+            battleCom.AddWood(addWood);
             Execute();
         }
 

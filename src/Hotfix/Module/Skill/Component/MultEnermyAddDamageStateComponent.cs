@@ -38,11 +38,11 @@ namespace ETHotfix
                     }
                     return;
                 }
-                var attractTargetList = battleCom.HeroCheckPosAllTarget(0);
-                if(attractTargetList != null && attractTargetList.Length >= _paraEntity.para.MinCount)
+                var attackTargetList = battleCom.HeroCheckPosAllTarget(0);
+                if(attackTargetList != null && attackTargetList.Length >= _paraEntity.para.MinCount)
                 {
                     var countToMax = _paraEntity.para.MaxDamage / _paraEntity.para.AddDamage;
-                    var realCt = countToMax < attractTargetList.Length ? countToMax : attractTargetList.Length;
+                    var realCt = countToMax < attackTargetList.Length ? countToMax : attackTargetList.Length;
                     if(lastCount != realCt)
                     {
                         int baseAttack = entity.numericCom[NumericType.MoonElfProperty_AttackBaseAddValue];

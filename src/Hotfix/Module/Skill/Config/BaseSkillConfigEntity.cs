@@ -36,7 +36,7 @@ namespace ETHotfix
             Experience = 0;
         }
 
-        public virtual bool CheckHeroSkillExit(HeroEntity entity)
+        public virtual bool CheckHeroSkillExist(HeroEntity entity)
         {
            return entity.GetComponent<HeroSkillComponent>().CheckSkill(config.Id);
         }
