@@ -35,9 +35,9 @@ namespace ETHotfix
         }
         public void RandomAddWood()
         {
-            int addGold = RandomHelper.RandomNumber(_paraEntity.para.Min, _paraEntity.para.Max + 1);
-            battleCom.AddWood(addGold);
-            Excute();
+            int addWood = RandomHelper.RandomNumber(_paraEntity.para.Min, _paraEntity.para.Max + 1);
+            battleCom.AddWood(addWood);
+            Execute();
         }
 
         public override void EnableSkillExpBar(Action<int, int, int> updateAction)
