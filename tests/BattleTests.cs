@@ -47,7 +47,7 @@ namespace ETHotfix.Tests
             p.Run("click StartCom/StartBtn\nwait 12");
             string maxHP = p.Panel.BottomCom.MaxHPText.text;
             string damage = p.Panel.BottomCom.DamageText.text;
-            p.Battle.baseBuilding.numericCom.Set(NumericType.HpBase, 5);
+            p.Battle.baseBuilding.numericCom.Set(NumericType.HPBase, 5);
             p.Battle.hero.TakeDamage(1000000);                  // the hero down: the front monsters hit the base
             p.Run("wait 6");
 

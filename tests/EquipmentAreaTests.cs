@@ -124,13 +124,13 @@ namespace ETHotfix.Tests
             using var p = new Play();
             p.Run(NewGame + "\n" + GMGold);
             EquipmentComponent equip = p.Battle.EquipmentCom;
-            Assert.Equal(2, equip.GetPropertyByType(NumericType.Max_AttackDamage));
-            Assert.Equal(20, equip.GetPropertyByType(NumericType.Max_HP));
-            Assert.Equal(50, equip.GetPropertyByType(NumericType.Max_AttackSpeed));
+            Assert.Equal(2, equip.GetPropertyByType(NumericType.Damage));
+            Assert.Equal(20, equip.GetPropertyByType(NumericType.MaxHP));
+            Assert.Equal(50, equip.GetPropertyByType(NumericType.AttackSpeed));
 
             equip.AddMat(1003);                                // 蛮力护符 -> 洪荒之力
             p.Run("click BottomCom/Equipment\nclick BottomCom/EquipmentCom/Part4\nclick BottomCom/EquipmentCom/LevelUpBtn");
-            Assert.Equal(200, equip.GetPropertyByType(NumericType.Max_AttackSpeed));
+            Assert.Equal(200, equip.GetPropertyByType(NumericType.AttackSpeed));
             Assert.Equal(1200, p.Battle.hero.numericCom[NumericType.AttackSpeed]);
 
             for (int i = 0; i < 20 && !p.Battle.hero.isDead; i++)

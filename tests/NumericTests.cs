@@ -46,7 +46,7 @@ namespace ETHotfix.Tests
             {
                 NumericComponent num = NewNumeric();
                 var seen = new List<(int, int)>();
-                num.AddNumerciAction(NumericType.HP, (old, hp) => seen.Add((old, hp)));
+                num.AddNumericAction(NumericType.HP, (old, hp) => seen.Add((old, hp)));
 
                 num.Set(NumericType.HPBase, 100);
                 num.Set(NumericType.HPBase, 60);
@@ -57,40 +57,6 @@ namespace ETHotfix.Tests
                 Assert.Equal(0, num[NumericType.HP]);
                 num.Set(NumericType.HPBase, 10);
                 Assert.Equal(2, seen.Count);
-            }
-            finally
-            {
-                Game.Close();
-            }
-        }
-
-        [Fact]
-        public void AliasNames_ReadOneValue()
-        {
-            try
-            {
-                NumericComponent num = NewNumeric();
-                num.Set(NumericType.HpBase, 50);
-                Assert.Equal(50, num[NumericType.HP]);
-                Assert.Equal(50, num[NumericType.Hp]);
-                Assert.Equal(50, num[NumericType.HPFinalValue]);
-
-                num.Set(NumericType.HPMaxBase, 200);
-                num.Set(NumericType.Now_HP, num[NumericType.Now_HP] + 30);   // equipment's max HP
-                Assert.Equal(230, num[NumericType.MaxHP]);
-                Assert.Equal(230, num[NumericType.MaxHp]);
-                Assert.Equal(230, num[NumericType.HPMaxFinal]);
-                Assert.Equal(200, num[NumericType.MaxHPBase]);
-
-                num.Set(NumericType.DamageBase, 7);
-                Assert.Equal(7, num[NumericType.DamgeFinal]);
-                Assert.Equal(7, num[NumericType.AttackDamage]);
-                Assert.Equal(7, num[NumericType.NumericType_MonsterAttack]);
-
-                num.Set(NumericType.AttackSpeedFinalPercent, 100);           // a monster's attack-speed ratio
-                num.Set(NumericType.AttackSpeedRatioBase, num[NumericType.AttackSpeedRatioBase] - 30);  // slowed
-                Assert.Equal(70, num[NumericType.NumericType_MonsterAttackSpeed_Effect]);
-                Assert.Equal(70, num[NumericType.MonsterSpeedPercent]);
             }
             finally
             {

@@ -35,7 +35,7 @@ namespace ETHotfix.Tests
                       WinChallengeC1 + "\nclick ConfigBtn\nclick ConfigCom/SaveGameDataBtn");
                 gold = p.Battle.currentGold;
                 wave = p.Battle.HomeArea.currentWaveIndex;
-                baseHP = p.Battle.baseBuilding.numericCom[NumericType.Hp];
+                baseHP = p.Battle.baseBuilding.numericCom[NumericType.HP];
                 skills = SkillIds(p.Battle);
                 equips = p.Battle.EquipmentCom.GetEquipmentIdArr().ToArray();
                 Assert.True(baseHP < 500 && equips[0] != 1001 && equips[1] == 2002 && skills.Length == 1, $"hp {baseHP} equip {equips[0]} {equips[1]}");
@@ -50,7 +50,7 @@ namespace ETHotfix.Tests
                 Assert.Equal(gold + "", p.Panel.Gold.text);
                 Assert.Equal(wave, p.Battle.HomeArea.currentWaveIndex);
                 Assert.Equal(2, p.Battle.baseBuilding.Level);
-                Assert.Equal(baseHP, p.Battle.baseBuilding.numericCom[NumericType.Hp]);
+                Assert.Equal(baseHP, p.Battle.baseBuilding.numericCom[NumericType.HP]);
                 Assert.Equal(equips, p.Battle.EquipmentCom.GetEquipmentIdArr());
                 Assert.Equal(skills, SkillIds(p.Battle));
                 Assert.Contains(typeof(BombShieldBuffComponent), EquipSkills(p.Battle));   // 铁盾's skill comes back with it
@@ -114,7 +114,7 @@ namespace ETHotfix.Tests
 
             // a click deals the damage a learnt skill recalculates: 背水一战, +35% below 45% HP (no critical hits)
             p.Run("click SkillSelectCom/StartGame");
-            p.Battle.hero.numericCom.Set(NumericType.CriticalHit, 0);
+            p.Battle.hero.numericCom.Set(NumericType.CriticalHitPercent, 0);
             Assert.True(HeroEntitySystem.AddSkill(p.Battle.hero, Game.Scene.GetComponent<SkillSelectComponent>().CreateSkillConfigEntity(1021)));
             p.Run("click ChallengeBtn\nclick ChallengeList/C2\nclick ChallengeCom/ClickArea");
             int fullHPHit = 300 - Challenges.challengeMonster.numericCom[NumericType.HP];
@@ -130,7 +130,7 @@ namespace ETHotfix.Tests
             p.Run("click StartCom/StartBtn\nclick GMOnBtn\nclick GMCom/AddDamage\nclick GMCom/AddCriticalP\nclick GMCom/SubHP\nclick GMCom/AddGold");
             Assert.Equal("342", p.Panel.BottomCom.DamageText.text);
             Assert.Equal("32%", p.Panel.BottomCom.CriticlePercentText.text);
-            Assert.True(p.Battle.hero.numericCom[NumericType.Hp] < 620);
+            Assert.True(p.Battle.hero.numericCom[NumericType.HP] < 620);
             Assert.Equal(50000, p.Battle.currentGold);
 
             p.Run("set GMCom/WaveIndexSlider 20\nclick GMCom/SetWaveIndexBtn\nset GMCom/SkillLevelSlider 10\nclick GMCom/SkillModifyBtn");

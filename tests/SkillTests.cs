@@ -18,7 +18,7 @@ namespace ETHotfix.Tests
         {
             var p = new Play();
             p.Run("click StartCom/StartBtn\nwait 0.1");
-            Atk.EnbaleAttack(false);
+            Atk.EnableAttack(false);
             p.Run(FormattableString.Invariant($"wait {seconds - 0.1f}"));
             return p;
         }
@@ -82,7 +82,7 @@ namespace ETHotfix.Tests
             Assert.Contains("ExpBar 0/5", tab);
 
             // the hero fights; each kill gives every skill 1 exp; at 5 the first levels up with a tip and a new description
-            Atk.EnbaleAttack();
+            Atk.EnableAttack();
             string desc1 = first.GetSkillDesc();
             bool tip = false;
             for (int i = 0; i < 900 && !tip; i++)
@@ -313,7 +313,7 @@ namespace ETHotfix.Tests
             int[] expected = (int[])before.Clone();
             foreach (var buff in list)
             {
-                int k = buff is RandomFixedDamageBuffEntity ? 0 : buff is RandomAttackSpeedBuffEntity ? 1 : buff is RandomCriticalPecentBuffEntity ? 2 : 3;
+                int k = buff is RandomFixedDamageBuffEntity ? 0 : buff is RandomAttackSpeedBuffEntity ? 1 : buff is RandomCriticalPercentBuffEntity ? 2 : 3;
                 expected[k] += adds[k];
             }
             Assert.Equal(expected, types.Select(t => Num[t]));

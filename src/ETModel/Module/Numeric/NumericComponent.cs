@@ -51,7 +51,7 @@ namespace ETModel
 		}
 
 		/// <summary>监听一个值的变化, 回调参数为(旧值, 新值)</summary>
-		public void AddNumerciAction(NumericType numericType, Action<int, int> action)
+		public void AddNumericAction(NumericType numericType, Action<int, int> action)
 		{
 			int key = (int)numericType;
 			this.numericActions.TryGetValue(key, out Action<int, int> actions);

@@ -4,7 +4,6 @@ namespace ETModel
 	/// 数值类型 (ET的数值方案)
 	/// 每个最终值F(小于Max)由五个部分算出: Base=F*10+1, Add=F*10+2, Pct=F*10+3, FinalAdd=F*10+4, FinalPct=F*10+5
 	/// final = ((base + add) * (100 + pct) / 100 + finalAdd) * (100 + finalPct) / 100
-	/// 同一个数的多个名字取同一个值
 	/// </summary>
 	public enum NumericType
 	{
@@ -17,10 +16,6 @@ namespace ETModel
 		HPPct = HP * 10 + 3,
 		HPFinalAdd = HP * 10 + 4,
 		HPFinalPct = HP * 10 + 5,
-		Hp = HP,
-		HPFinalValue = HP,
-		HpBase = HPBase,
-		MoonElfProperty_HpBaseAddValue = HPBase,
 
 		// 最大生命值
 		MaxHP = 1002,
@@ -29,13 +24,6 @@ namespace ETModel
 		MaxHPPct = MaxHP * 10 + 3,
 		MaxHPFinalAdd = MaxHP * 10 + 4,
 		MaxHPFinalPct = MaxHP * 10 + 5,
-		MaxHp = MaxHP,
-		HPMaxFinal = MaxHP,
-		Max_HP = MaxHP,
-		MaxHpBase = MaxHPBase,
-		HPMaxBase = MaxHPBase,
-		TotalHPBase = MaxHPBase,
-		Now_HP = MaxHPAdd,              // 装备加的最大生命
 
 		// 攻击力
 		Damage = 1003,
@@ -44,15 +32,6 @@ namespace ETModel
 		DamagePct = Damage * 10 + 3,
 		DamageFinalAdd = Damage * 10 + 4,
 		DamageFinalPct = Damage * 10 + 5,
-		DamgeFinal = Damage,
-		AttackDamage = Damage,
-		ATK = Damage,
-		NumericType_MonsterAttack = Damage,
-		Max_AttackDamage = Damage,
-		AddDamageAdd = DamageAdd,
-		AttackNormalDamage = DamageAdd,
-		MoonElfProperty_AttackBaseAddValue = DamageAdd,
-		Now_AttackDamage = DamageAdd,   // 装备加的攻击
 
 		// 防御
 		Defence = 1004,
@@ -61,8 +40,6 @@ namespace ETModel
 		DefencePct = Defence * 10 + 3,
 		DefenceFinalAdd = Defence * 10 + 4,
 		DefenceFinalPct = Defence * 10 + 5,
-		Max_Defence = Defence,
-		Now_Defence = DefenceAdd,       // 装备加的防御
 
 		// 攻击速度(每1000为1次/秒)
 		AttackSpeed = 1005,
@@ -71,11 +48,6 @@ namespace ETModel
 		AttackSpeedPct = AttackSpeed * 10 + 3,
 		AttackSpeedFinalAdd = AttackSpeed * 10 + 4,
 		AttackSpeedFinalPct = AttackSpeed * 10 + 5,
-		AttackSpeedFinal = AttackSpeed,
-		MonsterAttackSpeed = AttackSpeed,
-		NumericType_MonsterAttackSpeed = AttackSpeed,
-		Max_AttackSpeed = AttackSpeed,
-		Now_AttackSpeed = AttackSpeedAdd,   // 装备加的攻速
 
 		// 暴击率(百分比)
 		CriticalHitPercent = 1006,
@@ -84,12 +56,6 @@ namespace ETModel
 		CriticalHitPercentPct = CriticalHitPercent * 10 + 3,
 		CriticalHitPercentFinalAdd = CriticalHitPercent * 10 + 4,
 		CriticalHitPercentFinalPct = CriticalHitPercent * 10 + 5,
-		CriticalHitPercentFinal = CriticalHitPercent,
-		CriticalHit = CriticalHitPercent,
-		Max_CriticalDamagePercent = CriticalHitPercent,
-		CriticalPercentAdd = CriticalHitPercentAdd,
-		AttackCriticalPercent = CriticalHitPercentAdd,
-		Now_CriticalDamagePercent = CriticalHitPercentAdd,  // 装备加的暴击率
 
 		// 暴击伤害(百分比, 伤害*值/100)
 		CriticalHitDamage = 1007,
@@ -98,12 +64,6 @@ namespace ETModel
 		CriticalHitDamagePct = CriticalHitDamage * 10 + 3,
 		CriticalHitDamageFinalAdd = CriticalHitDamage * 10 + 4,
 		CriticalHitDamageFinalPct = CriticalHitDamage * 10 + 5,
-		CriticalHitDamageFinal = CriticalHitDamage,
-		CriticalHitBonus = CriticalHitDamage,
-		Max_DamageRebond = CriticalHitDamage,
-		CriticalDamageAdd = CriticalHitDamageAdd,
-		AttackCriticalDamage = CriticalHitDamageAdd,
-		Now_DamageRebond = CriticalHitDamageAdd,    // 装备加的暴击伤害
 
 		// 攻速倍率(百分比, 100为原速): 怪物攻击计时按此倍率走, 减攻速buff从其Base减
 		AttackSpeedRatio = 1008,
@@ -112,9 +72,6 @@ namespace ETModel
 		AttackSpeedRatioPct = AttackSpeedRatio * 10 + 3,
 		AttackSpeedRatioFinalAdd = AttackSpeedRatio * 10 + 4,
 		AttackSpeedRatioFinalPct = AttackSpeedRatio * 10 + 5,
-		AttackSpeedFinalPercent = AttackSpeedRatioBase,
-		MonsterSpeedPercent = AttackSpeedRatio,
-		NumericType_MonsterAttackSpeed_Effect = AttackSpeedRatio,
 
 		// 眩晕层数(大于0时不能攻击)
 		HitDizzyLayer = 1009,
@@ -123,8 +80,6 @@ namespace ETModel
 		HitDizzyLayerPct = HitDizzyLayer * 10 + 3,
 		HitDizzyLayerFinalAdd = HitDizzyLayer * 10 + 4,
 		HitDizzyLayerFinalPct = HitDizzyLayer * 10 + 5,
-		VerigoYunState = HitDizzyLayer,
-		NumericType_MonsterFreezon = HitDizzyLayer,
 
 		// 等级
 		Level = 1010,

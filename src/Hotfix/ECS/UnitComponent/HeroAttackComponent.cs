@@ -104,12 +104,12 @@ namespace ETHotfix
         {
             isCritical = false;
             int odds = RandomHelper.RandomNumber(0, 100);
-            int baseOdds = numerCom[NumericType.CriticalHit];
-            int damage = numerCom[NumericType.AttackDamage];
+            int baseOdds = numerCom[NumericType.CriticalHitPercent];
+            int damage = numerCom[NumericType.Damage];
             if (odds < baseOdds)
             {
                 isCritical = true;
-                damage *= numerCom[NumericType.CriticalHitBonus];
+                damage *= numerCom[NumericType.CriticalHitDamage];
                 damage /= 100;
             }
             return damage;
@@ -117,12 +117,12 @@ namespace ETHotfix
 
         public void Dead()
         {
-            EnbaleAttack(false);
+            EnableAttack(false);
             leftSecond = 0;
         }
 
         //开关攻击流程
-        public void EnbaleAttack(bool state = true)
+        public void EnableAttack(bool state = true)
         {
             isEnableAttack = state;
         }

@@ -53,13 +53,13 @@ namespace ETHotfix
             {
                 return;
             }
-            if (numerCom.GetAsInt(NumericType.VerigoYunState)>0)
+            if (numerCom.GetAsInt(NumericType.HitDizzyLayer)>0)
             {
                 return;
             }
             if (leftSecond>0)
             {
-                float attackSpeedRatio = numerCom.GetAsInt(NumericType.MonsterSpeedPercent) / 100f;
+                float attackSpeedRatio = numerCom.GetAsInt(NumericType.AttackSpeedRatio) / 100f;
                 leftSecond -= Time.deltaTime*attackSpeedRatio;
             }
             else
@@ -68,8 +68,8 @@ namespace ETHotfix
                 {
                     return;
                 }
-                battleCom.MonsterAttackHero(numerCom[NumericType.ATK]);
-                attackCountPerSecond = entity.numericCom[NumericType.MonsterAttackSpeed] / 1000f;
+                battleCom.MonsterAttackHero(numerCom[NumericType.Damage]);
+                attackCountPerSecond = entity.numericCom[NumericType.AttackSpeed] / 1000f;
                 attackSpeed = 1f / attackCountPerSecond;
                 leftSecond = attackSpeed;
             }

@@ -59,14 +59,14 @@ namespace ETHotfix
             {
                 return;
             }
-            if (numerCom.GetAsInt(NumericType.NumericType_MonsterFreezon) > 0)
+            if (numerCom.GetAsInt(NumericType.HitDizzyLayer) > 0)
             {
                 return;
             }
 
             if (leftSecond>0)
             {
-                float attackSpeedRatio = numerCom.GetAsInt(NumericType.NumericType_MonsterAttackSpeed_Effect)/100f;//攻速倍数
+                float attackSpeedRatio = numerCom.GetAsInt(NumericType.AttackSpeedRatio)/100f;//攻速倍数
                 leftSecond -= Time.deltaTime*attackSpeedRatio;
             }
             else
@@ -74,8 +74,8 @@ namespace ETHotfix
                 if (entity==null||ComponentHelper.IsEmptyOrDisposed(entity)||entity.isDead|| entity.numericCom == null) return;
                 try
                 {
-                    battleCom.MonsterAttack(numerCom[NumericType.NumericType_MonsterAttack]);
-                    attackCountPerSecond = entity.numericCom[NumericType.NumericType_MonsterAttackSpeed] / 1000f;
+                    battleCom.MonsterAttack(numerCom[NumericType.Damage]);
+                    attackCountPerSecond = entity.numericCom[NumericType.AttackSpeed] / 1000f;
                     attackSpeed = 1f / attackCountPerSecond;
                     leftSecond = attackSpeed;
                 }

@@ -316,9 +316,9 @@ namespace ETHotfix
                 {
                     return;
                 }
-                int hp = hero.numericCom.GetAsInt(NumericType.Hp);
+                int hp = hero.numericCom.GetAsInt(NumericType.HP);
                 hp += 500;
-                hero.numericCom.Set(NumericType.HpBase, hp);
+                hero.numericCom.Set(NumericType.HPBase, hp);
             });
 
             mainpanelCom.mainPanel.GMCom.SubMaxHP.self.onClick.Set(()=>
@@ -506,9 +506,9 @@ namespace ETHotfix
             maxhp += hp;
             hero.numericCom.Set(NumericType.MaxHPBase,maxhp);
             
-            hero.numericCom.Set(NumericType.HpBase,hero.numericCom[NumericType.MaxHP]);
+            hero.numericCom.Set(NumericType.HPBase,hero.numericCom[NumericType.MaxHP]);
             
-            baseBuilding.numericCom.Set(NumericType.HpBase,leftHP);
+            baseBuilding.numericCom.Set(NumericType.HPBase,leftHP);
             
             int waveIndex = PlayerPrefs.GetInt("WaveIndex");
             HomeArea.StartFirstWaveByIndex(waveIndex,10);
@@ -747,7 +747,7 @@ namespace ETHotfix
             }
         }
 
-        public void SkillExcuteTip(BaseSkillConfigEntity skillEntity)
+        public void SkillExecuteTip(BaseSkillConfigEntity skillEntity)
         {
             FUISkillTipCom tip = FUISkillTipCom.CreateInstance();
             
@@ -865,7 +865,7 @@ namespace ETHotfix
             //投石机等级
             PlayerPrefs.SetInt("BaseBuildingLevel", baseBuilding.Level);
             //投石机当前血量
-            PlayerPrefs.SetInt("BaseBuildingLeftHP", baseBuilding.numericCom[NumericType.Hp]);
+            PlayerPrefs.SetInt("BaseBuildingLeftHP", baseBuilding.numericCom[NumericType.HP]);
             //储存已装备装备的类型存下数据
             int[] equipIdArr = EquipmentCom.GetEquipmentIdArr();
             PlayerPrefs.SetString("EquipIdArr", JsonHelper.ToJson(equipIdArr));
@@ -1050,9 +1050,9 @@ namespace ETHotfix
             maxhp += hp;
             hero.numericCom.Set(NumericType.MaxHPBase,maxhp);
             
-            hero.numericCom.Set(NumericType.HpBase,hero.numericCom[NumericType.MaxHP]);
+            hero.numericCom.Set(NumericType.HPBase,hero.numericCom[NumericType.MaxHP]);
             
-            baseBuilding.numericCom.Set(NumericType.HpBase,baseBuilding.numericCom[NumericType.MaxHP]);
+            baseBuilding.numericCom.Set(NumericType.HPBase,baseBuilding.numericCom[NumericType.MaxHP]);
             
             mainpanelCom.mainPanel.GlobalMaskCtrl.selectedIndex = 1;
 

@@ -313,12 +313,12 @@ namespace ETHotfix
         }
         public void ChangeEquipForProperty(EquipmentResConfig oldEquip, EquipmentResConfig newEquip)
         {
-            NumOffsetHandle(oldEquip.MaxHP, newEquip.MaxHP, NumericType.Now_HP);
-            NumOffsetHandle(oldEquip.Damage, newEquip.Damage, NumericType.Now_AttackDamage);
-            NumOffsetHandle(oldEquip.Defence, newEquip.Defence, NumericType.Now_Defence);
-            NumOffsetHandle(oldEquip.AttackSpeed, newEquip.AttackSpeed, NumericType.Now_AttackSpeed);
-            NumOffsetHandle(oldEquip.CriticlePercent, newEquip.CriticlePercent, NumericType.Now_CriticalDamagePercent);
-            NumOffsetHandle(oldEquip.CriticleDamage, newEquip.CriticleDamage, NumericType.Now_DamageRebond);
+            NumOffsetHandle(oldEquip.MaxHP, newEquip.MaxHP, NumericType.MaxHPAdd);
+            NumOffsetHandle(oldEquip.Damage, newEquip.Damage, NumericType.DamageAdd);
+            NumOffsetHandle(oldEquip.Defence, newEquip.Defence, NumericType.DefenceAdd);
+            NumOffsetHandle(oldEquip.AttackSpeed, newEquip.AttackSpeed, NumericType.AttackSpeedAdd);
+            NumOffsetHandle(oldEquip.CriticlePercent, newEquip.CriticlePercent, NumericType.CriticalHitPercentAdd);
+            NumOffsetHandle(oldEquip.CriticleDamage, newEquip.CriticleDamage, NumericType.CriticalHitDamageAdd);
         }
         public void NumOffsetHandle(int oldValue, int newValue, NumericType numType)
         {
@@ -347,22 +347,22 @@ namespace ETHotfix
                 EquipmentResConfig equipConfig = (EquipmentResConfig)configCom.Get(typeof(EquipmentResConfig), EquipmentIdArr[i]);
                 switch (type)
                 {
-                    case NumericType.Max_HP:
+                    case NumericType.MaxHP:
                         returnvalue += equipConfig.MaxHP;
                         break;
-                    case NumericType.Max_AttackDamage:
+                    case NumericType.Damage:
                         returnvalue += equipConfig.Damage;
                         break;
-                    case NumericType.Max_Defence:
+                    case NumericType.Defence:
                         returnvalue += equipConfig.Defence;
                         break;
-                    case NumericType.Max_AttackSpeed:
+                    case NumericType.AttackSpeed:
                         returnvalue += equipConfig.AttackSpeed;
                         break;
-                    case NumericType.Max_CriticalDamagePercent:
+                    case NumericType.CriticalHitPercent:
                         returnvalue += equipConfig.CriticlePercent;
                         break;
-                    case NumericType.Max_DamageRebond:
+                    case NumericType.CriticalHitDamage:
                         returnvalue += equipConfig.CriticleDamage;
                         break;
                 }

@@ -43,8 +43,8 @@ namespace ETHotfix
             numericCom = unit.AddComponent<NumericComponent, long, int>(this.Id, 2001);
             ListenNumericAction();
 
-            numericCom.Set(NumericType.MaxHpBase, currentConfig.MaxHP);
-            numericCom.Set(NumericType.HpBase, currentConfig.MaxHP);
+            numericCom.Set(NumericType.MaxHPBase, currentConfig.MaxHP);
+            numericCom.Set(NumericType.HPBase, currentConfig.MaxHP);
             numericCom.Set(NumericType.DefenceBase, currentConfig.Defence);
             numericCom.Set(NumericType.LevelBase, 1);
 
@@ -58,18 +58,18 @@ namespace ETHotfix
             if (isWudi) { return; }
 
             var trueDamage = DamageCalculateHelper.CalculateDamage(damage, numericCom[NumericType.Defence]);
-            var LastHP = numericCom[NumericType.Hp] - trueDamage;
+            var LastHP = numericCom[NumericType.HP] - trueDamage;
             if (LastHP <= 0)
             {
                 isDead = true;
                 this.bloodBar.self.value = 0;
-                numericCom.Set(NumericType.HpBase, 0);
+                numericCom.Set(NumericType.HPBase, 0);
                 Game.Scene.GetComponent<BattleComponent>().GameOver(false);
                 return;
             }
 
             this.bloodBar.self.value = LastHP;
-            numericCom.Set(NumericType.HpBase, LastHP);
+            numericCom.Set(NumericType.HPBase, LastHP);
         }
 
         public void ShowErrorTip(string msg)
@@ -98,7 +98,7 @@ namespace ETHotfix
             var config = (BaseBuildingConfig)configCom.Get(typeof(BaseBuildingConfig), 1000 + Level);
             currentConfig = config;
             numericCom.Set(NumericType.LevelBase, Level);
-            numericCom.Set(NumericType.MaxHpBase, config.MaxHP);
+            numericCom.Set(NumericType.MaxHPBase, config.MaxHP);
             numericCom.Set(NumericType.DefenceBase, config.Defence);
             baseBuildingCom.WudiCostText.text = "金币 " + currentConfig.WuDiCost;
             baseBuildingCom.DelayCostText.text = "金币 " + currentConfig.DelayCost;
@@ -127,7 +127,7 @@ namespace ETHotfix
             currentConfig = config;
             Level++;
             numericCom.Set(NumericType.LevelBase, Level);
-            numericCom.Set(NumericType.MaxHpBase, config.MaxHP);
+            numericCom.Set(NumericType.MaxHPBase, config.MaxHP);
             numericCom.Set(NumericType.DefenceBase, config.Defence);
             baseBuildingCom.WudiCostText.text = "金币 " + currentConfig.WuDiCost;
             baseBuildingCom.DelayCostText.text = "金币 " + currentConfig.DelayCost;
@@ -208,18 +208,18 @@ namespace ETHotfix
 
         public void ListenNumericAction()
         {
-            numericCom.AddNumerciAction(NumericType.Hp, ListenHPAction);
-            numericCom.AddNumerciAction(NumericType.MaxHp, ListenMaxHPAction);
-            numericCom.AddNumerciAction(NumericType.Defence, ListenDefenceAction);
-            numericCom.AddNumerciAction(NumericType.Level, ListenLevelAction);
+            numericCom.AddNumericAction(NumericType.HP, ListenHPAction);
+            numericCom.AddNumericAction(NumericType.MaxHP, ListenMaxHPAction);
+            numericCom.AddNumericAction(NumericType.Defence, ListenDefenceAction);
+            numericCom.AddNumericAction(NumericType.Level, ListenLevelAction);
         }
 
         public void ListenHPAction(int old, int hp)
         {
-            if (hp > numericCom[NumericType.MaxHp])
+            if (hp > numericCom[NumericType.MaxHP])
             {
-                hp = numericCom[NumericType.MaxHp];
-                numericCom.Set(NumericType.HpBase, hp);
+                hp = numericCom[NumericType.MaxHP];
+                numericCom.Set(NumericType.HPBase, hp);
             }
 
             bloodBar.self.value = hp;
@@ -227,9 +227,9 @@ namespace ETHotfix
 
         public void ListenMaxHPAction(int old, int maxHp)
         {
-            var currentHp = numericCom[NumericType.Hp];
+            var currentHp = numericCom[NumericType.HP];
             var damage = old - currentHp;
-            numericCom.Set(NumericType.HpBase, maxHp - damage);
+            numericCom.Set(NumericType.HPBase, maxHp - damage);
             bloodBar.self.max = maxHp;
         }
 

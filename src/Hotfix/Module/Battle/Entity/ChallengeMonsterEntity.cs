@@ -26,7 +26,7 @@ namespace ETHotfix
             unit = ETModel.ComponentFactory.Create<Unit>(false);
             numericCom = unit.AddComponent<NumericComponent, long,int>(Id,config.Id);
 
-            numericCom.Set(NumericType.TotalHPBase, config.HP);
+            numericCom.Set(NumericType.MaxHPBase, config.HP);
             numericCom.Set(NumericType.HPBase, config.HP);
             numericCom.Set(NumericType.DamageBase, config.Damage);
             numericCom.Set(NumericType.DefenceBase, config.Defence);
@@ -56,7 +56,7 @@ namespace ETHotfix
 
         public void ListenNumericAction(Action<int, int> ListenHPEvent)
         {
-            numericCom.AddNumerciAction(NumericType.HP,ListenHPEvent);
+            numericCom.AddNumericAction(NumericType.HP,ListenHPEvent);
         }
 
         public void ShowDamageTip(int damage, bool isCritical)

@@ -19,7 +19,7 @@ namespace ETHotfix
 
         public virtual void Awake()
         {
-            AddComponent<EntityBattleCommomComponent>();
+            AddComponent<EntityBattleCommonComponent>();
         }
 
         public void SetHPData(int hp)

@@ -42,25 +42,25 @@ namespace ETHotfix
      
             
             AddComponent<HeroSkillComponent>();
-            AddComponent<HeroAttackComponent>().EnbaleAttack();
+            AddComponent<HeroAttackComponent>().EnableAttack();
         }
 
         public void InitNum(int leftHpPercent=-1)
         {
-            numericCom.Set(NumericType.HPMaxBase,config.HP+MaxHP_GrowUp);
+            numericCom.Set(NumericType.MaxHPBase,config.HP+MaxHP_GrowUp);
             if (leftHpPercent==-1)
             {
                 numericCom.Set(NumericType.HPBase,config.HP);
             }
             else
             {
-                int hp = numericCom.GetAsInt(NumericType.HPMaxFinal)*leftHpPercent/100;
+                int hp = numericCom.GetAsInt(NumericType.MaxHP)*leftHpPercent/100;
                 numericCom.Set(NumericType.HPBase,hp);
             }
             numericCom.Set(NumericType.DamageBase,config.Damage);
             numericCom.Set(NumericType.AttackSpeedBase, config.AttackSpeed);
             numericCom.Set(NumericType.DefenceBase,config.Defence);
-            numericCom.Set(NumericType.AttackSpeedFinalPercent,100);
+            numericCom.Set(NumericType.AttackSpeedRatioBase,100);
             numericCom.Set(NumericType.CriticalHitPercentBase,config.CriticalPecent);
             numericCom.Set(NumericType.CriticalHitDamageBase,config.CriticalDamage);
         }
@@ -81,7 +81,7 @@ namespace ETHotfix
                 return;
             }
 
-            int calculateDamage = DamageCalculateHelper.CalculateDamage(GetComponent<EntityBattleCommomComponent>().CalculateLeftDamage(damage), numericCom[NumericType.Defence]);
+            int calculateDamage = DamageCalculateHelper.CalculateDamage(GetComponent<EntityBattleCommonComponent>().CalculateLeftDamage(damage), numericCom[NumericType.Defence]);
            int hp= numericCom[NumericType.HP]-calculateDamage;
           
            TakeDamageEvent?.Invoke();
@@ -139,12 +139,12 @@ namespace ETHotfix
         /// <param name="offset"></param>
         public void AddMaxHP(int offset)
         {
-            int maxHP = numericCom[NumericType.HPMaxBase];
+            int maxHP = numericCom[NumericType.MaxHPBase];
             MaxHP_GrowUp += offset;
             maxHP += offset;
-            numericCom.Set(NumericType.HPMaxBase,maxHP);
+            numericCom.Set(NumericType.MaxHPBase,maxHP);
 
-           bloodBar.self.max =numericCom[NumericType.HPMaxFinal];
+           bloodBar.self.max =numericCom[NumericType.MaxHP];
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace ETHotfix
             ListenNumericAction();
             InitNum();
             isDead = false;
-            GetComponent<HeroAttackComponent>().EnbaleAttack();
+            GetComponent<HeroAttackComponent>().EnableAttack();
         }
         /// <summary>
         /// 角色以自定义生命值百分比复活
@@ -180,26 +180,26 @@ namespace ETHotfix
             ListenNumericAction();
             InitNum(leftHpPercent);
             isDead = false;
-            GetComponent<HeroAttackComponent>().EnbaleAttack();
+            GetComponent<HeroAttackComponent>().EnableAttack();
         }
         /// <summary>
         /// 监听属性变化，UI显示
         /// </summary>
         public void ListenNumericAction()
         {
-            numericCom.AddNumerciAction(NumericType.HP,ListenHPAction );
-            numericCom.AddNumerciAction(NumericType.HPMaxFinal,ListenMaxHPAction);
-            numericCom.AddNumerciAction(NumericType.DamgeFinal,ListenDamageAction);
-            numericCom.AddNumerciAction(NumericType.Defence,ListenDefenceAction);
-            numericCom.AddNumerciAction(NumericType.AttackSpeedFinal,ListenAttackSpeedAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitPercentFinal,ListenCriticalPercentAction);
-            numericCom.AddNumerciAction(NumericType.CriticalHitDamageFinal,ListenCriticalDamageAction);
+            numericCom.AddNumericAction(NumericType.HP,ListenHPAction );
+            numericCom.AddNumericAction(NumericType.MaxHP,ListenMaxHPAction);
+            numericCom.AddNumericAction(NumericType.Damage,ListenDamageAction);
+            numericCom.AddNumericAction(NumericType.Defence,ListenDefenceAction);
+            numericCom.AddNumericAction(NumericType.AttackSpeed,ListenAttackSpeedAction);
+            numericCom.AddNumericAction(NumericType.CriticalHitPercent,ListenCriticalPercentAction);
+            numericCom.AddNumericAction(NumericType.CriticalHitDamage,ListenCriticalDamageAction);
         }
         public void ListenHPAction(int old,int hp)
         {
-            if (hp> numericCom[NumericType.HPMaxFinal])
+            if (hp> numericCom[NumericType.MaxHP])
             {
-                hp = numericCom[NumericType.HPMaxFinal];
+                hp = numericCom[NumericType.MaxHP];
                 numericCom.Set(NumericType.HPBase,hp);
             }
 
@@ -270,12 +270,12 @@ namespace ETHotfix
         {
             return new HeroPropertyInfo()
             {
-                MaxHP = config.HP + MaxHP_GrowUp + Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.HPMaxFinal),
-                Damage = config.Damage+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.DamgeFinal),
+                MaxHP = config.HP + MaxHP_GrowUp + Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.MaxHP),
+                Damage = config.Damage+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.Damage),
                 Defence = config.Defence+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.Defence),
-                AttackSpeed = config.AttackSpeed+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.AttackSpeedFinal),
-                CriticalHitPercent = config.CriticalPecent+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.CriticalHitPercentFinal),
-                CriticalHitDamage = config.CriticalDamage+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.CriticalHitDamageFinal),
+                AttackSpeed = config.AttackSpeed+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.AttackSpeed),
+                CriticalHitPercent = config.CriticalPecent+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.CriticalHitPercent),
+                CriticalHitDamage = config.CriticalDamage+Game.Scene.GetComponent<EquipmentComponent>().GetPropertyByType(NumericType.CriticalHitDamage),
             };
         }
         

@@ -67,11 +67,11 @@ namespace ETHotfix
             unit = ComponentFactory.Create<Unit>(false);
             numericCom = unit.AddComponent<NumericComponent, long, int>(Id, config.Id);
             numericCom.Set(NumericType.HPBase, config.HP);
-            numericCom.Set(NumericType.HPMaxBase, config.HP);
+            numericCom.Set(NumericType.MaxHPBase, config.HP);
             numericCom.Set(NumericType.DamageBase, config.Damage);
             numericCom.Set(NumericType.AttackSpeedBase, config.AttackSpeed);
             numericCom.Set(NumericType.DefenceBase, config.Defence);
-            numericCom.Set(NumericType.AttackSpeedFinalPercent, 100);
+            numericCom.Set(NumericType.AttackSpeedRatioBase, 100);
         }
 
         public void InitConfig()

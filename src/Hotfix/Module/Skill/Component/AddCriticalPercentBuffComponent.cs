@@ -34,7 +34,7 @@ namespace ETHotfix
         /// <summary>
         /// buff耗尽临死前的回调
         /// </summary>
-        public AddCriticalPecentBuffEntity buff;
+        public AddCriticalPercentBuffEntity buff;
         public bool isCD = false;
         public float targetTime;
 
@@ -67,7 +67,7 @@ namespace ETHotfix
                 return;
             }
             buff =
-               ComponentFactory.Create<AddCriticalPecentBuffEntity, GameUnit, AddCriticalPercentBuffPara>(entity, this._paraEntity.para);
+               ComponentFactory.Create<AddCriticalPercentBuffEntity, GameUnit, AddCriticalPercentBuffPara>(entity, this._paraEntity.para);
             buff.OnInit();
             buff.EndAction = this.BuffEndAction;
             this.Execute();

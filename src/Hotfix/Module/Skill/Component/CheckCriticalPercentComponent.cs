@@ -38,31 +38,31 @@ namespace ETHotfix
         {
             if (isCritical)
             {
-                var criticalPercent = entity.numericCom[NumericType.AttackCriticalPercent];
+                var criticalPercent = entity.numericCom[NumericType.CriticalHitPercentAdd];
                 criticalPercent -= AddPercentAll;
-                entity.numericCom.Set(NumericType.AttackCriticalPercent, criticalPercent);
+                entity.numericCom.Set(NumericType.CriticalHitPercentAdd, criticalPercent);
                 AddPercentAll = 0;
 
-                var criticalDamage = entity.numericCom[NumericType.AttackCriticalDamage];
+                var criticalDamage = entity.numericCom[NumericType.CriticalHitDamageAdd];
                 criticalDamage -= AddDamageAll;
-                entity.numericCom.Set(NumericType.AttackCriticalDamage, criticalDamage);
+                entity.numericCom.Set(NumericType.CriticalHitDamageAdd, criticalDamage);
                 AddDamageAll = 0;
             }
             else
             {
-                var criticalPercent = entity.numericCom[NumericType.AttackCriticalPercent];
+                var criticalPercent = entity.numericCom[NumericType.CriticalHitPercentAdd];
 
                 AddPercentAll += _paraEntity.para.CriticalPercent;
                 criticalPercent += _paraEntity.para.CriticalPercent;
                 
-                entity.numericCom.Set(NumericType.AttackCriticalPercent,criticalPercent);
+                entity.numericCom.Set(NumericType.CriticalHitPercentAdd,criticalPercent);
 
 
-                var criticalDamage = entity.numericCom[NumericType.AttackCriticalDamage];
+                var criticalDamage = entity.numericCom[NumericType.CriticalHitDamageAdd];
                 AddDamageAll += _paraEntity.para.CriticalDamage;
                 criticalDamage += _paraEntity.para.CriticalDamage;
 
-                entity.numericCom.Set(NumericType.AttackCriticalDamage, criticalDamage);
+                entity.numericCom.Set(NumericType.CriticalHitDamageAdd, criticalDamage);
                 this.Execute();
             }
         }

@@ -63,7 +63,7 @@ namespace ETHotfix
 
                     lastCalculateHP = entity.numericCom.GetAsInt(NumericType.HP);
 
-                    int damage = entity.numericCom.GetAsInt(NumericType.AttackNormalDamage);
+                    int damage = entity.numericCom.GetAsInt(NumericType.DamageAdd);
 
                     damage -= lastCalculateDamage;
 
@@ -73,7 +73,7 @@ namespace ETHotfix
 
                     lastCalculateDamage = baseDamage;
 
-                    entity.numericCom.Set(NumericType.AttackNormalDamage, damage);
+                    entity.numericCom.Set(NumericType.DamageAdd, damage);
 
                 }
             }
@@ -95,7 +95,7 @@ namespace ETHotfix
             base.Dispose();
             if (lastCalculateDamage > 0 && !entity.isDead)
             {
-                entity.numericCom.Set(NumericType.AttackNormalDamage, entity.numericCom.GetAsInt(NumericType.AttackNormalDamage) - lastCalculateDamage);
+                entity.numericCom.Set(NumericType.DamageAdd, entity.numericCom.GetAsInt(NumericType.DamageAdd) - lastCalculateDamage);
                 lastCalculateDamage = 0;
                 lastCalculateHP = 0;
             }

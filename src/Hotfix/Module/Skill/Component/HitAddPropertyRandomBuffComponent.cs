@@ -65,7 +65,7 @@ namespace ETHotfix
             else if (rand == 2)
             {
                 //攻击时会增加暴击判定
-                AddRandomBuff<RandomCriticalPecentBuffEntity>();
+                AddRandomBuff<RandomCriticalPercentBuffEntity>();
             }
             else if (rand == 3)
             {

@@ -45,7 +45,7 @@ namespace ETHotfix
                     var realCt = countToMax < attackTargetList.Length ? countToMax : attackTargetList.Length;
                     if(lastCount != realCt)
                     {
-                        int baseAttack = entity.numericCom[NumericType.MoonElfProperty_AttackBaseAddValue];
+                        int baseAttack = entity.numericCom[NumericType.DamageAdd];
                         baseAttack -= lastAddDamage;
 
                         lastCount = countToMax < realCt ? countToMax : realCt;
@@ -53,19 +53,19 @@ namespace ETHotfix
 
                         baseAttack += lastAddDamage;
 
-                        entity.numericCom.Set(NumericType.MoonElfProperty_AttackBaseAddValue, baseAttack);
+                        entity.numericCom.Set(NumericType.DamageAdd, baseAttack);
                     }
                 }
                 else
                 {
                     if(lastCount > 0)
                     {
-                        int baseAttack = entity.numericCom[NumericType.MoonElfProperty_AttackBaseAddValue];
+                        int baseAttack = entity.numericCom[NumericType.DamageAdd];
                         baseAttack -= lastAddDamage;
                         lastCount = 0;
                         lastAddDamage = 0;                        
 
-                        entity.numericCom.Set(NumericType.MoonElfProperty_AttackBaseAddValue, baseAttack);
+                        entity.numericCom.Set(NumericType.DamageAdd, baseAttack);
                     }
                 }
             }
@@ -82,7 +82,7 @@ namespace ETHotfix
             base.Dispose();
             if (lastCount > 0 && !entity.isDead)
             {
-                entity.numericCom.Set(NumericType.MoonElfProperty_AttackBaseAddValue, entity.numericCom[NumericType.MoonElfProperty_AttackBaseAddValue] - lastAddDamage);
+                entity.numericCom.Set(NumericType.DamageAdd, entity.numericCom[NumericType.DamageAdd] - lastAddDamage);
                 lastCount = 0;
                 lastAddDamage = 0;
             }

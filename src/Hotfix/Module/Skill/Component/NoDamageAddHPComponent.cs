@@ -47,9 +47,9 @@ namespace ETHotfix
             if(UnityEngine.Time.time > GetInAddHPtargetTime && UnityEngine.Time.time > lastAddHPTime)
             {
                 lastAddHPTime = UnityEngine.Time.time + _paraEntity.para.secondStep;
-                int origHP = entity.numericCom[NumericType.HPFinalValue];
+                int origHP = entity.numericCom[NumericType.HP];
                 origHP += _paraEntity.para.AddHP;
-                entity.numericCom.Set(NumericType.MoonElfProperty_HpBaseAddValue, origHP);
+                entity.numericCom.Set(NumericType.HPBase, origHP);
                 Execute();
             }
         }

@@ -27,7 +27,7 @@ namespace ETHotfix
         }
         public virtual void Execute()
         {
-            battleCom.SkillExcuteTip(paraEntity);
+            battleCom.SkillExecuteTip(paraEntity);
         }
         public virtual void EnableSkillExpBar(Action<int, int, int> updateAction)
         {

@@ -35,8 +35,8 @@ namespace ETHotfix
         public override void OnInit()
         {
             base.OnInit();
-            int addDamage = ToEntity.numericCom[NumericType.AddDamageAdd];
-            ToEntity.numericCom.Set(NumericType.AddDamageAdd, addDamage + para.Damage);
+            int addDamage = ToEntity.numericCom[NumericType.DamageAdd];
+            ToEntity.numericCom.Set(NumericType.DamageAdd, addDamage + para.Damage);
             targetTime = Time.time + para.Duration;
             Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id, this);
             isRunning = true;
@@ -55,8 +55,8 @@ namespace ETHotfix
         {
             if (isRunning && ToEntity != null && !ToEntity.IsEmptyOrDisposed() && !ToEntity.isDead)
             {
-                int addDamage = ToEntity.numericCom.GetAsInt(NumericType.AddDamageAdd);
-                ToEntity.numericCom.Set(NumericType.AddDamageAdd, addDamage - para.Damage);
+                int addDamage = ToEntity.numericCom.GetAsInt(NumericType.DamageAdd);
+                ToEntity.numericCom.Set(NumericType.DamageAdd, addDamage - para.Damage);
             }
             base.OnEnd();
         }

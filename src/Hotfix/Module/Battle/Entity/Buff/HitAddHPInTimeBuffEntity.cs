@@ -59,16 +59,16 @@ namespace ETHotfix
                 {
                     if (LeftHP > 0)
                     {
-                        var currentHP = ToEntity.numericCom.GetAsInt(NumericType.Hp);
-                        ToEntity.numericCom.Set(NumericType.HpBase, currentHP + LeftHP);
+                        var currentHP = ToEntity.numericCom.GetAsInt(NumericType.HP);
+                        ToEntity.numericCom.Set(NumericType.HPBase, currentHP + LeftHP);
                     }
                     this.OnEnd();
                 }
                 else
                 {
                     HasAddHP += IntervalHP;
-                    var currentHP = ToEntity.numericCom.GetAsInt(NumericType.Hp);
-                    ToEntity.numericCom.Set(NumericType.HpBase, currentHP + IntervalHP);
+                    var currentHP = ToEntity.numericCom.GetAsInt(NumericType.HP);
+                    ToEntity.numericCom.Set(NumericType.HPBase, currentHP + IntervalHP);
                     targetTime = Time.time + Interval;
                 }
             }

@@ -39,9 +39,9 @@ namespace ETHotfix
             targetTime = 0;
             targetTime = Time.time + para.Duration;
             isRunning = true;
-            var add = ToEntity.numericCom[NumericType.CriticalDamageAdd];
+            var add = ToEntity.numericCom[NumericType.CriticalHitDamageAdd];
             add +=  para.CriticalDamage;
-            ToEntity.numericCom.Set(NumericType.CriticalDamageAdd, add);
+            ToEntity.numericCom.Set(NumericType.CriticalHitDamageAdd, add);
             Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id, this);
         }
 
@@ -59,9 +59,9 @@ namespace ETHotfix
         {
             if (isRunning && ToEntity != null && ComponentHelper.IsEmptyOrDisposed(ToEntity) == false && ToEntity.isDead == false)
             {
-                var add = ToEntity.numericCom.GetAsInt(NumericType.CriticalDamageAdd);
+                var add = ToEntity.numericCom.GetAsInt(NumericType.CriticalHitDamageAdd);
                 add -= para.CriticalDamage;
-                ToEntity.numericCom.Set(NumericType.CriticalDamageAdd, add);
+                ToEntity.numericCom.Set(NumericType.CriticalHitDamageAdd, add);
             }
             base.OnEnd();
         }

@@ -72,7 +72,7 @@ namespace ETHotfix
                     }
                     if (AddPercent == 0)
                     {
-                        hero.GetComponent<EntityBattleCommomComponent>().AddPercent(para.SubDamagePercent);
+                        hero.GetComponent<EntityBattleCommonComponent>().AddPercent(para.SubDamagePercent);
                         AddPercent = para.SubDamagePercent;
                     }
         
@@ -96,7 +96,7 @@ namespace ETHotfix
 
         public override void OnEnd()
         {
-            hero.GetComponent<EntityBattleCommomComponent>().SubPercent(AddPercent);
+            hero.GetComponent<EntityBattleCommonComponent>().SubPercent(AddPercent);
             AddPercent = 0;
             
             base.OnEnd();

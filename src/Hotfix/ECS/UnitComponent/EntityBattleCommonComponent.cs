@@ -4,7 +4,7 @@ using UnityEngine;
 namespace ETHotfix
 {
     //挂载在Unit和HeroEntity上，用于英雄和所有怪物之间的属性共享，例如伤害减免
-    public class EntityBattleCommomComponent : Component
+    public class EntityBattleCommonComponent : Component
     {
         public int SubDamagePercent;
 

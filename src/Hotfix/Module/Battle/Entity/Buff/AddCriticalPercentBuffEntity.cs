@@ -4,24 +4,24 @@ using ETModel;
 namespace ETHotfix
 {
     [ETModel.ObjectSystem]
-    public class AddCriticalPercentBuffEntityAwakeSystem : AwakeSystem<AddCriticalPecentBuffEntity, GameUnit, AddCriticalPercentBuffPara>
+    public class AddCriticalPercentBuffEntityAwakeSystem : AwakeSystem<AddCriticalPercentBuffEntity, GameUnit, AddCriticalPercentBuffPara>
     {
-        public override void Awake(AddCriticalPecentBuffEntity self, GameUnit to, AddCriticalPercentBuffPara para)
+        public override void Awake(AddCriticalPercentBuffEntity self, GameUnit to, AddCriticalPercentBuffPara para)
         {
             self.Awake(to, para);
         }
     }
 
     [ETModel.ObjectSystem]
-    public class AddCriticalPercentBuffEntityFixedUpdateSystem : FixedUpdateSystem<AddCriticalPecentBuffEntity>
+    public class AddCriticalPercentBuffEntityFixedUpdateSystem : FixedUpdateSystem<AddCriticalPercentBuffEntity>
     {
-        public override void FixedUpdate(AddCriticalPecentBuffEntity self)
+        public override void FixedUpdate(AddCriticalPercentBuffEntity self)
         {
             self.FixedUpdate();
         }
     }
 
-    public class AddCriticalPecentBuffEntity : BuffBaseEntity
+    public class AddCriticalPercentBuffEntity : BuffBaseEntity
     {
         public AddCriticalPercentBuffPara para;
         public float targetTime;
@@ -38,9 +38,9 @@ namespace ETHotfix
             targetTime = 0;
             targetTime = Time.time + para.Duration;
             isRunning = true;
-            var CriticalPercent = ToEntity.numericCom[NumericType.CriticalPercentAdd];
+            var CriticalPercent = ToEntity.numericCom[NumericType.CriticalHitPercentAdd];
             CriticalPercent += para.CriticalPercent;
-            ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, CriticalPercent);
+            ToEntity.numericCom.Set(NumericType.CriticalHitPercentAdd, CriticalPercent);
             Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id, this);
         }
 
@@ -57,9 +57,9 @@ namespace ETHotfix
         {
             if (isRunning && ToEntity != null && !ToEntity.IsEmptyOrDisposed() && !ToEntity.isDead)
             {
-                var CriticalPercent = ToEntity.numericCom.GetAsInt(NumericType.CriticalPercentAdd);
+                var CriticalPercent = ToEntity.numericCom.GetAsInt(NumericType.CriticalHitPercentAdd);
                 CriticalPercent -= para.CriticalPercent;
-                ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, CriticalPercent);
+                ToEntity.numericCom.Set(NumericType.CriticalHitPercentAdd, CriticalPercent);
             }
             base.OnEnd();
         }

@@ -4,24 +4,24 @@ using UnityEngine;
 namespace ETHotfix
 {
     [ObjectSystem]
-    public class RandomCriticalPecentBuffEntityAwakeSystem : AwakeSystem<RandomCriticalPecentBuffEntity, GameUnit, HitAddPropertyRandomBuffPara>
+    public class RandomCriticalPercentBuffEntityAwakeSystem : AwakeSystem<RandomCriticalPercentBuffEntity, GameUnit, HitAddPropertyRandomBuffPara>
     {
-        public override void Awake(RandomCriticalPecentBuffEntity self, GameUnit to, HitAddPropertyRandomBuffPara para)
+        public override void Awake(RandomCriticalPercentBuffEntity self, GameUnit to, HitAddPropertyRandomBuffPara para)
         {
             self.Awake(to, para);
         }
     }
 
     [ObjectSystem]
-    public class RandomCriticalPecentBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomCriticalPecentBuffEntity>
+    public class RandomCriticalPercentBuffEntityFixedUpdateSystem : FixedUpdateSystem<RandomCriticalPercentBuffEntity>
     {
-        public override void FixedUpdate(RandomCriticalPecentBuffEntity self)
+        public override void FixedUpdate(RandomCriticalPercentBuffEntity self)
         {
             self.FixedUpdate();
         }
     }
 
-    public class RandomCriticalPecentBuffEntity : BuffBaseEntity
+    public class RandomCriticalPercentBuffEntity : BuffBaseEntity
     {
         public HitAddPropertyRandomBuffPara para;
         public float targetTime;
@@ -39,9 +39,9 @@ namespace ETHotfix
             targetTime = 0;
             targetTime = Time.time + para.Duration;
             isRunning = true;
-            var add = ToEntity.numericCom[NumericType.CriticalPercentAdd];
+            var add = ToEntity.numericCom[NumericType.CriticalHitPercentAdd];
             add += para.CriticalPercent;
-            ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, add);
+            ToEntity.numericCom.Set(NumericType.CriticalHitPercentAdd, add);
             Game.Scene.GetComponent<BuffComponent>().AddBuff(ToEntity.Id,this);
         }
 
@@ -59,9 +59,9 @@ namespace ETHotfix
         {
             if (isRunning && ToEntity != null && ComponentHelper.IsEmptyOrDisposed(ToEntity) == false && ToEntity.isDead == false)
             {
-                var add = ToEntity.numericCom.GetAsInt(NumericType.CriticalPercentAdd);
+                var add = ToEntity.numericCom.GetAsInt(NumericType.CriticalHitPercentAdd);
                 add -= para.CriticalPercent;
-                ToEntity.numericCom.Set(NumericType.CriticalPercentAdd, add);
+                ToEntity.numericCom.Set(NumericType.CriticalHitPercentAdd, add);
             }
             base.OnEnd();
         }
