@@ -135,9 +135,9 @@ namespace ETHotfix
 
             FUIEquipmentPanel.CurDesc.text = GetEquipDesc(equipConfig);
             FUIEquipmentPanel.curEquipName.text = equipConfig.EquimentName;
-            bool HHCanChange = equipConfig.TargetEquipment.Contains("|");
-            FUIEquipmentPanel.LeftBtn.Visible = HHCanChange;
-            FUIEquipmentPanel.RightBtn.Visible = HHCanChange;
+            bool hasManyTargets = equipConfig.TargetEquipment.Contains("|");
+            FUIEquipmentPanel.LeftBtn.Visible = hasManyTargets;
+            FUIEquipmentPanel.RightBtn.Visible = hasManyTargets;
             LookTargetEquip(equipConfig, targetEquipIndexArr[equipmentPos]);
         }
         public void LookOffset(int offset)
@@ -173,8 +173,8 @@ namespace ETHotfix
             FUIEquipmentPanel.LevelUpBtn.Visible = true;
             string[] matArr = equipConfig.Material.Split('|');
             string[] matCountArr = equipConfig.MatCount.Split('|');
-            string[] HHStr = equipConfig.TargetEquipment.Split('|');
-            int targetEquipId = int.Parse(HHStr[targetEquipIndex]);
+            string[] targetEquipIdArr = equipConfig.TargetEquipment.Split('|');
+            int targetEquipId = int.Parse(targetEquipIdArr[targetEquipIndex]);
             int currentMatId = int.Parse(matArr[targetEquipIndex]);
             int currentMatCount = int.Parse(matCountArr[targetEquipIndex]);
             currentTargetEquipId = targetEquipId;
